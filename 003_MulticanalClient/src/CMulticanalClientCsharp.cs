@@ -79,29 +79,33 @@ namespace MulticanalClient
             return _multicanalServerConnection.Send(numChannel, data,offset,size);
         }
 
-        public void AddAppli(CAppli appli)
+        // Rend vrai quand l'application n'était pas encore enregistrée.
+        public bool AddAppli(CAppli appli)
         {
+            bool ajoute = !_appliManager.ListAppli.Contains(appli);
             _appliManager.AddAppli(appli);
             // Sets the back-reference even when the manager already holds this application, since
             // the manager ignores duplicates.
             appli.MulticanalClient = this;
+            return ajoute;
         }
 
-        public void AddChannel(CChannel channel)
+        public bool AddChannel(CChannel channel)
         {
             // Locked because channels can be added while packets are being dispatched; the
-            // dispatch loop itself does not take this lock.
+            // dispatch loop walks a copy taken under this lock.
             lock (_listChannel)
             {
                 _listChannel.Add(channel);
             }
+            return true;
         }
 
-        public void RemoveChannel(CChannel channel)
+        public bool RemoveChannel(CChannel channel)
         {
             lock (_listChannel)
             {
-                _listChannel.Remove(channel);
+                return _listChannel.Remove(channel);
             }
            
         }
@@ -124,11 +128,16 @@ namespace MulticanalClient
         private void OnPacketReceived(IPAddress ip, byte numChannel, byte[] data)
         {
             // Envoi la commande à chaque appli.
-            foreach (CAppli a in _appliManager.ListAppli)
+            foreach (CAppli a in _appliManager.ListAppli.ToArray())
                 a.ManageData(ip, numChannel, data);
 
             // Envoi les datas à chaque channel.
-            foreach (CChannel ch in _listChannel)
+            CChannel[] channels;
+            lock (_listChannel)
+            {
+                channels = _listChannel.ToArray();
+            }
+            foreach (CChannel ch in channels)
                 ch.ManageData(ip, numChannel, data);
         }
 
