@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using IHM_capteurs.i18n;
 using IHM_capteurs.Utils;
 using IHM_capteurs.Appli;
-using IHM_capteurs.DataLogger.Util_LH;
+using static IHM_capteurs.DataLogger.Util_LH;
 using IHM_capteurs.DataLogger.Bean.Parameters;
 using IHM_capteurs.DataLogger.Command;
 using IHM_capteurs.Formes;

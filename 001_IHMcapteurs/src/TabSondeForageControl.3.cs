@@ -19,8 +19,6 @@ namespace IHM_capteurs
     using IHM_capteurs.Formes;
     using IHM_capteurs.i18n;
     using IHM_capteurs.Utils;
-    using IHM_capteurs.View.Model;
-    using MulticanalClientCsharp;
 
     public sealed partial class TabSondeForageControl : TabControlPere, IFormLocalizable
     {

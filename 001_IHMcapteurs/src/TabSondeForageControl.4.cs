@@ -5,12 +5,10 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using IHM_capteurs.Utils;
-using IHM_capteurs.DataLogger.Protocol.Util;
 using IHM_capteurs.DataLogger;
 using IHM_capteurs.DataLogger.Bean;
 using IHM_capteurs.DataLogger.Bean.Measures;
-using IHM_capteurs.DataLogger.Bean.Rattachement ;
-using IHM_capteurs.DataLogger.Util_LH;
+using static IHM_capteurs.DataLogger.Util_LH;
 using IHM_capteurs.DataLogger.Bean.Events;
 using IHM_capteurs.DataLogger.Command;
 

@@ -7,12 +7,10 @@ using System.Windows.Forms;
 using System.IO;
 using MulticanalClient;
 using System.Diagnostics;
-using IHM_capteurs.Configuration;
 using IHM_capteurs.Utils;
 using IHM_capteurs.Appli;
 using IHM_capteurs.DataLogger;
 using static IHM_capteurs.DataLogger.Util_LH;
-using IHM_capteurs.DataLogger.Util_Html;
 using IHM_capteurs.DataLogger.Bean.Measures;
 using IHM_capteurs.DataLogger.Bean.Parameters;
 using IHM_capteurs.Formes;
@@ -774,17 +772,14 @@ namespace IHM_capteurs
         }
 
 
-        private delegate void d_rempliOngletMesuresInstannees(in CDataLoggerMeasuresBean dataLoggerMeasuresBean, string sDateTimet);
         private delegate void d_remplitOngletsParam(in CDataLoggerParametersBean dataLoggerParameterBean);
         private delegate void d_updateText(string strTxt);
-        private delegate void d_enableBool(bool bEnabled);
         private delegate void d_enableBoolProtocol(bool bEnabled, EProtocol_Transmission eProtocol_Transmission);
 
         private delegate void d_updateDate(DateTime dtCapteur);
         private delegate void d_updateInt(int iValue);
         private delegate void d_updateDecimal(double dVal);
         private delegate void d_setLabelState(int id, string str, Color color);
-        private delegate void d_updateNoArgs();
         private delegate void d_updateLH_Infos(string sLH_Model, string sLH_HardVersion, string sLH_SoftVersion, string sLH_SerialNumber, string sLH_DateFab, string sModem_Fabricant, string sModem_Model, string sModem_SoftVersion, string sModem_EMEI);
         private delegate void d_updateLH_ParamMesures_Identification(string sNom, string sHydroCode, string sCodeClient);
     }

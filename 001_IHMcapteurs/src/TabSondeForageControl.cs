@@ -9,14 +9,7 @@ using IHM_capteurs.DataLogger.Bean;
 using IHM_capteurs.DataLogger.Command;
 using IHM_capteurs.DataLogger.Bean.Parameters;
 using IHM_capteurs.DataLogger.Bean.Measures;
-using IHM_capteurs.Document.JSon_Doc;
-using IHM_capteurs.Document.JSon_Doc.Ranch.Bean;
-using IHM_capteurs.Document.XML_Doc;
-using IHM_capteurs.Document.XML_Doc.WE614;
-using IHM_capteurs.Document.Txt;
-using IHM_capteurs.Document.Csv;
 using IHM_capteurs.Appli;
-using IHM_capteurs.Utils.Interface;
 using static IHM_capteurs.DataLogger.Util_LH;
 using System.Timers;
 
@@ -109,7 +102,7 @@ namespace IHM_capteurs
         {
             Command_Parameter_Read parameter_Read = new Command_Parameter_Read(this, m_appliMultiCanal);
             // On failure the previous m_dataLoggerParameterBean is kept and null is returned.
-            if (parameter_Read.ProcessCommand() != CommandDataLogger.ECommandError.Cmd_Ok)
+            if (parameter_Read.ProcessCommand(false) != CommandDataLogger.ECommandError.Cmd_Ok)
                 return null;
 
             m_dataLoggerParameterBean = parameter_Read.GetDataLoggerBean();
@@ -120,7 +113,7 @@ namespace IHM_capteurs
         private CDataLoggerMeasuresBean _currentMesure_Read()
         {
             Command_Measure_Current_Read currentMeasureCmd = new Command_Measure_Current_Read(this, m_appliMultiCanal);
-            if (currentMeasureCmd.ProcessCommand() != CommandDataLogger.ECommandError.Cmd_Ok)
+            if (currentMeasureCmd.ProcessCommand(false) != CommandDataLogger.ECommandError.Cmd_Ok)
                 return null;
 
             Util_log.LogDebugMessage("GetDataLogger _currentMesureRead ", ELog_Level.Log_Debug);
@@ -135,7 +128,7 @@ namespace IHM_capteurs
         private String _getDateHeureEnregistreur()
         {
             Command_Date_Read readDate = new Command_Date_Read(this, m_appliMultiCanal);
-            if (readDate.ProcessCommand() != CommandDataLogger.ECommandError.Cmd_Ok)
+            if (readDate.ProcessCommand(false) != CommandDataLogger.ECommandError.Cmd_Ok)
                 return null;
 
             // The time is shown in the logger's local time, using the short formats of the current
@@ -457,7 +450,7 @@ namespace IHM_capteurs
             Util_log.LogDebugMessage("Change offset ancien=" + dOffsetCurrent + " a " + dOffsetNew + " mm, diff=" + (dOffsetNew - dOffsetCurrent), ELog_Level.Log_Info);
 
             Command_Parameter_Write_Single parameter_Write_Single = new Command_Parameter_Write_Single(parentControl, m_appliMultiCanal, Command_Parameter_Write_Single.EWriteCommand.offset, dOffsetNew.ToString());
-            if (parameter_Write_Single.ProcessCommand() != CommandDataLogger.ECommandError.Cmd_Ok)
+            if (parameter_Write_Single.ProcessCommand(false) != CommandDataLogger.ECommandError.Cmd_Ok)
                 return false;
 
             // Re-Lecture des parametres, car l'offset a été modifiée

@@ -36,7 +36,7 @@ namespace IHM_capteurs.DataLogger
         /// <param name="evt">événement converti</param>
         /// <param name="dtMeasureUtc"> date UTC de l'enregistrement</param>
         /// <param name="type">Type de la trame</param>
-        public static EReadStatus MC_Datas_To_HistoryItem(byte[] dataMC, IHM_capteurs.Util_LH.EType_Data eType_Data,
+        public static EReadStatus MC_Datas_To_HistoryItem(byte[] dataMC, IHM_capteurs.DataLogger.Util_LH.EType_Data eType_Data,
             ref int offset, ref IHM_capteurs.DataLogger.Bean.Measures.CMeasureHisto measure, ref IHM_capteurs.DataLogger.Bean.Events.CEvent evt, ref DateTime dtMeasureUtc, ref IHM_capteurs.Appli.CAppliFFS.typeFFS_data type)
         {
             // Declared outside the try so the catch can log whatever line was decoded before the
@@ -221,7 +221,7 @@ namespace IHM_capteurs.DataLogger
         /// <param name="identification">bean d'identification DL</param>
         /// <param name="measuresHistoLH">bean avec mesures historique dans format LH-6/7</param>
         /// <param name="measuresHistoXML">bean avec mesures historique dans format XML <see cref="DataLogger.Bean.Measures.CDataLoggerMeasuresBean"/></param>
-        public static bool Measures_History_LH_To_XmlBean(IHM_capteurs.Util_LH.EMeasure_Type eMeasure_Type,
+        public static bool Measures_History_LH_To_XmlBean(IHM_capteurs.DataLogger.Util_LH.EMeasure_Type eMeasure_Type,
             IHM_capteurs.DataLogger.Bean.CDataLoggerIdentificationBean identification, in IHM_capteurs.DataLogger.Bean.Measures.CDataLoggerMeasuresHisto measuresHistoLH,
             ref IHM_capteurs.DataLogger.Bean.Measures.CDataLoggerMeasuresBean measuresHistoXML)
         {
@@ -231,7 +231,7 @@ namespace IHM_capteurs.DataLogger
                 return false;
 
             // Replaces whatever bean the caller passed in.
-            measuresHistoXML = new DataLogger.Bean.Measures.CDataLoggerMeasuresBean(bIsHistorique : true) { Identification = identification };
+            measuresHistoXML = new DataLogger.Bean.Measures.CDataLoggerMeasuresBean(bFullInit : true) { Identification = identification };
             measuresHistoXML.CreateLstVoies(eMeasure_Type, identification.StrSoft_version.StartsWith("2") ? 2 : 1);
             foreach (IHM_capteurs.DataLogger.Bean.Measures.CMeasureHisto histoMeasure in measuresHistoLH.ListMeasures)
             {
@@ -254,10 +254,10 @@ namespace IHM_capteurs.DataLogger
                     // type drops it.
                     switch (eMeasure_Type)
                     {
-                        case IHM_capteurs.Util_LH.EMeasure_Type.Niveau:
+                        case IHM_capteurs.DataLogger.Util_LH.EMeasure_Type.Niveau:
                             measuresHistoXML.AddMeasureToVoie(Util_LH.EVoie_Discriminant.niveau_eau, histoMeasure.Measure, lEpochSecond);
                             break;
-                        case IHM_capteurs.Util_LH.EMeasure_Type.Rabattement:
+                        case IHM_capteurs.DataLogger.Util_LH.EMeasure_Type.Rabattement:
                             measuresHistoXML.AddMeasureToVoie(Util_LH.EVoie_Discriminant.rabattement, histoMeasure.Measure, lEpochSecond);
                             break;
                     }
@@ -293,20 +293,20 @@ namespace IHM_capteurs.DataLogger
                 try {
                     // conversion epoch et récupération tension
                     IHM_capteurs.DataLogger.Bean.Events.CTransmission_EventsBean xmlTransmission = new DataLogger.Bean.Events.CTransmission_EventsBean(
-                        epochStart : Util_mesures.DateTime_To_Epoch(eventLH.Date_UTC),
-                        rssi : eventLH.IRssi,
-                        ber : eventLH.IBer,
-                        connectionTime : eventLH.IConnection_time,
-                        error : eventLH.IError,
-                        protocole : eventLH.GetProtocolString(),
-                        voltage : eventLH.Tension_batterie,
-                        cell : new DataLogger.Bean.Events.CCell_Event(
-                                        MCC : eventLH.MCC,
-                                        MNC : eventLH.MNC,
-                                        LAC : eventLH.LAC,
-                                        CID : eventLH.CID,
-                                        RESEAU : eventLH.RESEAU,
-                                        Rxdbm : eventLH.RxDbm));
+                        horodatage_Epoch : Util_mesures.DateTime_To_Epoch(eventLH.Date_UTC),
+                        iRssi : eventLH.IRssi,
+                        iBer : eventLH.IBer,
+                        iConnection_time : eventLH.IConnection_time,
+                        iError : eventLH.IError,
+                        sProtocol : eventLH.GetProtocolString(),
+                        tension_batterie : eventLH.Tension_batterie,
+                        cell_event : new DataLogger.Bean.Events.CCell_Event(
+                                        mcc : eventLH.MCC,
+                                        mnc : eventLH.MNC,
+                                        lac : eventLH.LAC,
+                                        cid : eventLH.CID,
+                                        res : eventLH.RESEAU,
+                                        rxdbm : eventLH.RxDbm));
                     // With no alarm bit set, SetAlarms is never called.
                     if (eventLH.IAlarmes != 0)
                     {
