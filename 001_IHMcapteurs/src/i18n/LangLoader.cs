@@ -62,7 +62,7 @@ namespace IHM_capteurs.i18n
 
             // On failure, sExtErr carries the library's detail for the message box, and the
             // gettext catalog is not reloaded.
-            if (Translation_Const.ETranslation.eNoError != m_Translation_Loader.PLang_Load_Message_Files(m_formPrinc, m_sPathLangFiles, sLangId, ref sExtErr) )
+            if (Translation_Const.ETranslation.ok != m_Translation_Loader.PLang_Load_Message_Files(m_formPrinc, m_sPathLangFiles, sLangId, ref sExtErr) )
             {
                 return DisplayError_LoadingMsgFiles(m_formPrinc, sExtErr);
             }
@@ -146,7 +146,7 @@ namespace IHM_capteurs.i18n
         private bool _Lang_Menus_Set_Translations(MenuStrip mainMenuStrip)
         {
             string sExtError = "";
-            if (Translation_Const.ETranslation.eNoError != m_Translation_Loader.PLang_Set_Menu_Translations(m_formPrinc, mainMenuStrip, ref sExtError))
+            if (Translation_Const.ETranslation.ok != m_Translation_Loader.PLang_Set_Menu_Translations(m_formPrinc, mainMenuStrip, ref sExtError))
             {
                 string sErr = string.Format("Erreur de chargement des fichiers de messages :\n{0}", sExtError);
                 Util_log.LogDebugMessage(sErr, ELog_Level.Log_Info);
