@@ -6,11 +6,8 @@ using System.Drawing;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
-using IHM_capteurs.DataLogger.Configuration;
-using IHM_capteurs.DataLogger.Util_LH;
-using IHM_capteurs.DataLogger.Mesure;
+using static IHM_capteurs.DataLogger.Util_LH;
 using IHM_capteurs.Properties;
-using IHM_capteurs.ExternLib;
 
 namespace IHM_capteurs
 {
@@ -111,12 +108,12 @@ namespace IHM_capteurs
             {
                 int iDay = ((int)iPeriodInHour / 24);
                 txtbxPeriode.Value = iDay;
-                cboPeriodeFormat.SelectedIndex = (int)EIndex_TimeUnit.Day;
+                cboPeriodeFormat.SelectedIndex = (int)EIndex_TimeUnit.Days;
             }
             else
             {
                 txtbxPeriode.Value = iPeriodInHour;
-                cboPeriodeFormat.SelectedIndex = (int)EIndex_TimeUnit.Hour;
+                cboPeriodeFormat.SelectedIndex = (int)EIndex_TimeUnit.Hours;
             }
         }
 

@@ -25,13 +25,16 @@ namespace IHM_capteurs
 {
     public sealed partial class TabSondeForageControl : TabControlPere, IFormLocalizable
     {
-        enum EManage
+        [Flags]
+        internal enum EManage
         {
             visible_on = 1,
             visible_off = 2,
             enabled_on = 4,
             enabled_off = 8,
-            clearable_on = 16
+            clearable_on = 16,
+            manageable = visible_on | enabled_on,
+            manageable_sansCapteurConductivite = visible_on | enabled_off
         };
 
         enum ETabPage
@@ -49,7 +52,7 @@ namespace IHM_capteurs
         /// Opens the device file matching the data type, showing an error box on failure; file is
         /// null whenever false is returned.
         /// </summary>
-        private bool _openProductFile(out CAppliFFS.CFile file, EType_Data eType)
+        internal static bool _openProductFile(out CAppliFFS.CFile file, EType_Data eType)
         {
             file = null;
             string sRecType;
@@ -99,7 +102,7 @@ namespace IHM_capteurs
             return true;
         }
 
-        private delegate void d_updateTable(Dictionary<int, int> tabEchos);
+        internal delegate void d_updateTable(Dictionary<int, int> tabEchos);
 
         /// <summary>
         /// Worker du chargement des Mesures
@@ -773,14 +776,14 @@ namespace IHM_capteurs
 
 
         private delegate void d_remplitOngletsParam(in CDataLoggerParametersBean dataLoggerParameterBean);
-        private delegate void d_updateText(string strTxt);
-        private delegate void d_enableBoolProtocol(bool bEnabled, EProtocol_Transmission eProtocol_Transmission);
+        internal delegate void d_updateText(string strTxt);
+        internal delegate void d_enableBoolProtocol(bool bEnabled, EProtocol_Transmission eProtocol_Transmission);
 
-        private delegate void d_updateDate(DateTime dtCapteur);
+        internal delegate void d_updateDate(DateTime dtCapteur);
         private delegate void d_updateInt(int iValue);
         private delegate void d_updateDecimal(double dVal);
         private delegate void d_setLabelState(int id, string str, Color color);
-        private delegate void d_updateLH_Infos(string sLH_Model, string sLH_HardVersion, string sLH_SoftVersion, string sLH_SerialNumber, string sLH_DateFab, string sModem_Fabricant, string sModem_Model, string sModem_SoftVersion, string sModem_EMEI);
-        private delegate void d_updateLH_ParamMesures_Identification(string sNom, string sHydroCode, string sCodeClient);
+        internal delegate void d_updateLH_Infos(string sLH_Model, string sLH_HardVersion, string sLH_SoftVersion, string sLH_SerialNumber, string sLH_DateFab, string sModem_Fabricant, string sModem_Model, string sModem_SoftVersion, string sModem_EMEI);
+        internal delegate void d_updateLH_ParamMesures_Identification(string sNom, string sHydroCode, string sCodeClient);
     }
 }

@@ -65,7 +65,7 @@ namespace IHM_capteurs
             return true;
         }
 
-        private delegate void d_enableBool(bool bEnabled);
+        internal delegate void d_enableBool(bool bEnabled);
         /// <summary>
         /// May be called from non-UI threads, such as the timer callbacks through
         /// Deconnect_actions.
@@ -210,7 +210,7 @@ namespace IHM_capteurs
             m_timerMAJ_MesuresInstantanees.Stop();
         }
 
-        private delegate void d_rempliOngletMesuresInstannees(in CDataLoggerMeasuresBean dataLoggerMeasuresBean, String sDateTime_Local);
+        internal delegate void d_rempliOngletMesuresInstannees(in CDataLoggerMeasuresBean dataLoggerMeasuresBean, String sDateTime_Local);
         /// <summary>
         /// Can be called from a timer thread, so it marshals itself to the UI thread. Level and
         /// drawdown share one box; whichever one the logger reports is shown. A channel with no
@@ -638,7 +638,7 @@ namespace IHM_capteurs
                 textBoxSoit.Text = "";
         }
 
-        private delegate void d_updateNoArgs();
+        internal delegate void d_updateNoArgs();
         private void _setTextBoxSoit()
         {
             // Raised by the transfer-period controls, which may be changed programmatically

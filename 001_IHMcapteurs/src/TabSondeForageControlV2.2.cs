@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Timers;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
-using MulticanalTools;
 using IHM_capteurs.i18n;
 using IHM_capteurs.Utils;
 using IHM_capteurs.DataLogger;
@@ -13,6 +12,7 @@ using IHM_capteurs.DataLogger.Bean.ParametersV2;
 using IHM_capteurs.Formes;
 using IHM_capteurs.DataLogger.Command;
 using static IHM_capteurs.DataLogger.Util_LH;
+using static IHM_capteurs.TabSondeForageControl;
 using static IHM_capteurs.Utils.Util_forms;
 
 namespace IHM_capteurs
@@ -44,7 +44,7 @@ namespace IHM_capteurs
             {
                 // Each entry pairs the description text with the integer value. ValueMember
                 // "Value" is what lets _prepareParam1_Mesures cast SelectedValue back to the enum.
-                list.Add(new KeyValuePair<string, int>(((Enum)c).DescriptionValueOf(), (int)Enum.Parse(typeof(T), c.ToString())));
+                list.Add(new KeyValuePair<string, int>(DescriptionValueOf((Enum)c), (int)Enum.Parse(typeof(T), c.ToString())));
             }
             cbo.DataSource = list;
             cbo.DisplayMember = "Key";
@@ -87,6 +87,13 @@ namespace IHM_capteurs
             // short-circuits.
             if (!m_formPrinc.IsConnect || !InitInfosVersion(bConnectProduct))
                 return false;
+
+            // Enregistreur version 1 : FormPrinc passe à l'onglet V1 (m_isLHV2 faux)
+            if (!m_isLHV2)
+                return false;
+
+            // la voie conductivité n'est proposée au transfert qu'avec un capteur SFP-C
+            initLstConfPeriodTransfert();
 
 
             // All parameters must be read first. The protocol and the GUI layout below both come
@@ -155,7 +162,7 @@ namespace IHM_capteurs
                 ExportToFile_Worker.CancelAsync();
 
             // Close disposes the timers. Connect_actions only calls Start on them again, so the
-            // fields must be recreated before another connection.
+            // fields are recreated here for the next connection.
             if (m_timerConnexion != null)
             {
                 m_timerConnexion.Stop();
@@ -166,6 +173,7 @@ namespace IHM_capteurs
                 m_timerMAJ_MesuresInstantanees.Stop();
                 m_timerMAJ_MesuresInstantanees.Close();
             }
+            _init_Timers();
 
             // This disables every protocol-specific tab by passing the "aucun" protocol.
             _enableTabPages(false, EProtocol_Transmission.aucun);
@@ -212,7 +220,7 @@ namespace IHM_capteurs
         private CDataLoggerParametersV2Bean _parameters_Read()
         {
             Command_ParameterV2_Read cmd = new Command_ParameterV2_Read(this, m_appliMultiCanal);
-            CommandDataLogger.ECommandError iRet_Command = cmd.ProcessCommand();
+            CommandDataLogger.ECommandError iRet_Command = cmd.ProcessCommand(false);
             if (iRet_Command != CommandDataLogger.ECommandError.Cmd_Ok)
                 return null;
 
@@ -223,7 +231,7 @@ namespace IHM_capteurs
         private CDataLoggerMeasuresBean _currentMesure_Read()
         {
             Command_MeasureV2_Current_Read cmd = new Command_MeasureV2_Current_Read(this, m_appliMultiCanal);
-            CommandDataLogger.ECommandError iRet_Command_ReadMeasure = cmd.ProcessCommand();
+            CommandDataLogger.ECommandError iRet_Command_ReadMeasure = cmd.ProcessCommand(false);
             if (iRet_Command_ReadMeasure != CommandDataLogger.ECommandError.Cmd_Ok)
                 return null;
             // The level and drawdown values are cached before the bean field is replaced. Both
@@ -236,7 +244,7 @@ namespace IHM_capteurs
         string _getDateHeureEnregistreur()
         {
             Command_Date_Read cmd = new Command_Date_Read(this, m_appliMultiCanal);
-            CommandDataLogger.ECommandError iRet_Command = cmd.ProcessCommand();
+            CommandDataLogger.ECommandError iRet_Command = cmd.ProcessCommand(false);
             // Null means the logger date could not be read. Callers treat null as a failed
             // refresh.
             if (iRet_Command != CommandDataLogger.ECommandError.Cmd_Ok)
@@ -415,13 +423,13 @@ namespace IHM_capteurs
         {
             int pArr = getSmallestAcqPeriod();
 
-            // The period is capped at PERIODE_ACQUISITION_MINS_MAX before the memory estimate is
+            // The period (s) is capped at one day (RECALAGE_MAX) before the memory estimate is
             // computed.
-            if (pArr > PERIODE_ACQUISITION_MINS_MAX)
-                pArr = PERIODE_ACQUISITION_MINS_MAX;
+            if (pArr > RECALAGE_MAX)
+                pArr = RECALAGE_MAX;
 
-            int number = 501200 * pArr /*delay(min)*/ / 60 / NOM_CODECLIENT_SIZE_MAX / 365;
-            double number2 = 501200d * pArr /*delay(min)*/ / 60.0 / 24.0 / (double)365 - number;
+            int number = (int)(501200L * pArr /*delay(s)*/ / NB_SECS_JOUR / 365);
+            double number2 = 501200d * pArr /*delay(s)*/ / NB_SECS_JOUR / (double)365 - number;
             int num2 = (int)(number2 * 12.0) % 12;
             textBoxAutonomieMemoire.Text = string.Format(L._T_("{0} an(s) {1} mois"), number, num2);
         }
@@ -502,7 +510,7 @@ namespace IHM_capteurs
             if (!_read_DoubleValue_In_GUI(textBoxLongueurCable, L._T_("Longueur de cable"), true, true, 0, 500, 0, out double dLongeur_cable))
                 return false;
 
-            if (!_read_IntValue_In_GUI(edtOffsetTa, L._T_("Tirant d'Air"), true, true, -500, 500, 0, out int iTa))
+            if (!_read_DoubleValue_In_GUI(edtOffsetTa, L._T_("Tirant d'Air"), true, true, -500, 500, 0, out double dTa))
                 return false;
             // The alarm intervals stay 0 when their "Yes" radio is not checked, and 0 is what gets
             // written.
@@ -551,9 +559,9 @@ namespace IHM_capteurs
             // gives 12500, and any fraction of a millimetre is truncated.
             dataLoggerParametersBean.measure.IVertical_Distance = (int)(dLongeur_cable * 1000);
 
-            // The air gap is typed in whole metres, from -500 to 500, and sent in millimetres. For
-            // example, -3 gives -3000.
-            dataLoggerParametersBean.measure.IOffset_Measure = iTa * 1000;
+            // The air gap is typed in metres, from -500 to 500, and sent in millimetres. For
+            // example, -3.25 gives -3250.
+            dataLoggerParametersBean.measure.IOffset_Measure = (int)Math.Round(dTa * 1000);
             dataLoggerParametersBean.measure.IMeasure_Type = (int)eMeasure_Type;
             dataLoggerParametersBean.measure.IMeasure_Log_Alarm_IntervalMeasure = iIDS;
             dataLoggerParametersBean.measure.IMeasure_Transmission_Alarm_Interval = iVitesseCapteur;
@@ -632,8 +640,8 @@ namespace IHM_capteurs
 
             // appel de la commande d'ecriture
             Command_ParameterV2_Write_Single commandParameterV2_Write_Single = new Command_ParameterV2_Write_Single(parentControl,
-                m_appliMultiCanal, Command_ParameterV2_Write_Single.EWriteCommand.offset, newOffset.ToString());
-            if (commandParameterV2_Write_Single.ProcessCommand() != CommandDataLogger.ECommandError.Cmd_Ok)
+                m_appliMultiCanal, Command_ParameterV2_Write_Single.EWriteCommand.offset, Math.Round(newOffset).ToString(System.Globalization.CultureInfo.InvariantCulture));
+            if (commandParameterV2_Write_Single.ProcessCommand(false) != CommandDataLogger.ECommandError.Cmd_Ok)
                 return false;
 
             // reload de la data

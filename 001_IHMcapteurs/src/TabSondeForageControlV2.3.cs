@@ -2,24 +2,17 @@
 #undef __MULTICANAL_110_DE_136
 
 using IHM_capteurs.DataLogger.Bean.ParametersV2;
-using IHM_capteurs.DataLogger.Bean.ParametersV2.Component.Channel;
 using System.Windows.Forms;
 using System;
 using System.ComponentModel;
 // définitions aliases
-using C_multicanalDLL;
 using IHM_capteurs.Formes;
 using IHM_capteurs.Utils;
-using IHM_capteurs.DataLogger.Util_LH;
+using static IHM_capteurs.DataLogger.Util_LH;
 using Lib_Translations;
-using static IHM_capteurs.Constantes;
 using IHM_capteurs.DataLogger.Command;
 using IHM_capteurs.i18n;
-using IHM_capteurs.DataLogger.Converter;
-using IHM_capteurs.DataLogger.Bean.ParametersV2.Component.Alarm;
-using IHM_capteurs.Utils.Excel;
 using Microsoft.Win32;
-using static IHM_capteurs.DataLogger.Util_LH.CEnum;
 
 namespace IHM_capteurs
 {
@@ -168,7 +161,7 @@ namespace IHM_capteurs
             }
 
             // lectures data Transmission
-            if (!Util_forms._read_IntValue_In_GUI(textBoxHeure, s_("Heure"), bCtrlFtpActif, true, 0, NOM_CODECLIENT_SIZE_MAX, 0, out iHour_Temp)) return false;
+            if (!Util_forms._read_IntValue_In_GUI(textBoxHeure, s_("Heure"), bCtrlFtpActif, true, 0, 23, 0, out iHour_Temp)) return false;
             if (!Util_forms._read_IntValue_In_GUI(textBoxMinute, s_("Minute"), bCtrlFtpActif, true, 0, 59, 0, out iMinus_Temp)) return false;
 
             // stocke dans variable locale
@@ -298,7 +291,7 @@ namespace IHM_capteurs
             dataLoggerParametersBean_modem = new CDataLoggerParametersV2Bean
             {
                 IVersion = m_dataLoggerParameterBean.IVersion,
-                modem = new CModem(bAllocation: true)
+                modem = new CModem(bInit: true)
             };
             dataLoggerParametersBean_modem.modem.StrAPN = strAPN;
             dataLoggerParametersBean_modem.modem.StrLogin_Modem = strLogin_Modem;
@@ -344,7 +337,7 @@ namespace IHM_capteurs
                     dataLoggerParametersBean_protocol = new CDataLoggerParametersV2Bean
                     {
                         IVersion = m_dataLoggerParameterBean.IVersion,
-                        ftp = new CFTP(bAllocation: true)
+                        ftp = new CFTP(bInit: true)
                     };
 
                     dataLoggerParametersBean_protocol.ftp.servers[0].BIs_Enable = chkbxServerFTP1Enabled.Checked;
@@ -518,7 +511,7 @@ namespace IHM_capteurs
             Command_Search_Operators c_search = new Command_Search_Operators(this, m_appliMultiCanal);
             // The logger must accept the search request before the polling worker starts. If it
             // refuses, no wait form is created.
-            if (c_search.ProcessCommand(showError: true) != CommandDataLogger.ECommandError.Cmd_Ok)
+            if (c_search.ProcessCommand(bDisplayOk: true) != CommandDataLogger.ECommandError.Cmd_Ok)
             {
                 return;
             }
@@ -569,7 +562,7 @@ namespace IHM_capteurs
             if (bOk)
             {
                 // affiche la liste
-                string strOperatorsFound = c_operators.GetReturnedString(useResponseDataOnly: true);
+                string strOperatorsFound = c_operators.GetReturnedString(bOnlyStartingPart: true);
                 string[] sListOP = strOperatorsFound.Split('\n');
                 // Split never returns an empty array. An empty reply gives one empty element, so
                 // the second test is the one that detects that no operator was found.
@@ -609,7 +602,7 @@ namespace IHM_capteurs
                     break;
                 }
 
-                if (c_operators.ProcessCommand(showError: true) == CommandDataLogger.ECommandError.Cmd_Ok)
+                if (c_operators.ProcessCommand(bDisplayOk: true) == CommandDataLogger.ECommandError.Cmd_Ok)
                 {
                     // pas de erreur
                     _waitForm.ReturnCode = 0;
@@ -622,7 +615,7 @@ namespace IHM_capteurs
                 EOperator_Codes operator_Code;
                 // A reply that is not an EOperator_Codes name, or is _Ok or _Unknown_error, keeps
                 // the polling going.
-                if (Enum.TryParse(c_operators.GetReturnedString(useResponseDataOnly: false), out operator_Code))
+                if (Enum.TryParse(c_operators.GetReturnedString(bOnlyStartingPart: false), out operator_Code))
                 {
                     switch (operator_Code)
                     {
@@ -681,14 +674,14 @@ namespace IHM_capteurs
 
             CommandDataLogger.ECommandError iRet;
             string stream_rep;
-            iRet = c_mqtt_automatic_infos.ProcessCommand(showError: true);
+            iRet = c_mqtt_automatic_infos.ProcessCommand(bDisplayOk: true);
             if (iRet != CommandDataLogger.ECommandError.Cmd_Ok)
             {
                 return;
             }
 
             // récupère le parametres MQTT sous forme JSON
-            stream_rep = c_mqtt_automatic_infos.GetReturnedString(useResponseDataOnly: true);
+            stream_rep = c_mqtt_automatic_infos.GetReturnedString(bOnlyStartingPart: true);
 
             // ouvre la base form et processe le résultat pour etre affiché
             FormDisplayTable f = new FormDisplayTable(this.GetFormPrinc(), s_("Informations MQTT automatique"), "", false /*no progress bar*/, false);

@@ -3,10 +3,9 @@ using System.IO;
 using System.Windows.Forms;
 using System.Threading;
 using IHM_capteurs.DataLogger;
-using IHM_capteurs.DataLogger.Util_LH;
+using static IHM_capteurs.DataLogger.Util_LH;
 using IHM_capteurs.DataLogger.Command;
 using IHM_capteurs.Appli;
-using IHM_capteurs.Multicanal;
 using IHM_capteurs.Utils;
 using System.Xml.Serialization;
 using IHM_capteurs.Formes;
@@ -15,15 +14,10 @@ using System.Drawing;
 using System.Runtime.CompilerServices;
 using IHM_capteurs.i18n;
 using IHM_capteurs.Properties;
-using System.Windows.Forms.DataVisualization.Charting;
 using IHM_capteurs.DataLogger.Bean;
-using IHM_capteurs.DataLogger.Bean.Provider;
 using IHM_capteurs.DataLogger.Bean.Measures;
 using IHM_capteurs.DataLogger.Bean.Events;
-using IHM_capteurs.DataLogger.Bean.ParametersV1;
 using IHM_capteurs.DataLogger.Bean.ParametersV2;
-using IHM_capteurs.DataLogger.Bean.ParametersV2.Modem;
-using IHM_capteurs.DataLogger.Bean.ParametersV2.Measure;
 
 namespace IHM_capteurs
 {
@@ -71,7 +65,7 @@ namespace IHM_capteurs
 
                 if (m_bConductivityAvailable)
                 {
-                    PSetInt(txtbxPeriodeAcquisitionCond, dataLoggerParameterBean.measure.channelVolt.ILog_Interval);
+                    PSetInt(txtbxPeriodeAcquisitionCond, dataLoggerParameterBean.measure.channelCond.ILog_Interval);
                     PSetComboboxValue(cboCompType, dataLoggerParameterBean.measure.conductivity.ICompensation_Type);
                     PSetComboboxValue(cboTempReference, dataLoggerParameterBean.measure.conductivity.IReference_Temperature);
                 }
@@ -264,7 +258,7 @@ namespace IHM_capteurs
                 radioMarche.Checked = m_bEnMarche;
                 radioArret.Checked = !m_bEnMarche;
 
-                Util_forms.SetMarcheArretColors((m_bEnMarche ? E3State.E3State_UP : E3State.E3State_DOWN), in radioMarche, in radioArret);
+                Util_forms.SetMarcheArretColors((m_bEnMarche ? E3State.State_On : E3State.State_Off), in radioMarche, in radioArret);
 
                 _enableRadiosMarcheArrete(true);
             }
@@ -328,6 +322,8 @@ namespace IHM_capteurs
             if (!_ecrireParam2_Transmission(true, in bean21, in bean22, in bean23))
                 return false;
 
+            // relit le paramétrage écrit (offset, type de mesure... des calculs suivants)
+            _parameters_Read();
             SetSettingsChanged(false);
             return true;
         }
@@ -345,9 +341,9 @@ namespace IHM_capteurs
         public override bool MiseAHeure_Click(DateTime dt_Local)
         {
             // The logger clock is updated in the UI only after the write command succeeds.
-            IDataLoggerCommand cmdDate = new Command_Date_Write(this, m_appliMultiCanal, dt_Local);
+            CommandDataLogger cmdDate = new Command_Date_Write(this, m_appliMultiCanal, dt_Local);
 
-            if (cmdDate.ProcessCommand(true) != ECommandResult.Success)
+            if (cmdDate.ProcessCommand(true) != CommandDataLogger.ECommandError.Cmd_Ok)
             {
                 return false;
             }
@@ -400,8 +396,8 @@ namespace IHM_capteurs
                 Util_log.LogDebugMessage($"Change offset ancien={dCurrentOffset_mm} a {dNewOffset_mm} mm, diff={dNewOffset_mm - dCurrentOffset_mm}", ELog_Level.Log_Info);
 
                 //commande write
-                IDataLoggerCommand cmdWriteOffset = new Command_ParameterV2_Write_Single(parentControl, m_appliMultiCanal, Command_ParameterV2_Write_Single.EWriteCommand.offset, dNewOffset_mm.ToString());
-                if (cmdWriteOffset.ProcessCommand(true) != ECommandResult.Success)
+                CommandDataLogger cmdWriteOffset = new Command_ParameterV2_Write_Single(parentControl, m_appliMultiCanal, Command_ParameterV2_Write_Single.EWriteCommand.offset, Math.Round(dNewOffset_mm).ToString(System.Globalization.CultureInfo.InvariantCulture));
+                if (cmdWriteOffset.ProcessCommand(true) != CommandDataLogger.ECommandError.Cmd_Ok)
                 {
                     return false;
                 }
@@ -514,7 +510,7 @@ namespace IHM_capteurs
             lock (m_currrentMeassure_Locker) // stop timer wait OK...
             {
                 Command_Start cmdMeasure = new Command_Start(this, m_appliMultiCanal, EType_Data.Mesures);
-                if (cmdMeasure.ProcessCommand(true) != ECommandResult.Success)
+                if (cmdMeasure.ProcessCommand(true) != CommandDataLogger.ECommandError.Cmd_Ok)
                 {
                     Cursor.Current = Cursors.Default;
                     return false;

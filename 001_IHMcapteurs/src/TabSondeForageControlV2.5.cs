@@ -8,15 +8,11 @@ using IHM_capteurs.DataLogger;
 using IHM_capteurs.DataLogger.Bean;
 using IHM_capteurs.DataLogger.Bean.Events;
 using IHM_capteurs.DataLogger.Command;
-using IHM_capteurs.Exceptions;
 using static IHM_capteurs.DataLogger.Util_LH;
-using IHM_capteurs.Bdd_Mesures;
+using static IHM_capteurs.TabSondeForageControl;
 using IHM_capteurs.i18n;
-using IHM_capteurs.DataLogger.Task;
 using IHM_capteurs.DataLogger.Bean.Parameters;
-using IHM_capteurs.Appli.Bean.Site;
 using IHM_capteurs.DataLogger.Bean.Measures;
-using IHM_capteurs.DataLogger.Bean.Files;
 using IHM_capteurs.DataLogger.Bean.ParametersV2;
 
 namespace IHM_capteurs
@@ -251,13 +247,13 @@ namespace IHM_capteurs
                 Command_ParameterV2_Write_Single command;
                 // The local state and button colours change only after the device acknowledges the
                 // command; on failure the previous state is kept.
-                if ((command = new Command_ParameterV2_Write_Single(this, m_appliMultiCanal, Command_ParameterV2_Write_Single.EWriteCommand.start_stop, bMarche ? "1" : "0")).ProcessCommand(true) != EStatusCommand.ok)
+                if ((command = new Command_ParameterV2_Write_Single(this, m_appliMultiCanal, Command_ParameterV2_Write_Single.EWriteCommand.start_stop, bMarche ? "1" : "0")).ProcessCommand(true) != CommandDataLogger.ECommandError.Cmd_Ok)
                 {
                     return;
                 }
 
                 m_bEnMarche = bMarche;
-                Util_forms.SetMarcheArretColors(m_bEnMarche ? E3State.Eon : E3State.Eoff, in radioMarche, in radioArret);
+                Util_forms.SetMarcheArretColors(m_bEnMarche ? E3State.State_On : E3State.State_Off, in radioMarche, in radioArret);
 
                 if(bDisplayMessage)
                 {
@@ -434,7 +430,7 @@ namespace IHM_capteurs
 
         /// <summary>
         /// Writes only one section per call. The Transmission part takes the per-channel send flags
-        /// and the Parameters part takes the per-channel intervals. Any other part value leaves the
+        /// and the Measure part takes the per-channel intervals. Any other part value leaves the
         /// bean untouched.
         /// </summary>
         void SetTransferConfToXML(EType_SubXMLPart part, CDataLoggerParametersV2Bean dataLoggerParametersBean)
@@ -453,10 +449,10 @@ namespace IHM_capteurs
             }
             else
             {
-                if(part == EType_SubXMLPart.Parameters)
+                if(part == EType_SubXMLPart.Measure)
                 {
                     // IPeriod goes into the measure section, not the transmission section, so it
-                    // is only saved when the Parameters part is written.
+                    // is only saved when the Measure part is written.
                     dataLoggerParametersBean.measure.channelNiv.ITransmission_Interval        = lstConf[5].IPeriod;
                     dataLoggerParametersBean.measure.channelTempWater.ITransmission_Interval = lstConf[3].IPeriod;
                     dataLoggerParametersBean.measure.channelVolt.ITransmission_Interval      = lstConf[1].IPeriod;
@@ -687,7 +683,7 @@ namespace IHM_capteurs
         void ButtonTracerGraphe_Click(object sender, EventArgs e)
         {
             FormDataLoggerGraph formDataLoggerGraph;
-            formDataLoggerGraph = new FormDataLoggerGraph(GetFormPrinc(), FormDataLoggerGraph.EGraphVersion.version2);
+            formDataLoggerGraph = new FormDataLoggerGraph(GetFormPrinc(), 2);
             if (formDataLoggerGraph.InitTable(in m_historyMeasures,
                 checkBoxMesuresHistoriques_NiveauOuRabattement.Checked,
                 checkBoxMesuresHistoriques_TemperatureEau.Checked,

@@ -1,3 +1,5 @@
+using static IHM_capteurs.TabSondeForageControl;
+
 namespace IHM_capteurs
 {
     public sealed partial class TabSondeForageControlV2
@@ -361,9 +363,9 @@ namespace IHM_capteurs
             // "Info" command
             var command = new DataLogger.Command.Command_Info(this, this.m_appliMultiCanal);
 
-            DataLogger.Command.ECommand___error eCommand___error = command.ProcessCommand(true);
+            DataLogger.Command.CommandDataLogger.ECommandError eCommand___error = command.ProcessCommand(true);
 
-            if (DataLogger.Command.ECommand___error.ok != eCommand___error)
+            if (DataLogger.Command.CommandDataLogger.ECommandError.Cmd_Ok != eCommand___error)
             {
                 return false;
             }
@@ -399,9 +401,9 @@ namespace IHM_capteurs
         {
             var command = new DataLogger.Command.Command_Info(this, this.m_appliMultiCanal);
 
-            DataLogger.Command.ECommand___error eCommand___error = command.ProcessCommand(true);
+            DataLogger.Command.CommandDataLogger.ECommandError eCommand___error = command.ProcessCommand(true);
 
-            if (DataLogger.Command.ECommand___error.ok != eCommand___error)
+            if (DataLogger.Command.CommandDataLogger.ECommandError.Cmd_Ok != eCommand___error)
             {
                 sSFP_model = sSFP_SoftVersion = sSFP_serial = "";
                 return false;
@@ -432,8 +434,8 @@ namespace IHM_capteurs
 
             // Factory config command
             var commandFactory = new DataLogger.Command.Command_Factory(this, this.m_appliMultiCanal);
-            DataLogger.Command.ECommand___error eCommand___error = commandFactory.ProcessCommand(true);
-            if (DataLogger.Command.ECommand___error.ok != eCommand___error)
+            DataLogger.Command.CommandDataLogger.ECommandError eCommand___error = commandFactory.ProcessCommand(true);
+            if (DataLogger.Command.CommandDataLogger.ECommandError.Cmd_Ok != eCommand___error)
             {
                 return;
             }
@@ -464,8 +466,8 @@ namespace IHM_capteurs
                 IHM_capteurs.i18n.L._T_("Confirmation"), System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.Yes)
             {
                 var commandFactory = new DataLogger.Command.Command_Clean(this, this.m_appliMultiCanal, eTtype_Fichier);
-                DataLogger.Command.ECommand___error eCommand___error = commandFactory.ProcessCommand(true);
-                if (DataLogger.Command.ECommand___error.ok != eCommand___error)
+                DataLogger.Command.CommandDataLogger.ECommandError eCommand___error = commandFactory.ProcessCommand(true);
+                if (DataLogger.Command.CommandDataLogger.ECommandError.Cmd_Ok != eCommand___error)
                 {
                     return;
                 }

@@ -4,28 +4,17 @@ using System.Linq;
 using System.Timers;
 using System.Windows.Forms;
 using System.Drawing;
-using IHM_capteurs.Communication;
-using IHM_capteurs.Communication.Protocole;
 using IHM_capteurs.DataLogger;
 using IHM_capteurs.DataLogger.Bean;
 using IHM_capteurs.DataLogger.Bean.Events;
-using IHM_capteurs.DataLogger.Bean.Firmware;
 using IHM_capteurs.DataLogger.Bean.Measures;
-using IHM_capteurs.DataLogger.Bean.Network;
-using IHM_capteurs.DataLogger.Bean.ParametersV1;
 using IHM_capteurs.DataLogger.Bean.ParametersV2;
-using IHM_capteurs.DataLogger.Bean.Sensors;
-using IHM_capteurs.DataLogger.Bean.System;
-using IHM_capteurs.Utilitaire;
 using IHM_capteurs.Appli;
 using IHM_capteurs.JSON;
-using IHM_capteurs.DataLogger.Util_LH;
+using static IHM_capteurs.DataLogger.Util_LH;
+using static IHM_capteurs.TabSondeForageControl;
 using System.Xml.Serialization;
-using static IHM_capteurs.DataLogger.OLV_ConverterHelper;
 using System.Windows.Forms.DataVisualization.Charting;
-using IHM_capteurs.AppParametres;
-using IHM_capteurs.Utilitaire.MyLog;
-using IHM_capteurs.DataLogger.Util_LH.Planning;
 
 namespace IHM_capteurs
 {
@@ -121,7 +110,7 @@ namespace IHM_capteurs
         //Gestion des nouveaux objets
         private bool m_bEnMarche;
         public bool m_isLHV2;
-        private EMeasure_Type m_eMeasure_Type = EMeasure_Type.Level;
+        private EMeasure_Type m_eMeasure_Type = EMeasure_Type.Niveau;
         private EDistanceType m_eDistanceType;
         private FormPrinc m_formPrinc;
         /// <summary>

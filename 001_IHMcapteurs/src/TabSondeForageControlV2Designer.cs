@@ -1947,6 +1947,7 @@ namespace IHM_capteurs
 			rdbtnReducTransAlarmYes.Name = "rdbtnReducTransAlarmYes";
 			rdbtnReducTransAlarmYes.TabStop = true;
 			rdbtnReducTransAlarmYes.UseVisualStyleBackColor = true;
+			rdbtnReducTransAlarmYes.CheckedChanged += new System.EventHandler(rdbtnReducTransAlarmYes_CheckedChanged);
 			// 
 			// txtbxReducTransAlarm
 			// 
@@ -1962,6 +1963,7 @@ namespace IHM_capteurs
 			rdbtnReducTransAlarmNo.Name = "rdbtnReducTransAlarmNo";
 			rdbtnReducTransAlarmNo.TabStop = true;
 			rdbtnReducTransAlarmNo.UseVisualStyleBackColor = true;
+			rdbtnReducTransAlarmNo.CheckedChanged += new System.EventHandler(rdbtnReducTransAlarmNo_CheckedChanged);
 			// 
 			// lblPeriodTransAlarm
 			// 
@@ -2456,6 +2458,7 @@ namespace IHM_capteurs
 			rdbtnReducAcqAlarmYes.Name = "rdbtnReducAcqAlarmYes";
 			rdbtnReducAcqAlarmYes.TabStop = true;
 			rdbtnReducAcqAlarmYes.UseVisualStyleBackColor = true;
+			rdbtnReducAcqAlarmYes.CheckedChanged += new System.EventHandler(rdbtnReducAcqAlarmYes_CheckedChanged);
 			// 
 			// txtbxReducAcqAlarm
 			// 
@@ -2471,6 +2474,7 @@ namespace IHM_capteurs
 			rdbtnReducAcqAlarmNo.Name = "rdbtnReducAcqAlarmNo";
 			rdbtnReducAcqAlarmNo.TabStop = true;
 			rdbtnReducAcqAlarmNo.UseVisualStyleBackColor = true;
+			rdbtnReducAcqAlarmNo.CheckedChanged += new System.EventHandler(rdbtnReducAcqAlarmNo_CheckedChanged);
 			// 
 			// label31
 			// 

@@ -38,7 +38,7 @@ namespace IHM_capteurs.DataLogger {
             // If the image for the current language cannot be loaded, the English one is tried. If
             // that also fails, the picture box keeps its designer size and shows no image.
             if (img == null) {
-                sLangId = Lib_Translations.LangsEnumeration.ELangId.EN.ToString();
+                sLangId = Lib_Translations.LangsEnumeration.ELangId.en.ToString();
                 sImageFile = i18n.Util_i18n.GetFile_ForLang(sFile, sLangId);
                 img = _LoadHelpImage(sImageFile);
             }
@@ -55,7 +55,7 @@ namespace IHM_capteurs.DataLogger {
             try {
                 // The folder must end with a path separator because "img\" is appended directly.
                 // Image.FromFile keeps the file open until the image is disposed.
-                return Image.FromFile(Util_Files.ProgramApplicationFolder + @"img\" + sFile);
+                return Image.FromFile(Util_Files.ProgramApplicationFolder + "img/" + sFile);
             } catch (Exception) {
                 return null;
             }
@@ -98,6 +98,18 @@ namespace IHM_capteurs.DataLogger {
             this.Text = Localizer.Translate(GetHelpTitle(m_eHelp));
             _LoadHelp(m_eHelp);
         }
+    }
+
+    /// <summary>
+    /// Aides de l'enregistreur V2 : image (img/, suffixée par la langue) et titre de la fenêtre.
+    /// </summary>
+    public enum HelpFiles {
+        [HelpFileAttr("Sonde-forage_graph.png", "Aide sonde forage")]
+        HelpForgageGraph,
+        [HelpFileAttr("Aide_fichier_FTP.png", "Aide nom du fichier FTP")]
+        HelpFTPFileName,
+        [HelpFileAttr("Aide_SMS.png", "Aide SMS")]
+        HelpSMS
     }
 
     public class HelpFileAttr : System.Attribute {

@@ -40,7 +40,7 @@ namespace IHM_capteurs.DataLogger.Command
         /// a double quote.
         /// </summary>
         public Command_ParameterV2_Write_Single(ContainerControl parent, CAppliDataLogger appliMultiC, EWriteCommand eWriteCommand, string sParameters)
-        : base(parent, appliMultiC, CAppliDataLogger.EChannelDataLogger.ID_CHANNEL_PARAM, "LH/parametres_v2.xsd", CMD_PARAMETRAGE_XML_WRITE_START0 + " version=\"" + 2u + ")\">", true)
+        : base(parent, appliMultiC, CAppliDataLogger.EChannelDataLogger.ID_CHANNEL_PARAM, "LH/parametres_v2.xsd", CMD_PARAMETRAGE_XML_WRITE_START0 + " version=\"" + 2u + "\">", true)
         {
             m_eWriteCommand = eWriteCommand;
             m_sParameters = sParameters;

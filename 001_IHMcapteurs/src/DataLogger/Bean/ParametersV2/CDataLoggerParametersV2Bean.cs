@@ -144,19 +144,19 @@ namespace IHM_capteurs.DataLogger.Bean.ParametersV2
             set => m_lstChannels = value;
         }
 
-        public CChannel channelNiv => m_lstChannels.Count <= 0 ? null : m_lstChannels[5];
+        public CChannel channelNiv => m_lstChannels.Count <= 5 ? null : m_lstChannels[5];
 
-        public CChannel channelTempWater => m_lstChannels.Count <= 1 ? null : m_lstChannels[3];
+        public CChannel channelTempWater => m_lstChannels.Count <= 3 ? null : m_lstChannels[3];
 
-        public CChannel channelVolt => m_lstChannels.Count <= 2 ? null : m_lstChannels[1];
+        public CChannel channelVolt => m_lstChannels.Count <= 1 ? null : m_lstChannels[1];
 
-        public CChannel channelCond => m_lstChannels.Count <= 3 ? null : m_lstChannels[6];
+        public CChannel channelCond => m_lstChannels.Count <= 6 ? null : m_lstChannels[6];
 
-        public CChannel channelPressAtm => m_lstChannels.Count <= 4 ? null : m_lstChannels[0];
+        public CChannel channelPressAtm => m_lstChannels.Count <= 0 ? null : m_lstChannels[0];
 
-        public CChannel channelTempAir => m_lstChannels.Count <= 5 ? null : m_lstChannels[2];
+        public CChannel channelTempAir => m_lstChannels.Count <= 2 ? null : m_lstChannels[2];
 
-        public CChannel channelPressWater => m_lstChannels.Count <= 6 ? null : m_lstChannels[4];
+        public CChannel channelPressWater => m_lstChannels.Count <= 4 ? null : m_lstChannels[4];
 
         [XmlAttribute("water_density")]
         public int IWater_Density { get; set; }
