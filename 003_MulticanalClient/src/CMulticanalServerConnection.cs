@@ -184,22 +184,36 @@ namespace MulticanalClient
 
         private bool Connecte(IPAddress ip, UInt16 port)
         {
-            TcpClient tcp = new TcpClient();
+            // Connexion non bloquante attendue au plus DELAI_CONNEXION_MS, sans passer par le pool
+            // de threads (qui peut être occupé par les attentes des applis).
+            Socket socket = new Socket(ip.AddressFamily, SocketType.Stream, ProtocolType.Tcp);
             try
             {
-                IAsyncResult ar = tcp.BeginConnect(ip, port, null, null);
-                if (!ar.AsyncWaitHandle.WaitOne(DELAI_CONNEXION_MS))
+                socket.Blocking = false;
+                try
                 {
-                    tcp.Close();
+                    socket.Connect(ip, port);
+                }
+                catch (SocketException ex)
+                {
+                    if (ex.SocketErrorCode != SocketError.WouldBlock && ex.SocketErrorCode != SocketError.InProgress)
+                        throw;
+                }
+                if (!socket.Poll(DELAI_CONNEXION_MS * 1000, SelectMode.SelectWrite)
+                    || (int)socket.GetSocketOption(SocketOptionLevel.Socket, SocketOptionName.Error) != 0)
+                {
+                    socket.Close();
                     return false;
                 }
-                tcp.EndConnect(ar);
+                socket.Blocking = true;
             }
             catch (Exception)
             {
-                tcp.Close();
+                socket.Close();
                 return false;
             }
+            TcpClient tcp = new TcpClient();
+            tcp.Client = socket;
             tcp.NoDelay = true;
             _tcp = tcp;
             _stream = tcp.GetStream();

@@ -1,0 +1,49 @@
+/*
+ * Remplaçant du serveur multicanal : les produits USB qu'il liste (vendor 9441) et les applis de
+ * chacun, avec leurs canaux (lus par le client dans la ligne "appli NOM n1 n2 ...", un numéro par
+ * canal de l'appli côté client, dans l'ordre où elle les ajoute ; le dernier sert aux suivants).
+ *
+ * Brancher le remplaçant d'une appli (une ligne par appli) :
+ *   1. écrire Applis/<Nom>.cs, une classe qui implémente IAppliStandIn (Name = le nom ci-dessous,
+ *      Channels = les canaux ci-dessous, Recoit = réponses aux paquets du client, Tick = données
+ *      poussées chaque seconde) ;
+ *   2. remplacer ici sa ligne   serveur.Appli(12293, "USN", 7);
+ *      par                      serveur.Appli(12293, new Usn());
+ * Une appli sans remplaçant se lance et s'arrête ("run"/"stop" et "appli NOM ..."), ses paquets
+ * sont ignorés. Un nom ne figure qu'une fois par produit : MOD420 sur 12289 sert aux sondes (SNXN,
+ * texte) comme aux cr420 / nrv-4/20 (JBUS, binaire), un seul remplaçant les sert tous.
+ */
+namespace MulticanalServer.Applis
+{
+    internal static class Registre
+    {
+        internal static void Remplit(Serveur serveur)
+        {
+            // Produits : id produit, nom (info_produit), version, n° de série, fabricant et produit USB.
+            serveur.Produit(12289, "ADP_USB", "2.0", "ADP00001", "Stand-in", "ADP-USB");
+            serveur.Produit(12293, "RADIUS", "1.3", "RAD00001", "Stand-in", "Radius USN");
+            serveur.Produit(12295, "COLLECTEUR", "2.0", "COL00001", "Stand-in", "Collecteur radio");
+            serveur.Produit(12320, "LH", "2.0", "LH000001", "Stand-in", "Sonde LH");
+
+            // ADP-USB (adp-usb, sondes, cruzoe, nrv-rs485, cr420, nrv-4/20, autres produits).
+            serveur.Appli(12289, "ADP_USB", 2);
+            serveur.Appli(12289, "UPDATE", 5, 6);
+            serveur.Appli(12289, "MOD420", 13);
+            serveur.Appli(12289, "RS485_2", 7, 8);
+
+            // Radius USB (USN : texte et binaire sur 7 ; trames radio poussées sur 8).
+            serveur.Appli(12293, "USN", 7);
+            serveur.Appli(12293, "FFS", 3, 4);
+
+            // Collecteur radio / Valrifen (texte et binaire sur 7 ; trames radio poussées sur 8).
+            serveur.Appli(12295, "COLLECTEUR", 7);
+            serveur.Appli(12295, "FFS", 3, 4);
+            serveur.Appli(12295, "UPDATE", 5, 6);
+
+            // LH et LH V2 (commandes 10, paramètres 11 ; MOD420 secondaire du LH V2 sur 9).
+            serveur.Appli(12320, "DATALOGGER", 10, 11);
+            serveur.Appli(12320, "FFS", 3, 4);
+            serveur.Appli(12320, "MOD420", 9);
+        }
+    }
+}
