@@ -163,7 +163,7 @@ namespace IHM_capteurs
                     m_bEnMarche = (dataLoggerParameterBean.control.IScheduler != 0);
                     radioMarche.Checked = m_bEnMarche;
                     radioArret.Checked = !m_bEnMarche;
-                    Util_forms.SetMarcheArretColors((m_bEnMarche) ? E3State.ActivatedColor : E3State.DeactivatedColor, in radioMarche, in radioArret);
+                    Util_forms.SetMarcheArretColors((m_bEnMarche) ? E3State.State_On : E3State.State_Off, in radioMarche, in radioArret);
                     _enableRadiosMarcheArrete(true);
                 }
                 catch (Exception ex)

@@ -59,7 +59,7 @@ namespace IHM_capteurs
                 meas = m_historyMeasures.ListMeasures[i];
                 // Column order here must match the grid's column order: date, level, water
                 // temperature, air temperature, air pressure, water pressure, voltage.
-                dataGridViewMesuresHistoriques_Tableau.Rows.Add(new object[] { meas.GetDateTime_Local(), meas.Measure, meas.WaterTemp, meas.AirTemp, meas.AirPressure, meas.WaterPressure, meas.Voltage });
+                dataGridViewMesuresHistoriques_Tableau.Rows.Add(new object[] { ((IDataLoggerDataBase)meas).GetDateTime_Local(), meas.Measure, meas.WaterTemp, meas.AirTemp, meas.AirPressure, meas.WaterPressure, meas.Voltage });
 
                 i--;
                 iCpt++;
@@ -141,7 +141,7 @@ namespace IHM_capteurs
                 // Clear list
                 if (m_historyLogsJT != null)
                 {
-                    m_historyLogsJT.ClearDatas();
+                    ((IDataLoggerHistoryBase)m_historyLogsJT).ClearDatas();
                 }
             }
             if (m_historyLogsJT != null)
@@ -190,7 +190,7 @@ namespace IHM_capteurs
                 // Alarme déclenchée
                 // Défaut déclenché
                 dataGridView_JournalTransmission.Rows.Add(new object[] { 
-                    log.GetDateTime_Local(), 
+                    ((IDataLoggerDataBase)log).GetDateTime_Local(), 
                     log.IConnection_time, 
                     log.IRssi,
                     log.IBer,
@@ -453,25 +453,28 @@ namespace IHM_capteurs
         /// <summary>
         /// Sends the start/stop command only when the requested state differs from m_bEnMarche. The
         /// local state, the radio colors and the message change only after the command reports
-        /// CMDSTAT_COMPLETED; on any other status nothing is changed and no message is shown.
+        /// Cmd_Ok; on any other status the radios go back to the logger state and no message is shown.
         /// </summary>
         private void _sendMarcheArret(bool bMarche, bool bDisplayMessage)
         {
             if (bMarche != m_bEnMarche)
             {
-                CmdStatus status;
+                CommandDataLogger.ECommandError status;
                 Command_Parameter_Write_Single cmd;
                 // The logger takes "1" to start and "0" to stop.
                 cmd = new Command_Parameter_Write_Single(this, m_appliMultiCanal, Command_Parameter_Write_Single.EWriteCommand.start_stop, bMarche ? "1" : "0");
                 status = cmd.ProcessCommand(true);
-                if (status != CmdStatus.CMDSTAT_COMPLETED)
+                if (status != CommandDataLogger.ECommandError.Cmd_Ok)
                 {
+                    // le clic a déjà coché le bouton : on revient à l'état de l'enregistreur
+                    radioMarche.Checked = m_bEnMarche;
+                    radioArret.Checked = !m_bEnMarche;
                     return;
                 }
 
                 m_bEnMarche = bMarche;
 
-                Util_forms.SetMarcheArretColors(m_bEnMarche ? E3State.ON : E3State.OFF, radioMarche, radioArret);
+                Util_forms.SetMarcheArretColors(m_bEnMarche ? E3State.State_On : E3State.State_Off, radioMarche, radioArret);
 
                 if (bDisplayMessage)
                 {

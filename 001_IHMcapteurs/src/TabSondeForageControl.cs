@@ -522,7 +522,7 @@ namespace IHM_capteurs
 
         private void _setDistanceType()
         {
-            _setDistanceType(rbDistanceCable.Checked ? EDistanceType.LongueurCable : EDistanceType.TirantAir, false);
+            _setDistanceType(rbDistanceCable.Checked ? EDistanceType.LongueurCable : EDistanceType.TiranAir, false);
         }
         /// <summary>
         /// Only the active mode's input is enabled: the air-gap button for TirantAir, the cable

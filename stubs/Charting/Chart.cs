@@ -63,6 +63,8 @@ namespace System.Windows.Forms.DataVisualization.Charting
         public string ChartArea { get; set; }
         public string Legend { get; set; }
         public MarkerStyle MarkerStyle { get; set; }
+        public Color Color { get; set; }
+        public int BorderWidth { get; set; }
         public DataPointCollection Points { get; private set; }
 
         public void Sort(IComparer<DataPoint> comparer)
@@ -245,7 +247,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
             foreach (Series s in series)
             {
-                using (Pen pen = new Pen(COULEURS[iCouleur++ % COULEURS.Length], 1.5f))
+                using (Pen pen = new Pen(s.Color.IsEmpty ? COULEURS[iCouleur++ % COULEURS.Length] : s.Color, s.BorderWidth > 0 ? s.BorderWidth : 1.5f))
                 {
                     PointF[] pts = s.Points.Where(p => !double.IsNaN(p.XValue) && !double.IsNaN(p.YValues[0]))
                         .Select(p => new PointF(plot.X + (float)((p.XValue - xMin) / (xMax - xMin) * plot.Width),

@@ -71,7 +71,7 @@ namespace IHM_capteurs.DataLogger.Bean.Measures {
     /// Columns must follow the same order as GetCsvLine.
     /// </summary>
     string IDataLoggerHistoryBean.GetCsvHeader(string sSensorName, DateTime dtLocal1, DateTime dtLocal2) {
-      Util_LH.EVoie_Discriminant[] lstDiscrim;
+      List<Util_LH.EVoie_Discriminant> lstDiscrim;
       string sCsvSepar = ((IDataLoggerHistoryBean)this).GetCsvSeparator();
       StringBuilder sb = new StringBuilder(110);
 
