@@ -392,7 +392,7 @@ namespace IHM_capteurs
                 Util_log.LogDebugMessage("Change offset ancien=" + oldOffsetValue_mm + " a " + newOffsetValue_mm + " mm, diff=" + (newOffsetValue_mm - oldOffsetValue_mm),
                                                                                 ELog_Level.Log_Info);
 
-                Command_Parameter_Write_Single offset = new Command_Parameter_Write_Single(parentControl, m_appliMultiCanal, Command_Parameter_Write_Single.EWriteCommand.offset, newOffsetValue_mm.ToString());
+                Command_Parameter_Write_Single offset = new Command_Parameter_Write_Single(parentControl, m_appliMultiCanal, Command_Parameter_Write_Single.EWriteCommand.offset, Math.Round(newOffsetValue_mm).ToString(System.Globalization.CultureInfo.InvariantCulture));
                 CommandDataLogger.ECommandError cmdError = offset.ProcessCommand(true);
                 if (cmdError != CommandDataLogger.ECommandError.Cmd_Ok)
                 {

@@ -348,8 +348,8 @@ namespace IHM_capteurs
                 return false;
             }
 
-            int iVerticalDistanceCable;
-            if (!Util_forms._read_IntValue_In_GUI(textBoxLongueurCable, L._T_("Longueur de cable"), true, true, 0, 500, 0, out iVerticalDistanceCable))
+            double dVerticalDistanceCable;
+            if (!Util_forms._read_DoubleValue_In_GUI(textBoxLongueurCable, L._T_("Longueur de cable"), true, true, 0, 500, 0, out dVerticalDistanceCable))
                 return false;
 
             // The new bean starts from the version read from the logger. This needs a prior
@@ -378,7 +378,7 @@ namespace IHM_capteurs
             dataLoggerParametersBean.measure.IWater_Density = iMasseVolumique;
             // The cable length is entered in metres (0..500) and stored multiplied by 1000; for
             // example, 12 m is stored as 12000.
-            dataLoggerParametersBean.measure.IVertical_Distance = iVerticalDistanceCable * 1000;
+            dataLoggerParametersBean.measure.IVertical_Distance = (int)Math.Round(dVerticalDistanceCable * 1000);
             dataLoggerParametersBean.measure.IMeasure_Type = (int)eMeasure_Type;
 
             return true;
@@ -449,7 +449,7 @@ namespace IHM_capteurs
             Util_log.LogDebugMessage("Change tirant_air ancien=" + dMeasure_CourantActuel + " a " + newValue_mm + " mm, diff=" + (newValue_mm - dMeasure_CourantActuel), ELog_Level.Log_Info);
             Util_log.LogDebugMessage("Change offset ancien=" + dOffsetCurrent + " a " + dOffsetNew + " mm, diff=" + (dOffsetNew - dOffsetCurrent), ELog_Level.Log_Info);
 
-            Command_Parameter_Write_Single parameter_Write_Single = new Command_Parameter_Write_Single(parentControl, m_appliMultiCanal, Command_Parameter_Write_Single.EWriteCommand.offset, dOffsetNew.ToString());
+            Command_Parameter_Write_Single parameter_Write_Single = new Command_Parameter_Write_Single(parentControl, m_appliMultiCanal, Command_Parameter_Write_Single.EWriteCommand.offset, Math.Round(dOffsetNew).ToString(System.Globalization.CultureInfo.InvariantCulture));
             if (parameter_Write_Single.ProcessCommand(false) != CommandDataLogger.ECommandError.Cmd_Ok)
                 return false;
 
