@@ -41,8 +41,7 @@ namespace MulticanalServer.Applis
             serveur.Appli(12295, "UPDATE", 5, 6);
 
             // LH et LH V2 (commandes 10, paramètres 11 ; MOD420 secondaire du LH V2 sur 9).
-            serveur.Appli(12320, "DATALOGGER", 10, 11);
-            serveur.Appli(12320, "FFS", 3, 4);
+            Datalogger.Branche(serveur, 12320);
             serveur.Appli(12320, "MOD420", 9);
         }
     }
