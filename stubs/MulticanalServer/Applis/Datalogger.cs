@@ -30,7 +30,7 @@ using System.Xml.Linq;
 namespace MulticanalServer.Applis
 {
     // État de l'enregistreur, partagé par ses applis DATALOGGER et FFS.
-    internal class EtatLH
+    internal partial class EtatLH
     {
         internal const byte TYPE_MESURE = 31;
         internal const byte TYPE_JOURNAL = 32;
@@ -70,7 +70,7 @@ namespace MulticanalServer.Applis
         {
             get
             {
-                int p = (int?)Parametres.Element("measure")?.Attribute("period") ?? 900;
+                int p = Version == 2 ? PeriodeV2 : (int?)Parametres.Element("measure")?.Attribute("period") ?? 900;
                 return p > 0 ? p : 900;
             }
         }
@@ -83,6 +83,8 @@ namespace MulticanalServer.Applis
         // Paramètres usine (version 1) : toutes les sections que lit l'onglet, deux alarmes.
         internal XElement ParametresUsine()
         {
+            if (Version == 2)
+                return ParametresUsineV2();
             return new XElement("LH", new XAttribute("version", Version),
                 new XElement("identification", new XAttribute("name", "LH stand-in"), new XAttribute("code_hydro", "H0000001"), new XAttribute("code_client", "")),
                 new XElement("control", new XAttribute("scheduler", 1)),
@@ -159,6 +161,8 @@ namespace MulticanalServer.Applis
         // températures air et eau (1/10 °C), pression de l'eau (1/100 mbar), mesure (mm), batterie (1/10 V).
         internal byte[] EnregistrementMesure(DateTime t)
         {
+            if (Version == 2)
+                return EnregistrementMesureV2(t);
             double pAtm, tAir, tEau, pEau, mesure, batterie;
             Grandeurs(t, out pAtm, out tAir, out tEau, out pEau, out mesure, out batterie);
             MemoryStream ms = new MemoryStream();
@@ -179,6 +183,8 @@ namespace MulticanalServer.Applis
         // RSSI, BER, code d'erreur, protocole, alarmes, batterie, MCC, MNC, LAC, CID, réseau, RxDbm.
         internal byte[] EnregistrementJournal(DateTime t, byte erreur)
         {
+            if (Version == 2)
+                return EnregistrementJournalV2(t, erreur);
             MemoryStream ms = new MemoryStream();
             BinaryWriter w = new BinaryWriter(ms);
             w.Write(TYPE_JOURNAL);
@@ -213,7 +219,8 @@ namespace MulticanalServer.Applis
                 Voie(0x102, 36, "temperature_air", 2, tAir, horodatage),
                 Voie(0x103, 36, "temperature_eau", 3, tEau, horodatage),
                 Voie(0x104, 14, "pression_eau", 4, pEau, horodatage),
-                TypeMesure == 1 ? Voie(0x106, 1, "rabattement", 6, mesure, horodatage) : Voie(0x105, 1, "niveau_eau", 5, mesure, horodatage));
+                TypeMesure == 1 ? Voie(0x106, 1, "rabattement", 6, mesure, horodatage) : Voie(0x105, 1, "niveau_eau", 5, mesure, horodatage),
+                Version == 2 ? Voie(0x107, 39, "conductivite", 7, Conductivite(t), horodatage) : null);
             XElement flux = new XElement("flux_mesures",
                 new XElement("identification", new XAttribute("designation", (string)Parametres.Element("identification")?.Attribute("name") ?? ""),
                     new XAttribute("code_hydro_3", (string)Parametres.Element("identification")?.Attribute("code_hydro") ?? ""),
@@ -403,7 +410,7 @@ namespace MulticanalServer.Applis
             sb.Append("modem_model=BG96\n");
             sb.Append("modem_firmware=BG96MAR02A07M1G\n");
             sb.Append("IMEI=866425030000123\n");
-            sb.Append("sfp_model=SFP-P10\n");
+            sb.Append(_etat.Version == 2 ? "sfp_model=SFP-C10\n" : "sfp_model=SFP-P10\n");
             sb.Append("sfp_version=1.2\n");
             sb.Append("sfp_serial=SFP004567\n");
             sb.Append(OK);
