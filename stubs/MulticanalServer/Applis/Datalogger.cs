@@ -254,7 +254,7 @@ namespace MulticanalServer.Applis
         internal const byte CANAL_PARAM = 11;
         private const string OK = "commande_ok\n";
         private static readonly Encoding Texte = Encoding.GetEncoding("ISO-8859-1");
-        private const double DUREE_SCAN_S = 6;
+        private const double DUREE_SCAN_S = 3;
 
         private readonly EtatLH _etat;
         // Paramètres XML reçus en plusieurs paquets
