@@ -61,7 +61,7 @@ namespace IHM_capteurs.DataLogger
             try
             {
                 // ReSharper disable once UseObjectOrCollectionInitializer
-                Image imageRes = Image.FromFile(Util_Files.ProgramApplicationFolder + "img\\" + sFile);
+                Image imageRes = Image.FromFile(Util_Files.ProgramApplicationFolder + "img/" + sFile);
                 return imageRes;
             }
             catch (Exception)
