@@ -849,10 +849,7 @@ namespace IHM_capteurs
             else
                 _ficEnregistre = strPathFile;
 
-            if (!_tabAffiche.SaveFile(_ficEnregistre))
-            {
-                return;
-            }
+            _tabAffiche.SaveFile(_ficEnregistre);
         }
 
         /// <summary>
