@@ -47,7 +47,7 @@ namespace IHM_capteurs
         private TabControlPere _tabAffiche;
         string _sDataFilePath;
         string _ficEnregistre = "";
-        const string _SERVEUR_MULTICANAL = "\\MulticanalServerSysTray.exe";
+        const string _SERVEUR_MULTICANAL = "/MulticanalServerSysTray.exe";
         private const int NB_RETRY_WHEN_SLEEPING = 2;
 
         /// <summary>
@@ -107,7 +107,7 @@ namespace IHM_capteurs
         {
             // Set before InitializeComponent and the language setup, since both resolve files
             // through this folder.
-            Util_Files.ProgramApplicationFolder = Directory.GetCurrentDirectory() + "\\";
+            Util_Files.ProgramApplicationFolder = Directory.GetCurrentDirectory() + "/";
 
             InitializeComponent();
 
@@ -184,13 +184,13 @@ namespace IHM_capteurs
             // Image du LED de connection
             try
             {
-                 pictureBoxLed.Image = Image.FromFile("img\\deconnect.ico");
-                 pictureBoxProduit.Image = Image.FromFile("img\\seltatra.bmp");
+                 pictureBoxLed.Image = Image.FromFile("img/deconnect.ico");
+                 pictureBoxProduit.Image = Image.FromFile("img/seltatra.bmp");
             }
             catch
             {
-                pictureBoxLed.Image = Image.FromFile(Util_Files.ProgramApplicationFolder + "img\\deconnect.ico");
-                pictureBoxProduit.Image = Image.FromFile(Util_Files.ProgramApplicationFolder + "img\\seltatra.bmp");
+                pictureBoxLed.Image = Image.FromFile(Util_Files.ProgramApplicationFolder + "img/deconnect.ico");
+                pictureBoxProduit.Image = Image.FromFile(Util_Files.ProgramApplicationFolder + "img/seltatra.bmp");
             }
         }
 
@@ -387,11 +387,11 @@ namespace IHM_capteurs
                 // Image du LED de connection
                 try
                 {
-                    pictureBoxLed.Image = Image.FromFile("img\\connect.ico");
+                    pictureBoxLed.Image = Image.FromFile("img/connect.ico");
                 }
                 catch
                 {
-                    pictureBoxLed.Image = Image.FromFile(Util_Files.ProgramApplicationFolder + "img\\connect.ico");
+                    pictureBoxLed.Image = Image.FromFile(Util_Files.ProgramApplicationFolder + "img/connect.ico");
                 }
             }
         }
@@ -471,17 +471,17 @@ namespace IHM_capteurs
                     _productIndexInConfig = I;
                     if (!String.IsNullOrEmpty(m_Config.TypeCapteurs.ListeProduits[I].FicPhoto))
                     {
-                        if (File.Exists(Util_Files.ProgramApplicationFolder + "img\\" + m_Config.TypeCapteurs.ListeProduits[I].FicPhoto))
-                            pictureBoxProduit.Image = Image.FromFile(Util_Files.ProgramApplicationFolder + "img\\" + m_Config.TypeCapteurs.ListeProduits[I].FicPhoto);
+                        if (File.Exists(Util_Files.ProgramApplicationFolder + "img/" + m_Config.TypeCapteurs.ListeProduits[I].FicPhoto))
+                            pictureBoxProduit.Image = Image.FromFile(Util_Files.ProgramApplicationFolder + "img/" + m_Config.TypeCapteurs.ListeProduits[I].FicPhoto);
                         else
                         {
-                            pictureBoxProduit.Image = Image.FromFile(Util_Files.ProgramApplicationFolder + "img\\seltatra.bmp");
+                            pictureBoxProduit.Image = Image.FromFile(Util_Files.ProgramApplicationFolder + "img/seltatra.bmp");
                             Console.WriteLine("Fichier image inexistant : img\\" + m_Config.TypeCapteurs.ListeProduits[I].FicPhoto);
                         }
                     }
                     else
                     {
-                        pictureBoxProduit.Image = Image.FromFile(Util_Files.ProgramApplicationFolder + "img\\seltatra.bmp");
+                        pictureBoxProduit.Image = Image.FromFile(Util_Files.ProgramApplicationFolder + "img/seltatra.bmp");
                         Console.WriteLine("Pas de fichier image dans le .xml pour le produit " + m_Config.TypeCapteurs.ListeProduits[I].Nom);
                     }
 
@@ -860,7 +860,7 @@ namespace IHM_capteurs
             if (!_ouvrirAide(m_langLoader.Lang_Get_Current_LangId()))
             {
                 //on reessaye en francais
-                _ = _ouvrirAide(LangsEnumeration.ELangId.ID_Fr.ToString());
+                _ = _ouvrirAide(LangsEnumeration.ELangId.fr.ToString());
             }
         }
 
@@ -951,11 +951,11 @@ namespace IHM_capteurs
                     // Image du LED de connection
                     try
                     {
-                        pictureBoxLed.Image = Image.FromFile("img\\deconnect.ico");
+                        pictureBoxLed.Image = Image.FromFile("img/deconnect.ico");
                     }
                     catch
                     {
-                        pictureBoxLed.Image = Image.FromFile(Util_Files.ProgramApplicationFolder + "img\\deconnect.ico");
+                        pictureBoxLed.Image = Image.FromFile(Util_Files.ProgramApplicationFolder + "img/deconnect.ico");
                     }
                 }
                 else
@@ -963,11 +963,11 @@ namespace IHM_capteurs
                     btnConnexion.Text = Localizer.Translate("Déconnexion");
                     try
                     {
-                        pictureBoxLed.Image = Image.FromFile("img\\connect.ico");
+                        pictureBoxLed.Image = Image.FromFile("img/connect.ico");
                     }
                     catch
                     {
-                        pictureBoxLed.Image = Image.FromFile(Util_Files.ProgramApplicationFolder + "img\\connect.ico");
+                        pictureBoxLed.Image = Image.FromFile(Util_Files.ProgramApplicationFolder + "img/connect.ico");
                     }
                 }
             }
