@@ -29,8 +29,18 @@ namespace IHM_capteurs.Tests
                 return;
             string exe = Path.Combine(Path.GetDirectoryName(new Uri(typeof(ServeurPortFormPrinc).Assembly.CodeBase).LocalPath), "MulticanalServer.exe");
             bool mono = Type.GetType("Mono.Runtime") != null;
-            ProcessStartInfo psi = new ProcessStartInfo(mono ? "mono" : exe, (mono ? "\"" + exe + "\" " : "") + PORT) { UseShellExecute = false };
+            ProcessStartInfo psi = new ProcessStartInfo(mono ? "mono" : exe, (mono ? "\"" + exe + "\" " : "") + PORT)
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true,
+                RedirectStandardError = true,
+            };
             _serveur = Process.Start(psi);
+            // sa sortie est lue (et laissée) : il ne dépend pas de celle des tests
+            _serveur.OutputDataReceived += (s, e) => { };
+            _serveur.ErrorDataReceived += (s, e) => { };
+            _serveur.BeginOutputReadLine();
+            _serveur.BeginErrorReadLine();
             Stopwatch sw = Stopwatch.StartNew();
             while (!Repond() && sw.ElapsedMilliseconds < 20000)
                 Thread.Sleep(100);
