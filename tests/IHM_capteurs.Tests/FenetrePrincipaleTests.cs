@@ -144,8 +144,9 @@ namespace IHM_capteurs.Tests
                         f.BeginInvoke(new Action(() => f.DialogResult = DialogResult.OK));
                     }
                 }
-                catch (InvalidOperationException)
+                catch (Exception)
                 {
+                    // liste des fenêtres changée pendant la lecture : relue au tour suivant
                 }
             }
         }
