@@ -1,0 +1,398 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using System.Xml.Linq;
+using IHM_capteurs.DataLogger;
+using IHM_capteurs.Formes;
+using IHM_capteurs.Utils;
+using Xunit;
+
+namespace IHM_capteurs.Tests
+{
+    /// <summary>
+    /// Onglet "LH(C)" (TabSondeForageControl) tel que FormPrinc le crée et le connecte, contre le
+    /// remplaçant de l'enregistreur LH (produit 12320) sur le port de FormPrinc.
+    /// </summary>
+    [Collection("ServeurMulticanal")]
+    public class OngletLHTests : IClassFixture<ServeurPortFormPrinc>, IDisposable
+    {
+        private const BindingFlags Prive = BindingFlags.Instance | BindingFlags.NonPublic;
+        private static readonly Type TypeMessageBox = typeof(Form).Assembly.GetType("System.Windows.Forms.MessageBox+MessageBoxForm");
+
+        private readonly FormPrinc _form;
+        private readonly TabSondeForageControl _tab;
+        // Textes des boîtes de message, et contenu des fenêtres ouvertes par l'onglet (nom du type : texte)
+        private readonly List<string> _messages = new List<string>();
+        private readonly List<string> _fenetres = new List<string>();
+        private readonly Thread _fermeFenetres;
+        private volatile bool _fin;
+
+        public OngletLHTests()
+        {
+            _fermeFenetres = new Thread(FermeFenetres) { IsBackground = true };
+            _fermeFenetres.Start();
+
+            Util_Registry.WriteLangInRegistry("fr");
+            _form = new FormPrinc(new string[0]);
+            _form.Show();
+            Assert.True(Attend(() => !Champ<System.ComponentModel.BackgroundWorker>(_form, "bgWorkerMulticanal").IsBusy, 20000));
+            Champ<ComboBox>(_form, "cbProduit").SelectedItem = "LH(C)";
+            Champ<Button>(_form, "btnConnexion").PerformClick();
+            Assert.True(_form.IsConnect, string.Join("\n", _messages));
+            _tab = Champ<TabSondeForageControl>(_form, "_tabAffiche");
+        }
+
+        public void Dispose()
+        {
+            if (_form.IsConnect)
+                Champ<Button>(_form, "btnConnexion").PerformClick();
+            _form.Close();
+            _form.Dispose();
+            _fin = true;
+            _fermeFenetres.Join(1000);
+        }
+
+        private static T Champ<T>(object o, string nom)
+        {
+            return (T)o.GetType().GetField(nom, Prive).GetValue(o);
+        }
+
+        private T Onglet<T>(string nom)
+        {
+            return Champ<T>(_tab, nom);
+        }
+
+        private object Appelle(string methode, params object[] args)
+        {
+            return typeof(TabSondeForageControl).GetMethod(methode, Prive).Invoke(_tab, args);
+        }
+
+        private static bool Attend(Func<bool> condition, int iMaxMs)
+        {
+            Stopwatch sw = Stopwatch.StartNew();
+            while (!condition())
+            {
+                if (sw.ElapsedMilliseconds > iMaxMs)
+                    return false;
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+            return true;
+        }
+
+        private bool AttendMessage(string sTexte)
+        {
+            return Attend(() => { lock (_messages) return _messages.Any(m => m.Contains(sTexte)); }, 15000);
+        }
+
+        private bool AttendFenetre(string sDebut)
+        {
+            return Attend(() => { lock (_fenetres) return _fenetres.Any(m => m.StartsWith(sDebut)); }, 20000);
+        }
+
+        // Répond "Oui" (ou OK) à chaque boîte de message et ferme les fenêtres ouvertes par l'onglet
+        // après avoir noté leur contenu.
+        private void FermeFenetres()
+        {
+            HashSet<Form> vues = new HashSet<Form>();
+            while (!_fin)
+            {
+                Thread.Sleep(100);
+                try
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
+                    {
+                        if (!f.Visible || !f.IsHandleCreated || vues.Contains(f))
+                            continue;
+                        if (f.GetType() == TypeMessageBox)
+                        {
+                            vues.Add(f);
+                            lock (_messages)
+                                _messages.Add((string)TypeMessageBox.GetField("msgbox_text", Prive).GetValue(f));
+                            f.BeginInvoke(new Action(() => f.DialogResult = DialogResult.Yes));
+                        }
+                        else if (f is FormDisplayTable || f is FormSfpInfos || f is FormDataLoggerGraph || f is FormLhAide)
+                        {
+                            vues.Add(f);
+                            f.BeginInvoke(new Action(() =>
+                            {
+                                lock (_fenetres)
+                                    _fenetres.Add(f.GetType().Name + " : " + TexteDe(f));
+                                f.DialogResult = DialogResult.OK;
+                                f.Close();
+                            }));
+                        }
+                    }
+                }
+                catch (Exception)
+                {
+                    // liste des fenêtres changée pendant la lecture : relue au tour suivant
+                }
+            }
+        }
+
+        private static string TexteDe(Control c)
+        {
+            List<string> textes = new List<string>();
+            foreach (Control e in c.Controls)
+            {
+                if (e is DataGridView g)
+                    foreach (DataGridViewRow r in g.Rows)
+                        textes.Add(string.Join(";", r.Cells.Cast<DataGridViewCell>().Select(x => Convert.ToString(x.Value))));
+                else if (e is Label || e is TextBox)
+                    textes.Add(e.Text);
+                textes.Add(TexteDe(e));
+            }
+            return string.Join("|", textes.Where(t => t.Length > 0));
+        }
+
+        private double Valeur(string nomTexte)
+        {
+            return double.Parse(Onglet<TextBox>(nomTexte).Text, CultureInfo.CurrentCulture);
+        }
+
+        [Fact]
+        public void Connexion_affiche_infos_et_parametres_puis_reconnexion()
+        {
+            Assert.Equal("LHC", Onglet<Label>("labelEnregisteurModele_Valeur").Text);
+            Assert.NotEqual("", Onglet<TextBox>("txtBoxNomEnregistreur").Text);
+            Assert.NotEqual("", Onglet<TextBox>("textBoxLongueurCable").Text);
+            Assert.Equal(7, Onglet<ComboBox>("comboBoxJour").Items.Count);
+
+            // déconnexion puis nouvelle connexion sur le même onglet
+            Button btnConnexion = Champ<Button>(_form, "btnConnexion");
+            btnConnexion.PerformClick();
+            Assert.True(Attend(() => !_form.IsConnect, 5000));
+            btnConnexion.PerformClick();
+            Assert.True(_form.IsConnect);
+            Assert.Same(_tab, Champ<TabSondeForageControl>(_form, "_tabAffiche"));
+        }
+
+        [Fact]
+        public void Parametres_ecrits_puis_relus()
+        {
+            Onglet<TextBox>("txtBoxPeriodeAcquisition").Text = "30";
+            Onglet<TextBox>("txtBoxNomEnregistreur").Text = "Puits 7";
+            Onglet<NumericUpDown>("numericUpDownAlarme1Seuil").Value = 2.5m;
+            Onglet<ComboBox>("comboBoxJour").SelectedIndex = 2;
+            Onglet<Button>("buttonEcrireParam1Enregistreur").PerformClick();
+            Assert.False(_tab.IsSettingsChanged);
+
+            Onglet<TextBox>("txtBoxPeriodeAcquisition").Text = "1";
+            Onglet<TextBox>("txtBoxNomEnregistreur").Text = "autre";
+            Onglet<Button>("buttonLireParam1Enregistreur").PerformClick();
+            Assert.Equal("30", Onglet<TextBox>("txtBoxPeriodeAcquisition").Text);
+            Assert.Equal("Puits 7", Onglet<TextBox>("txtBoxNomEnregistreur").Text);
+            Assert.Equal(2.5m, Onglet<NumericUpDown>("numericUpDownAlarme1Seuil").Value);
+            Assert.Equal(2, Onglet<ComboBox>("comboBoxJour").SelectedIndex);
+        }
+
+        [Fact]
+        public void Valeur_hors_limite_signalee_et_rien_envoye()
+        {
+            string sAvant = Onglet<TextBox>("txtBoxPeriodeAcquisition").Text;
+            Onglet<TextBox>("txtBoxPeriodeAcquisition").Text = "5000";
+            Assert.False(_tab.Enregistrer_Parametres(false));
+            Assert.True(AttendMessage("Période d'acquisition"));
+
+            _tab.SetSettingsChanged(false);
+            Onglet<Button>("buttonLireParam1Enregistreur").PerformClick();
+            Assert.Equal(sAvant, Onglet<TextBox>("txtBoxPeriodeAcquisition").Text);
+        }
+
+        [Fact]
+        public void Arret_puis_marche()
+        {
+            try
+            {
+                Appelle("_sendMarcheArret", false, false);
+                Assert.True(Onglet<RadioButton>("radioArret").Checked || !Onglet<RadioButton>("radioMarche").Checked);
+                Onglet<Button>("btnDernieresMesures_ForceAcquisition").PerformClick();
+                Assert.True(AttendMessage("L'enregistreur est arrêté"));
+            }
+            finally
+            {
+                Appelle("_sendMarcheArret", true, false);
+            }
+            Onglet<Button>("buttonLireParam1Enregistreur").PerformClick();
+            Assert.True(Onglet<RadioButton>("radioMarche").Checked);
+        }
+
+        [Fact]
+        public void Mesures_instantanees_et_forcer_acquisition()
+        {
+            Onglet<Button>("btnDernieresMesures_ForceAcquisition").PerformClick();
+            Assert.True(AttendMessage("Lancement d'une mesure réussi"));
+            Assert.True(Attend(() => Onglet<TextBox>("txtBoxDernieresMesures_NiveauOuRattement").Text != "", 5000));
+            Assert.InRange(Valeur("txtBoxDernieresMesures_PressionAthmo"), 1000, 1020);
+            Assert.NotEqual("", Onglet<TextBox>("txtBoxDernieresMesures_DateHeure").Text);
+        }
+
+        [Fact]
+        public void Mise_a_l_echelle_donne_la_valeur_voulue()
+        {
+            Assert.True((bool)Appelle("_updateMesuresInstant"));
+            Assert.True(_tab.MiseEchelle_Click(4200.0, _tab));
+            Assert.True(Attend(() => Math.Abs(Valeur("txtBoxDernieresMesures_NiveauOuRattement") - 4.2) < 0.01, 5000));
+        }
+
+        [Fact]
+        public void Mise_a_l_heure()
+        {
+            DateTime dt = new DateTime(2030, 3, 4, 5, 6, 0, DateTimeKind.Local);
+            try
+            {
+                Assert.True(_tab.MiseAHeure_Click(dt));
+                Assert.True((bool)Appelle("_updateMesuresInstant"));
+                Assert.True(Attend(() => Onglet<TextBox>("txtBoxDernieresMesures_DateHeure").Text.StartsWith(dt.ToShortDateString()), 5000));
+            }
+            finally
+            {
+                _tab.MiseAHeure_Click(DateTime.Now);
+            }
+        }
+
+        [Fact]
+        public void Forcer_la_transmission()
+        {
+            Onglet<Button>("btnDernieresMesures_ForceTransmission").PerformClick();
+            Assert.True(AttendMessage("Demande de transmission des mesures réussie"));
+        }
+
+        [Fact]
+        public void Scan_des_operateurs_et_infos_mqtt()
+        {
+            Onglet<Button>("buttonScanOperateurs").PerformClick();
+            Assert.True(AttendFenetre("FormDisplayTable"));
+            lock (_fenetres)
+                Assert.Contains("208;01;Orange S.A.;France;4G", _fenetres.Single());
+
+            Onglet<Button>("buttonInfoMQTTAuto").PerformClick();
+            Assert.True(Attend(() => { lock (_fenetres) return _fenetres.Count == 2; }, 10000));
+            lock (_fenetres)
+                Assert.Contains("hostname;", _fenetres[1]);
+        }
+
+        [Fact]
+        public void Historique_tableau_exports_et_graphe()
+        {
+            Onglet<NumericUpDown>("numUpDownMesuresHistoriques_Profondeur").Value = 1;
+            Onglet<ComboBox>("cbBoxMesuresHistoriques_ProfondeurUnite").SelectedIndex = 1;
+            Onglet<Button>("buttonMesuresHistoriques_ActualiserTableau").PerformClick();
+            int nbLignes = Onglet<DataGridView>("dataGridViewMesuresHistoriques_Tableau").Rows.Count;
+            Assert.InRange(nbLignes, 1, 24 * 4 + 2);
+
+            string csv = Path.GetTempFileName();
+            string xml = Path.GetTempFileName();
+            File.Delete(csv);
+            File.Delete(xml);
+            try
+            {
+                int pg = 0;
+                Appelle("_exportToCSV", Util_LH.EType_Data.Mesures, csv, new WaitForm(_tab, false), pg);
+                string[] lignes = File.ReadAllLines(csv);
+                Assert.StartsWith("Date;", lignes[1]);
+                Assert.Equal(nbLignes + 2, lignes.Length);
+
+                Appelle("_exportToXML", Util_LH.EType_Data.Mesures, xml, new WaitForm(_tab, false), pg);
+                XElement flux = XElement.Load(xml);
+                Assert.Equal(nbLignes, flux.Descendants("voie").First(v => (string)v.Attribute("discriminant") == "256").Elements("mesure").Count());
+            }
+            finally
+            {
+                File.Delete(csv);
+                File.Delete(xml);
+            }
+
+            Onglet<CheckBox>("checkBoxMesuresHistoriques_NiveauOuRabattement").Checked = true;
+            Onglet<Button>("buttonTracerGraphe").PerformClick();
+            Assert.True(AttendFenetre("FormDataLoggerGraph"));
+        }
+
+        [Fact]
+        public void Journal_de_transmission_et_export()
+        {
+            Onglet<Button>("btnDernieresMesures_ForceTransmission").PerformClick();
+            Onglet<NumericUpDown>("numericUpDownJT_Profondeur").Value = 12;
+            Onglet<ComboBox>("comboBoxJT_ProfondeurUnite").SelectedIndex = 1;
+            Onglet<Button>("buttonJT_ActualiserTableau").PerformClick();
+            int nbLignes = Onglet<DataGridView>("dataGridView_JournalTransmission").Rows.Count;
+            Assert.True(nbLignes >= 1);
+
+            string csv = Path.GetTempFileName();
+            File.Delete(csv);
+            try
+            {
+                Appelle("_exportToCSV", Util_LH.EType_Data.Journal_Transmissions, csv, new WaitForm(_tab, false), 0);
+                string[] lignes = File.ReadAllLines(csv);
+                Assert.StartsWith("Date et Heure\t", lignes[0]);
+                Assert.Equal(nbLignes + 1, lignes.Length);
+            }
+            finally
+            {
+                File.Delete(csv);
+            }
+        }
+
+        [Fact]
+        public void Configuration_usine_et_effacement_des_fichiers()
+        {
+            Onglet<TextBox>("txtBoxNomEnregistreur").Text = "Avant usine";
+            Assert.True(_tab.Enregistrer_Parametres(false));
+            Onglet<Button>("buttonConfigUsine").PerformClick();
+            Assert.NotEqual("Avant usine", Onglet<TextBox>("txtBoxNomEnregistreur").Text);
+
+            Onglet<Button>("btnEffacerMesures").PerformClick();
+            Assert.True(AttendMessage("Le fichier"));
+            Onglet<Button>("buttonMesuresHistoriques_ActualiserTableau").PerformClick();
+            Assert.Equal(0, Onglet<DataGridView>("dataGridViewMesuresHistoriques_Tableau").Rows.Count);
+
+            Onglet<Button>("buttonEffacerJT").PerformClick();
+            Onglet<Button>("buttonJT_ActualiserTableau").PerformClick();
+            Assert.Equal(0, Onglet<DataGridView>("dataGridView_JournalTransmission").Rows.Count);
+        }
+
+        [Fact]
+        public void Infos_capteur_et_aide()
+        {
+            Onglet<Button>("buttonSfpInfos").PerformClick();
+            Assert.True(AttendFenetre("FormSfpInfos"));
+            lock (_fenetres)
+                Assert.Contains("SFP-P10", _fenetres.Single());
+
+            Onglet<Button>("buttonLhAide").PerformClick();
+            Assert.True(AttendFenetre("FormLhAide"));
+        }
+
+        [Fact]
+        public void Fichier_de_parametres_enregistre_puis_ouvert()
+        {
+            string fichier = Path.GetTempFileName();
+            try
+            {
+                _tab.SaveFile(fichier);
+                string sNom = Onglet<TextBox>("txtBoxNomEnregistreur").Text;
+                Onglet<TextBox>("txtBoxNomEnregistreur").Text = "modifié";
+                _tab.ChargeFile(fichier);
+                Assert.Equal(sNom, Onglet<TextBox>("txtBoxNomEnregistreur").Text);
+            }
+            finally
+            {
+                File.Delete(fichier);
+            }
+        }
+
+        [Fact]
+        public void Mise_a_jour_refusee_enregistreur_en_marche()
+        {
+            Onglet<Button>("btnMajLogicielEnregisteur").PerformClick();
+            Assert.True(AttendMessage("Arrêtez l'enregistreur avant d'installer la mise à jour"));
+        }
+    }
+}
