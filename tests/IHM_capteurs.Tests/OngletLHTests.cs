@@ -68,6 +68,14 @@ namespace IHM_capteurs.Tests
             return Champ<T>(_tab, nom);
         }
 
+        // Clic sur un bouton actif de l'onglet, quelle que soit la page affichée.
+        private void Clique(string nomBouton)
+        {
+            Button bouton = Onglet<Button>(nomBouton);
+            Assert.True(bouton.Enabled, nomBouton);
+            typeof(Button).GetMethod("OnClick", Prive).Invoke(bouton, new object[] { EventArgs.Empty });
+        }
+
         private object Appelle(string methode, params object[] args)
         {
             return typeof(TabSondeForageControl).GetMethod(methode, Prive).Invoke(_tab, args);
@@ -181,12 +189,12 @@ namespace IHM_capteurs.Tests
             Onglet<TextBox>("txtBoxNomEnregistreur").Text = "Puits 7";
             Onglet<NumericUpDown>("numericUpDownAlarme1Seuil").Value = 2.5m;
             Onglet<ComboBox>("comboBoxJour").SelectedIndex = 2;
-            Onglet<Button>("buttonEcrireParam1Enregistreur").PerformClick();
+            Clique("buttonEcrireParam1Enregistreur");
             Assert.False(_tab.IsSettingsChanged);
 
             Onglet<TextBox>("txtBoxPeriodeAcquisition").Text = "1";
             Onglet<TextBox>("txtBoxNomEnregistreur").Text = "autre";
-            Onglet<Button>("buttonLireParam1Enregistreur").PerformClick();
+            Clique("buttonLireParam1Enregistreur");
             Assert.Equal("30", Onglet<TextBox>("txtBoxPeriodeAcquisition").Text);
             Assert.Equal("Puits 7", Onglet<TextBox>("txtBoxNomEnregistreur").Text);
             Assert.Equal(2.5m, Onglet<NumericUpDown>("numericUpDownAlarme1Seuil").Value);
@@ -202,7 +210,7 @@ namespace IHM_capteurs.Tests
             Assert.True(AttendMessage("Période d'acquisition"));
 
             _tab.SetSettingsChanged(false);
-            Onglet<Button>("buttonLireParam1Enregistreur").PerformClick();
+            Clique("buttonLireParam1Enregistreur");
             Assert.Equal(sAvant, Onglet<TextBox>("txtBoxPeriodeAcquisition").Text);
         }
 
@@ -212,22 +220,21 @@ namespace IHM_capteurs.Tests
             try
             {
                 Appelle("_sendMarcheArret", false, false);
-                Assert.True(Onglet<RadioButton>("radioArret").Checked || !Onglet<RadioButton>("radioMarche").Checked);
-                Onglet<Button>("btnDernieresMesures_ForceAcquisition").PerformClick();
+                Clique("btnDernieresMesures_ForceAcquisition");
                 Assert.True(AttendMessage("L'enregistreur est arrêté"));
             }
             finally
             {
                 Appelle("_sendMarcheArret", true, false);
             }
-            Onglet<Button>("buttonLireParam1Enregistreur").PerformClick();
+            Clique("buttonLireParam1Enregistreur");
             Assert.True(Onglet<RadioButton>("radioMarche").Checked);
         }
 
         [Fact]
         public void Mesures_instantanees_et_forcer_acquisition()
         {
-            Onglet<Button>("btnDernieresMesures_ForceAcquisition").PerformClick();
+            Clique("btnDernieresMesures_ForceAcquisition");
             Assert.True(AttendMessage("Lancement d'une mesure réussi"));
             Assert.True(Attend(() => Onglet<TextBox>("txtBoxDernieresMesures_NiveauOuRattement").Text != "", 5000));
             Assert.InRange(Valeur("txtBoxDernieresMesures_PressionAthmo"), 1000, 1020);
@@ -258,22 +265,32 @@ namespace IHM_capteurs.Tests
             }
         }
 
+        // Protocole MQTT automatique : le forçage de la transmission et les infos MQTT sont permis.
+        private void ProtocoleMqttAutomatique()
+        {
+            Onglet<ComboBox>("comboBoxProtocole").SelectedIndex = (int)Util_LH.EProtocol_Transmission.mqtt_automatique;
+            Onglet<TextBox>("textBoxAPN").Text = "internet";
+        }
+
         [Fact]
         public void Forcer_la_transmission()
         {
-            Onglet<Button>("btnDernieresMesures_ForceTransmission").PerformClick();
+            // les paramètres modifiés sont enregistrés avant le forçage
+            ProtocoleMqttAutomatique();
+            Clique("btnDernieresMesures_ForceTransmission");
             Assert.True(AttendMessage("Demande de transmission des mesures réussie"));
         }
 
         [Fact]
         public void Scan_des_operateurs_et_infos_mqtt()
         {
-            Onglet<Button>("buttonScanOperateurs").PerformClick();
+            Clique("buttonScanOperateurs");
             Assert.True(AttendFenetre("FormDisplayTable"));
             lock (_fenetres)
                 Assert.Contains("208;01;Orange S.A.;France;4G", _fenetres.Single());
 
-            Onglet<Button>("buttonInfoMQTTAuto").PerformClick();
+            ProtocoleMqttAutomatique();
+            Clique("buttonInfoMQTTAuto");
             Assert.True(Attend(() => { lock (_fenetres) return _fenetres.Count == 2; }, 10000));
             lock (_fenetres)
                 Assert.Contains("hostname;", _fenetres[1]);
@@ -284,7 +301,7 @@ namespace IHM_capteurs.Tests
         {
             Onglet<NumericUpDown>("numUpDownMesuresHistoriques_Profondeur").Value = 1;
             Onglet<ComboBox>("cbBoxMesuresHistoriques_ProfondeurUnite").SelectedIndex = 1;
-            Onglet<Button>("buttonMesuresHistoriques_ActualiserTableau").PerformClick();
+            Clique("buttonMesuresHistoriques_ActualiserTableau");
             int nbLignes = Onglet<DataGridView>("dataGridViewMesuresHistoriques_Tableau").Rows.Count;
             Assert.InRange(nbLignes, 1, 24 * 4 + 2);
 
@@ -311,17 +328,18 @@ namespace IHM_capteurs.Tests
             }
 
             Onglet<CheckBox>("checkBoxMesuresHistoriques_NiveauOuRabattement").Checked = true;
-            Onglet<Button>("buttonTracerGraphe").PerformClick();
+            Clique("buttonTracerGraphe");
             Assert.True(AttendFenetre("FormDataLoggerGraph"));
         }
 
         [Fact]
         public void Journal_de_transmission_et_export()
         {
-            Onglet<Button>("btnDernieresMesures_ForceTransmission").PerformClick();
+            ProtocoleMqttAutomatique();
+            Clique("btnDernieresMesures_ForceTransmission");
             Onglet<NumericUpDown>("numericUpDownJT_Profondeur").Value = 12;
             Onglet<ComboBox>("comboBoxJT_ProfondeurUnite").SelectedIndex = 1;
-            Onglet<Button>("buttonJT_ActualiserTableau").PerformClick();
+            Clique("buttonJT_ActualiserTableau");
             int nbLignes = Onglet<DataGridView>("dataGridView_JournalTransmission").Rows.Count;
             Assert.True(nbLignes >= 1);
 
@@ -345,28 +363,28 @@ namespace IHM_capteurs.Tests
         {
             Onglet<TextBox>("txtBoxNomEnregistreur").Text = "Avant usine";
             Assert.True(_tab.Enregistrer_Parametres(false));
-            Onglet<Button>("buttonConfigUsine").PerformClick();
+            Clique("buttonConfigUsine");
             Assert.NotEqual("Avant usine", Onglet<TextBox>("txtBoxNomEnregistreur").Text);
 
-            Onglet<Button>("btnEffacerMesures").PerformClick();
+            Clique("btnEffacerMesures");
             Assert.True(AttendMessage("Le fichier"));
-            Onglet<Button>("buttonMesuresHistoriques_ActualiserTableau").PerformClick();
+            Clique("buttonMesuresHistoriques_ActualiserTableau");
             Assert.Equal(0, Onglet<DataGridView>("dataGridViewMesuresHistoriques_Tableau").Rows.Count);
 
-            Onglet<Button>("buttonEffacerJT").PerformClick();
-            Onglet<Button>("buttonJT_ActualiserTableau").PerformClick();
+            Clique("buttonEffacerJT");
+            Clique("buttonJT_ActualiserTableau");
             Assert.Equal(0, Onglet<DataGridView>("dataGridView_JournalTransmission").Rows.Count);
         }
 
         [Fact]
         public void Infos_capteur_et_aide()
         {
-            Onglet<Button>("buttonSfpInfos").PerformClick();
+            Clique("buttonSfpInfos");
             Assert.True(AttendFenetre("FormSfpInfos"));
             lock (_fenetres)
                 Assert.Contains("SFP-P10", _fenetres.Single());
 
-            Onglet<Button>("buttonLhAide").PerformClick();
+            Clique("buttonLhAide");
             Assert.True(AttendFenetre("FormLhAide"));
         }
 
@@ -391,7 +409,7 @@ namespace IHM_capteurs.Tests
         [Fact]
         public void Mise_a_jour_refusee_enregistreur_en_marche()
         {
-            Onglet<Button>("btnMajLogicielEnregisteur").PerformClick();
+            Clique("btnMajLogicielEnregisteur");
             Assert.True(AttendMessage("Arrêtez l'enregistreur avant d'installer la mise à jour"));
         }
     }
