@@ -5,10 +5,8 @@ using System.ComponentModel;
 using System.Drawing;
 
 using NGettext;
-using Lib_Translations.Utils;
 using MulticanalClient;
 using IHM_capteurs.Utils;
-using IHM_capteurs.Forms;
 using IHM_capteurs.Appli;
 using IHM_capteurs.SoftUpdates;
 using IHM_capteurs.i18n;
@@ -27,7 +25,7 @@ namespace IHM_capteurs
 
             InitializeComponent();
 
-            fPrinc.GetLangLoader()._TF_(this, true, null, true);
+            fPrinc.GetLangLoader().TranslateForm(this, true, null, true);
 
             labelPID.Text = "";
             labelVersion.Text = "";
@@ -211,6 +209,7 @@ namespace IHM_capteurs
             {
                 MessageBox.Show(CParaErrModIHM.GetErrorName(CParaErrModIHM.ERR_RUN_MULTI_CANAL_UPDATE));
                 Console.WriteLine("Erreur lancement appli " + CAppliUpdate.Instance.Name);
+                EnableButtons(true);
                 return;
             }
 
@@ -240,12 +239,14 @@ namespace IHM_capteurs
                     Bix_Infos += "\n\n- " + CParaErrModIHM.GetErrorName(CParaErrModIHM.ERR_UPDATE_FILE_INCOMPATIBLE);
                     MessageBox.Show(Bix_Infos, L._T_("Erreur"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                     EnableButtons(true);
+                    CAppliUpdate.Instance.Stop(1000);
                     return;
                 }
 
                 if (!Util_forms.ConfirmBIX_Infos(this, Bix_Infos, false))
                 {
                     EnableButtons(true);
+                    CAppliUpdate.Instance.Stop(1000);
                     return;
                 }
 
