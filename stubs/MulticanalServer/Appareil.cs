@@ -173,7 +173,14 @@ namespace MulticanalServer
                 case "reboot":
                     Repond("reboot");
                     foreach (AppliDeclaree a in _applis)
+                    {
                         a.EnCours = false;
+                        // une appli qui a installé un logiciel (UPDATE) donne la version qui redémarre
+                        Applis.IRedemarrage redemarrage = a.StandIn as Applis.IRedemarrage;
+                        string version = redemarrage != null ? redemarrage.Redemarre() : null;
+                        if (version != null)
+                            Version = version;
+                    }
                     break;
                 default:
                     Repond(ligne + " erreur commande_inconnue");

@@ -27,8 +27,9 @@ namespace MulticanalServer.Applis
 
             // ADP-USB (adp-usb, sondes, cruzoe, nrv-rs485, cr420, nrv-4/20, autres produits).
             serveur.Appli(12289, "ADP_USB", 2);
-            serveur.Appli(12289, "UPDATE", 5, 6);
-            serveur.Appli(12289, "MOD420", 13);
+            serveur.Appli(12289, new Update());
+            // sonde SNXN ; le radar (cr420, nrv-4/20) s'y branche : new Mod420(13, <remplaçant JBUS du radar>)
+            serveur.Appli(12289, new Mod420(13));
             serveur.Appli(12289, "RS485_2", 7, 8);
 
             // Radius USB (USN : texte et binaire sur 7 ; trames radio poussées sur 8).
