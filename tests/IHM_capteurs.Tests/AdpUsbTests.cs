@@ -1,0 +1,103 @@
+using System;
+using System.ComponentModel;
+using System.IO;
+using System.Text;
+using System.Windows.Forms;
+using IHM_capteurs.Appli;
+using Xunit;
+
+namespace IHM_capteurs.Tests
+{
+    /// <summary>
+    /// Produit "adp-usb" : l'onglet TabControlADPUSB contre le boitier 12289 du remplaçant
+    /// (info_produit, appli UPDATE, reboot).
+    /// </summary>
+    [Collection("ServeurMulticanal")]
+    public class AdpUsbTests
+    {
+        private readonly ServeurMulticanalFixture _serveur;
+
+        public AdpUsbTests(ServeurMulticanalFixture serveur)
+        {
+            _serveur = serveur;
+        }
+
+        private void AvecOnglet(Action<TabControlADPUSB, FormPrinc, FenetresModales> test)
+        {
+            FormPrinc f = Programme.Connecte(_serveur.Port, CAppliAdpUsb.Instance);
+            TabControlADPUSB onglet = new TabControlADPUSB(f);
+            Form hote = Programme.Affiche(onglet);
+            try
+            {
+                using (FenetresModales fenetres = new FenetresModales())
+                {
+                    Assert.True(onglet.Connect_actions("USB", "", "", true));
+                    Assert.Equal("3001", Programme.Texte(onglet, "labelPID"));
+                    Assert.Equal(f._multicanalClt.AppliManager.InfoProduct.Version, Programme.Texte(onglet, "labelVersion"));
+                    test(onglet, f, fenetres);
+                    Assert.True(onglet.Deconnect_actions(false));
+                }
+            }
+            finally
+            {
+                hote.Close();
+                Programme.Deconnecte(f);
+            }
+        }
+
+        private static void MiseAJour(TabControlADPUSB onglet, FenetresModales fenetres, string sBix)
+        {
+            fenetres.Fichier = sBix;
+            Programme.Clic(onglet, "btnMajLogiciel");
+            Assert.True(FenetresModales.Attend(() => !Programme.Lit<BackgroundWorker>(onglet, "UpdateWorker").IsBusy, 60000));
+            FenetresModales.Attend(() => false, 300);
+        }
+
+        [Fact]
+        public void Mise_a_jour_par_blocs_reboot_et_nouvelle_version()
+        {
+            // corps de quelques kilo-octets, dont le texte de sa version
+            byte[] corps = new byte[5000];
+            new Random(7).NextBytes(corps);
+            Encoding.ASCII.GetBytes("VERSION=2.7\0").CopyTo(corps, 1234);
+            string sBix = Programme.Bix("ADP_USB", "3001", "2.7", corps);
+
+            AvecOnglet((onglet, f, fenetres) =>
+            {
+                MiseAJour(onglet, fenetres, sBix);
+                Assert.Contains(fenetres.Messages, m => m.Contains("Confirmez-vous"));
+                // le boitier n'a redémarré sur la version du fichier que si la taille et le CRC reçus
+                // étaient ceux du corps
+                Assert.Equal("2.7", Programme.Texte(onglet, "labelVersion"));
+                Assert.Equal(Color(System.Drawing.Color.Green), Color(Programme.Lit<Label>(onglet, "labelState").ForeColor));
+                Assert.True(Programme.Lit<Button>(onglet, "btnMajLogiciel").Enabled);
+            });
+            File.Delete(sBix);
+        }
+
+        [Fact]
+        public void Fichier_d_un_autre_produit_refuse_sans_rien_envoyer()
+        {
+            string sBix = Programme.Bix("SNXN", "C5", "9.9", Encoding.ASCII.GetBytes("VERSION=9.9\0"));
+
+            AvecOnglet((onglet, f, fenetres) =>
+            {
+                string sVersion = Programme.Texte(onglet, "labelVersion");
+                MiseAJour(onglet, fenetres, sBix);
+                Assert.Single(fenetres.Messages);
+                Assert.Contains("incompatible", fenetres.Messages[0]);
+                Assert.False(CAppliUpdate.Instance.IsRunning);
+                Assert.Equal("", Programme.Texte(onglet, "labelState"));
+                Assert.True(Programme.Lit<Button>(onglet, "btnMajLogiciel").Enabled);
+                Assert.True(onglet.InitInfosVersion(true));
+                Assert.Equal(sVersion, Programme.Texte(onglet, "labelVersion"));
+            });
+            File.Delete(sBix);
+        }
+
+        private static int Color(System.Drawing.Color c)
+        {
+            return c.ToArgb();
+        }
+    }
+}
