@@ -1157,7 +1157,9 @@ namespace IHM_capteurs
             // signalled even for an empty string, so the waiter re-checks the buffer.
             if (ip.ToString() == IPAddress.None.ToString())
             {
-                if (!string.IsNullOrEmpty(str))
+                // seule la réponse à info_produit est gardée : les lignes run/stop/appli d'une appli
+                // passent aussi par le canal 1
+                if (!string.IsNullOrEmpty(str) && str.StartsWith("info_produit"))
                     _dataReceived += str;
 
                 _ = _dataReceived_AutoResetEvent.Set();

@@ -13,35 +13,18 @@ namespace IHM_capteurs.Tests
     /// (info_produit, appli UPDATE, reboot).
     /// </summary>
     [Collection("ServeurMulticanal")]
-    public class AdpUsbTests
+    public class AdpUsbTests : IClassFixture<ServeurPortFormPrinc>
     {
-        private readonly ServeurMulticanalFixture _serveur;
-
-        public AdpUsbTests(ServeurMulticanalFixture serveur)
+        private static void AvecOnglet(Action<TabControlADPUSB, FormPrinc, FenetresModales> test)
         {
-            _serveur = serveur;
-        }
-
-        private void AvecOnglet(Action<TabControlADPUSB, FormPrinc, FenetresModales> test)
-        {
-            FormPrinc f = Programme.Connecte(_serveur.Port, CAppliAdpUsb.Instance);
-            TabControlADPUSB onglet = new TabControlADPUSB(f);
-            Form hote = Programme.Affiche(onglet);
-            try
+            using (Programme p = new Programme("ADP-USB"))
             {
-                using (FenetresModales fenetres = new FenetresModales())
-                {
-                    Assert.True(onglet.Connect_actions("USB", "", "", true));
-                    Assert.Equal("3001", Programme.Texte(onglet, "labelPID"));
-                    Assert.Equal(f._multicanalClt.AppliManager.InfoProduct.Version, Programme.Texte(onglet, "labelVersion"));
-                    test(onglet, f, fenetres);
-                    Assert.True(onglet.Deconnect_actions(false));
-                }
-            }
-            finally
-            {
-                hote.Close();
-                Programme.Deconnecte(f);
+                TabControlADPUSB onglet = p.Onglet<TabControlADPUSB>();
+                Assert.Equal("3001", Programme.Texte(onglet, "labelPID"));
+                Assert.Equal(p.Form._multicanalClt.AppliManager.InfoProduct.Version, Programme.Texte(onglet, "labelVersion"));
+                test(onglet, p.Form, p.Fenetres);
+                Assert.True(p.Form.Disconnect());
+                Assert.Equal("", Programme.Texte(onglet, "labelState"));
             }
         }
 

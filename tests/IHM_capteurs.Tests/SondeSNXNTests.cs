@@ -1,81 +1,61 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Net;
 using System.Reflection;
-using System.Runtime.Serialization;
 using System.Text;
-using System.Threading;
 using System.Windows.Forms;
-using IHM_capteurs.Appli;
-using IHM_capteurs.i18n;
 using IHM_capteurs.SoftUpdates;
-using MulticanalClient;
+using IHM_capteurs.Utils;
 using Xunit;
 
 namespace IHM_capteurs.Tests
 {
     /// <summary>
-    /// FormPrinc sans sa fenêtre, relié au boitier 12289 du remplaçant comme par
-    /// _connexionUSB_Multicanal (client, appli, serveur, lien USB, lancement de l'appli), et l'onglet
-    /// du produit posé dans une fenêtre affichée.
+    /// Le programme depuis son départ : FormPrinc(args) comme Program le construit, le produit choisi
+    /// dans la liste, puis Connexion ; les fenêtres modales ouvertes en chemin sont répondues.
     /// </summary>
-    internal static class Programme
+    internal sealed class Programme : IDisposable
     {
         private const BindingFlags Tous = BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public;
 
-        internal static FormPrinc Connecte(ushort port, CAppliMultiC_Base appli, params string[] args)
-        {
-            // ce que fait le constructeur de FormPrinc avant de relier le boitier (catalogue français : les clés)
-            IHM_capteurs.Utils.Util_Files.ProgramApplicationFolder = Directory.GetCurrentDirectory() + "/";
-            FieldInfo catalogue = typeof(Localizer).GetField("s_catalog", Tous);
-            if (catalogue.GetValue(null) == null)
-                catalogue.SetValue(null, new NGettext.Catalog(new System.Globalization.CultureInfo("fr")));
-            FormPrinc f = (FormPrinc)FormatterServices.GetUninitializedObject(typeof(FormPrinc));
-            GC.SuppressFinalize(f);
-            Ecrit(f, "_dataReceived_Locker", new object());
-            Ecrit(f, "_dataReceived_AutoResetEvent", new AutoResetEvent(false));
-            Ecrit(f, "m_langLoader", new LangLoader(f));
-            Appelle(f, "_readCommandLine", (object)args);
+        internal readonly FormPrinc Form;
+        internal readonly FenetresModales Fenetres = new FenetresModales();
 
-            CMulticanalClientCsharp client = new CMulticanalClientCsharp();
-            appli.MulticanalClient = client;
-            client.AddAppli(appli);
-            Ecrit(f, "_appliMultiCanal_Main", appli);
-            Ecrit(f, "_appliMultiCanal", appli);
-            Ecrit(f, "_multicanalClt", client);
-            Assert.True(client.ConnectToServer("/inexistant/MulticanalServerSysTray.exe", IPAddress.Loopback, port));
-            UsbLink lien = client.GetListUsbLink().Find(u => u.VendorId == 9441 && u.ProductId == 12289);
-            Assert.True(client.OpenMulticanal(lien));
-            Ecrit(f, "_isConnecte", true);
-            if (appli.Name != "ADP_USB" && !appli.IsRunning)
-                Assert.True(appli.Run(1000));
-            return f;
+        internal Programme(string sProduit, params string[] args)
+        {
+            Util_Registry.WriteLangInRegistry("fr");
+            Form = new FormPrinc(args);
+            Form.Show();
+            // le worker de démarrage joint le serveur et crée l'évènement des réponses
+            Assert.True(FenetresModales.Attend(() => !Lit<System.ComponentModel.BackgroundWorker>(Form, "bgWorkerMulticanal").IsBusy, 20000));
+            Lit<ComboBox>(Form, "cbProduit").SelectedItem = sProduit;
+            Lit<Button>(Form, "btnConnexion").PerformClick();
+            Assert.True(Form.IsConnect);
         }
 
-        internal static void Deconnecte(FormPrinc f)
+        internal T Onglet<T>() where T : TabControlPere
         {
-            f._multicanalClt.CloseMulticanal();
-            f._multicanalClt.DisconnectFromServer();
+            return (T)Lit<TabControlPere>(Form, "_tabAffiche");
         }
 
-        internal static Form Affiche(Control onglet)
+        public void Dispose()
         {
-            Form hote = new Form();
-            hote.Size = new System.Drawing.Size(820, 640);
-            hote.Controls.Add(onglet);
-            hote.Show();
-            return hote;
+            try
+            {
+                if (Form.IsConnect)
+                    Form.Disconnect();
+                Form.Close();
+                Form.Dispose();
+            }
+            finally
+            {
+                Fenetres.Dispose();
+            }
         }
 
         internal static T Lit<T>(object o, string nom)
         {
             return (T)o.GetType().GetField(nom, Tous).GetValue(o);
-        }
-
-        internal static void Ecrit(object o, string nom, object valeur)
-        {
-            o.GetType().GetField(nom, Tous).SetValue(o, valeur);
         }
 
         internal static object Appelle(object o, string nom, params object[] args)
@@ -118,43 +98,25 @@ namespace IHM_capteurs.Tests
     /// Produit "sondes" : l'onglet TabSondeSNXNControl contre la sonde du remplaçant (appli MOD420).
     /// </summary>
     [Collection("ServeurMulticanal")]
-    public class SondeSNXNTests
+    public class SondeSNXNTests : IClassFixture<ServeurPortFormPrinc>
     {
-        private readonly ServeurMulticanalFixture _serveur;
-
-        public SondeSNXNTests(ServeurMulticanalFixture serveur)
+        private static void AvecOnglet(Action<TabSondeSNXNControl, FenetresModales> test, params string[] args)
         {
-            _serveur = serveur;
-        }
-
-        private void AvecOnglet(Action<TabSondeSNXNControl, FenetresModales> test, params string[] args)
-        {
-            FormPrinc f = Programme.Connecte(_serveur.Port, CAppliSNXN.Instance, args);
-            TabSondeSNXNControl onglet = new TabSondeSNXNControl(f);
-            Form hote = Programme.Affiche(onglet);
-            try
+            using (Programme p = new Programme("Sondes", args))
             {
-                using (FenetresModales fenetres = new FenetresModales())
-                {
-                    Assert.True(onglet.Connect_actions("USB", "", "", true));
-                    test(onglet, fenetres);
-                    Assert.True(onglet.Deconnect_actions(false));
-                }
-            }
-            finally
-            {
-                hote.Close();
-                Programme.Deconnecte(f);
+                TabSondeSNXNControl onglet = p.Onglet<TabSondeSNXNControl>();
+                test(onglet, p.Fenetres);
+                Assert.True(p.Form.Disconnect());
+                Assert.False(p.Form.IsConnect);
             }
         }
 
         [Fact]
         public void Connexion_lit_identite_et_parametres_puis_deconnexion()
         {
-            TabSondeSNXNControl garde = null;
-            AvecOnglet((onglet, fenetres) =>
+            using (Programme p = new Programme("Sondes"))
             {
-                garde = onglet;
+                TabSondeSNXNControl onglet = p.Onglet<TabSondeSNXNControl>();
                 Assert.False(onglet.m_bBootloader_AtInit);
                 Assert.Equal("1A2B3C4D5E6F7081", Programme.Texte(onglet, "labelPID"));
                 Assert.NotEqual(0, onglet.GetVersionCapteur(0));
@@ -162,9 +124,12 @@ namespace IHM_capteurs.Tests
                 Assert.NotEqual("", Programme.Texte(onglet, "txtMasseVol"));
                 // sans /snxnBrut, pas d'onglet des mesures brutes
                 Assert.False(Programme.Lit<TabControl>(onglet, "tabControlSNXN").TabPages.Contains(Programme.Lit<TabPage>(onglet, "tabMesuresBrutes")));
-                Assert.Empty(fenetres.Messages);
-            });
-            Assert.Equal("", Programme.Texte(garde, "labelPID"));
+
+                Assert.True(p.Form.Disconnect());
+                Assert.False(p.Form.IsConnect);
+                Assert.Equal("", Programme.Texte(onglet, "labelPID"));
+                Assert.Empty(p.Fenetres.Messages);
+            }
         }
 
         [Fact]
