@@ -237,30 +237,67 @@ namespace IHM_capteurs.Tests
             File.Delete(sFichier);
         }
 
-        [Fact]
-        public void Mise_a_jour_du_logiciel_puis_relecture_de_la_version()
+        // .bix de la sonde (produit 0xC5) : Intel HEX, code en 0x9000 avec sa version, données en 0x1000, options en 0x4800
+        private static string BixSonde(string sVersion)
         {
-            // Intel HEX : code en 0x9000 (avec sa version), données en 0x1000, options en 0x4800
             byte[] code = new byte[300];
-            Encoding.ASCII.GetBytes("VERSION=3.9\0").CopyTo(code, 200);
+            Encoding.ASCII.GetBytes("VERSION=" + sVersion + "\0").CopyTo(code, 200);
             StringBuilder hex = new StringBuilder();
             LignesHex(hex, 0x9000, code);
             LignesHex(hex, 0x1000, new byte[] { 1, 2, 3, 4 });
             LignesHex(hex, 0x4800, new byte[16]);
             hex.Append(":00000001FF\n");
-            string sBix = Programme.Bix("SNXN", "C5", "3.9", Encoding.ASCII.GetBytes(hex.ToString()));
+            return Programme.Bix("SNXN", "C5", sVersion, Encoding.ASCII.GetBytes(hex.ToString()));
+        }
 
+        private static void MiseAJour(TabSondeSNXNControl onglet, FenetresModales fenetres, string sBix)
+        {
+            fenetres.Fichier = sBix;
+            Programme.Clic(onglet, "btnMajLogiciel");
+            Assert.True(FenetresModales.Attend(() => !Programme.Lit<System.ComponentModel.BackgroundWorker>(onglet, "UpdateWorker").IsBusy, 120000));
+            FenetresModales.Attend(() => false, 500);
+            Assert.Contains(fenetres.Messages, m => m.Contains("redémarré en mode normal"));
+        }
+
+        [Fact]
+        public void Mise_a_jour_du_logiciel_puis_relecture_de_la_version()
+        {
+            string sBix = BixSonde("3.9");
             AvecOnglet((onglet, fenetres) =>
             {
-                fenetres.Fichier = sBix;
-                Programme.Clic(onglet, "btnMajLogiciel");
-                Assert.True(FenetresModales.Attend(() => !Programme.Lit<System.ComponentModel.BackgroundWorker>(onglet, "UpdateWorker").IsBusy, 120000));
-                FenetresModales.Attend(() => false, 500);
+                MiseAJour(onglet, fenetres, sBix);
                 Assert.Contains(fenetres.Messages, m => m.Contains("Confirmez-vous"));
-                Assert.Contains(fenetres.Messages, m => m.Contains("redémarré en mode normal"));
                 Assert.Equal("3.9", onglet.GetVersionCapteur_String(0));
                 Assert.Equal("3.9", Programme.Texte(onglet, "labelVersion"));
             });
+            File.Delete(sBix);
+        }
+
+        [Fact]
+        public void Sonde_restee_dans_son_bootloader_seule_la_mise_a_jour_est_proposee()
+        {
+            // une mise à jour interrompue : la sonde est passée en bootloader (code d'accès puis redémarrage)
+            using (Programme p = new Programme("Sondes"))
+            {
+                string sId = Programme.Texte(p.Onglet<TabSondeSNXNControl>(), "labelPID");
+                Assert.Equal("OK\r", p.Form.sendCommand(SNXN.CCommandSNXN.CMD_BOOTLOADER + SNXN.CCommandSNXN.getPassword(sId) + "\r"));
+                p.Form.sendCommand(SNXN.CCommandSNXN.CMD_REBOOT + "\r", true);
+            }
+
+            string sBix = BixSonde("4.0");
+            using (Programme p = new Programme("Sondes"))
+            {
+                TabSondeSNXNControl onglet = p.Onglet<TabSondeSNXNControl>();
+                Assert.True(onglet.m_bBootloader_AtInit);
+                Assert.Contains("bootloader", p.Fenetres.Messages[0]);
+                Assert.False(Programme.Lit<TabPage>(onglet, "tabParametres").Enabled);
+                Assert.True(Programme.Lit<TabPage>(onglet, "tabInfos").Enabled);
+
+                MiseAJour(onglet, p.Fenetres, sBix);
+                Assert.False(onglet.m_bBootloader_AtInit);
+                Assert.Equal("4.0", Programme.Texte(onglet, "labelVersion"));
+                Assert.True(Programme.Lit<TabPage>(onglet, "tabParametres").Enabled);
+            }
             File.Delete(sBix);
         }
 
