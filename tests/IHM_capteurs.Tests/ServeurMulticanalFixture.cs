@@ -13,14 +13,19 @@ namespace IHM_capteurs.Tests
     /// Lance le remplaçant du serveur multicanal (stubs/MulticanalServer, avec mono) sur un port
     /// libre de 127.0.0.1 pour les tests de sa collection, et l'arrête à la fin.
     /// </summary>
-    public sealed class ServeurMulticanalFixture : IDisposable
+    public class ServeurMulticanalFixture : IDisposable
     {
         private readonly Process _serveur;
         private readonly StringBuilder _sortie = new StringBuilder();
 
         public ushort Port { get; private set; }
 
-        public ServeurMulticanalFixture()
+        public ServeurMulticanalFixture() : this(null, null)
+        {
+        }
+
+        // Serveur lancé avec une variable d'environnement (ex. LH_VERSION=2 : enregistreur LH V2).
+        protected ServeurMulticanalFixture(string sVariable, string sValeur)
         {
             TcpListener libre = new TcpListener(IPAddress.Loopback, 0);
             libre.Start();
@@ -32,6 +37,8 @@ namespace IHM_capteurs.Tests
             bool mono = Type.GetType("Mono.Runtime") != null;
             ProcessStartInfo psi = new ProcessStartInfo(mono ? "mono" : exe, (mono ? "\"" + exe + "\" " : "") + Port);
             psi.UseShellExecute = false;
+            if (sVariable != null)
+                psi.EnvironmentVariables[sVariable] = sValeur;
             psi.RedirectStandardOutput = true;
             psi.RedirectStandardError = true;
             _serveur = Process.Start(psi);
