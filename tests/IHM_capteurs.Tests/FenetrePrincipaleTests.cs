@@ -18,12 +18,17 @@ namespace IHM_capteurs.Tests
     /// Remplaçant du serveur multicanal sur le port que FormPrinc joint (127.0.0.1:31000), lancé
     /// s'il n'y répond pas déjà, arrêté à la fin s'il a été lancé ici.
     /// </summary>
-    public sealed class ServeurPortFormPrinc : IDisposable
+    public class ServeurPortFormPrinc : IDisposable
     {
         public const int PORT = 31000;
         private readonly Process _serveur;
 
-        public ServeurPortFormPrinc()
+        public ServeurPortFormPrinc() : this(null, null)
+        {
+        }
+
+        // Serveur lancé avec une variable d'environnement (ex. LH_VERSION=2 : enregistreur LH V2).
+        protected ServeurPortFormPrinc(string sVariable, string sValeur)
         {
             if (Repond())
                 return;
@@ -35,6 +40,8 @@ namespace IHM_capteurs.Tests
                 RedirectStandardOutput = true,
                 RedirectStandardError = true,
             };
+            if (sVariable != null)
+                psi.EnvironmentVariables[sVariable] = sValeur;
             _serveur = Process.Start(psi);
             // sa sortie est lue (et laissée) : il ne dépend pas de celle des tests
             _serveur.OutputDataReceived += (s, e) => { };
