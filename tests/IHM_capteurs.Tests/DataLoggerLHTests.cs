@@ -39,7 +39,8 @@ namespace IHM_capteurs.Tests
             Assert.True(_client.ConnectToServer("/inexistant/MulticanalServerSysTray.exe", IPAddress.Loopback, serveur.Port));
             UsbLink lien = _client.GetListUsbLink().Find(u => u.VendorId == 9441 && u.ProductId == 12320);
             Assert.True(_client.OpenMulticanal(lien));
-            Assert.True(_lh.IsRunning || _lh.Run(1000));
+            // lancée sur ce serveur (IsRunning peut venir d'un autre serveur, celui de FormPrinc)
+            Assert.True(_lh.Run(1000));
         }
 
         public void Dispose()

@@ -344,17 +344,23 @@ namespace IHM_capteurs.Tests
             Assert.True(nbLignes >= 1);
 
             string csv = Path.GetTempFileName();
+            string xml = Path.GetTempFileName();
             File.Delete(csv);
+            File.Delete(xml);
             try
             {
                 Appelle("_exportToCSV", Util_LH.EType_Data.Journal_Transmissions, csv, new WaitForm(_tab, false), 0);
                 string[] lignes = File.ReadAllLines(csv);
                 Assert.StartsWith("Date et Heure\t", lignes[0]);
                 Assert.Equal(nbLignes + 1, lignes.Length);
+
+                Appelle("_exportToXML", Util_LH.EType_Data.Journal_Transmissions, xml, new WaitForm(_tab, false), 0);
+                Assert.Equal(nbLignes, XElement.Load(xml).Elements("transmission").Count());
             }
             finally
             {
                 File.Delete(csv);
+                File.Delete(xml);
             }
         }
 
