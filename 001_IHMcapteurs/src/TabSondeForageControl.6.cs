@@ -416,6 +416,9 @@ namespace IHM_capteurs
                 return;
             }
             _enableControls(bEnabled, m_lstTextControls_Protocol);
+
+            cbBoxMesuresHistoriques_ProfondeurUnite.SelectedIndex = 0;
+            comboBoxJT_ProfondeurUnite.SelectedIndex = 0;
         }
 
         private void _enableTexts_Protocol_Visible()
