@@ -69,6 +69,16 @@ namespace IHM_capteurs
     {
         /// <summary> Bloc des mesures : 9 mots, 23 avec les échos (cf. TabControlRadar._readAndDisplayMeasures) </summary>
         REGISTRE_DE_MESURES                 = 0,
+        MESURE_DISTANCE                     = 0,    // distance (mm) ou code d'état (>= 65500)
+        MESURE_AMPLITUDE                    = 1,    // amplitude de l'écho retenu
+        MESURE_NB_ECHOS_PARASITES_SUPPR     = 2,    // nombre d'échos parasites supprimés
+        MESURE_NB_ECHOS                     = 3,    // nombre d'échos
+        MESURE_BOOST                        = 4,    // gain (boost)
+        MESURE_TEMPERATURE                  = 5,    // température (0,1 °C, signé)
+        MESURE_ALIMENTATION                 = 6,    // tension d'alimentation (0,01 V)
+        MESURE_ETAT                         = 7,    // b0 : veille
+        MESURE_COURANT                      = 8,    // courant de sortie 4-20 mA (µA)
+        MESURE_ECHOS                        = 9,    // 7 points de la courbe d'écho : distance (mm), amplitude
 
         RADAR_IDENTIFIANT                   = 24,   // identifiant produit (192, 196, 198, 199)
         RADAR_VERSION                       = 25,   // version logicielle : majeur << 8 | mineur
@@ -83,7 +93,7 @@ namespace IHM_capteurs
         NRV420_CMD_BUTTONS                  = 31,   // JBUS 31 : image des boutons poussoirs virtuels (lecture seule)
         RADARS_COMMAND                      = 32,   // commande : veille, sensibilité auto (b14), gain max (b15)
 
-        CR420_TIRANT_AIR_PLAGE_MIN          = 33,   // plage utile de mesure (mm)
+        CR420_TIRANT_AIR_PLAGE_MIN          = 33,   // plage utile de mesure (mm), échos supprimés hors plage ; 0 : pas de plage
         CR420_TIRANT_AIR_PLAGE_MAX          = 34,
         CR420_TEMPO_DEFAUT                  = 35,   // temporisation avant défaut (s)
         CR420_COURANT_DEFAUT                = 36,   // courant de défaut (µA)
@@ -91,8 +101,6 @@ namespace IHM_capteurs
         CR420_MODE                          = 38,   // 0 : tirant d'air, 1 : niveau, 2 : rabattement
         CR420_ECHELLE_4MA                   = 39,   // tirant d'air / hauteur à 4 mA (mm)
         CR420_ECHELLE_20MA                  = 40,   // tirant d'air / hauteur à 20 mA (mm)
-        NRV420_SUPPR_ECHO_MIN               = 41,   // zone de suppression d'échos (mm), 0-0 : aucune
-        NRV420_SUPPR_ECHO_MAX               = 42,
     }
 
     /// <summary> Identifiants produits des radars (FormPrinc._productIdSelected) </summary>

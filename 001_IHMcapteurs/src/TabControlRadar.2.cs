@@ -3,10 +3,6 @@ using System.IO;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using System.Windows.Forms.DataVisualization.Charting;
-using System.Timers;
-using MultiCanalClient;
-using NGettext;
 using System.Xml.Serialization;
 using System.Threading;
 using IHM_capteurs.i18n;
@@ -418,14 +414,17 @@ namespace IHM_capteurs
             m_bRadarActivated = false;
 
             // Enregistrement du nouveau numéro d'esclave et distance sans écho ...
-            if (_writeSlaveNumber_Cruzoe(m_numEsclave, bNumSlave) != ErrJBUS.Err_OK ||
-                !_writeDistanceWhenNoEcho_Cruzoe(uDistanceWhenNoEcho))
+            if (_writeSlaveNumber_Cruzoe(m_numEsclave, bNumSlave) != ErrJBUS.Err_OK)
             {
                 return;
             }
             // From this point on, every command must use the new address, because the radar has
             // already accepted it.
             m_numEsclave = bNumSlave;
+            if (!_writeDistanceWhenNoEcho_Cruzoe(uDistanceWhenNoEcho))
+            {
+                return;
+            }
 
             if (m_bPlageDeMesuresSupportee)
             {

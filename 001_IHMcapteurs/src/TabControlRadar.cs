@@ -28,7 +28,7 @@ namespace IHM_capteurs
                 BeginInvoke(f, new object[] { lstPts });
                 return;
             }
-            Util_forms.RazChart(this.chartEchos);
+            Util_forms.RazChart(this.chartEchos, false);
             foreach (double[] pt in lstPts)
 			{
                 this.chartEchos.Series[0].Points.AddXY(pt[0], pt[1]);
@@ -624,8 +624,8 @@ namespace IHM_capteurs
 				Util_log.LogDebugMessage("ERREUR relecture gain max, errJBUS=" + esRepJbus, ELog_Level.Log_Error);
 				return false;
 			}
-			// Any nonzero bit in register 31 counts as gain max on, not just b13.
-			bGainMaxOn = (iRegiCmdPush != 0);
+			// b13 : GAIN_MAXI
+			bGainMaxOn = (iRegiCmdPush & (1 << 13)) != 0;
 			return true;
 		}
 		#region IFormLocalizable

@@ -7,8 +7,6 @@ using System.Resources;
 
 using IHM_capteurs.Graphs.PGraphics;
 
-using MulticanalProtocol;
-using ihm;
 using IHM_capteurs.i18n;
 using IHM_capteurs.Utils;
 
@@ -101,10 +99,10 @@ namespace IHM_capteurs.Graphs
             InitializeComponent();
 
             // The title is translated and applied through the main form's language loader.
-            FormPrincipal form = tabControlRadar.GetFormPrinc();
+            FormPrinc form = tabControlRadar.GetFormPrinc();
 
             string szTitle = Localizer.Translate("Représentation graphique des paramètres");
-            form.GetLangLoader()._TF_(this, true, szTitle, false);
+            form.GetLangLoader().TranslateForm(this, true, szTitle, false);
 
             // The window takes the main form's size and is then centred on it.
             Size = form.Size;
