@@ -28,9 +28,9 @@ namespace MulticanalServer.Applis
             // ADP-USB (adp-usb, sondes, cruzoe, nrv-rs485, cr420, nrv-4/20, autres produits).
             serveur.Appli(12289, "ADP_USB", 2);
             serveur.Appli(12289, new Update());
-            // sonde SNXN ; le radar (cr420, nrv-4/20) s'y branche : new Mod420(13, <remplaçant JBUS du radar>)
-            serveur.Appli(12289, new Mod420(13));
-            serveur.Appli(12289, "RS485_2", 7, 8);
+            // sonde SNXN, et derrière elle le radar 4-20mA (cr420, nrv-4/20 : RadarJbus, réglage RADAR_420)
+            serveur.Appli(12289, new Mod420(13, new RadarJbus("MOD420", new byte[] { 13 }, "RADAR_420", 196)));
+            serveur.Appli(12289, new RadarJbus("RS485_2", new byte[] { 7, 8 }, "RADAR_RS485", 192));
 
             // Radius USB (USN : texte et binaire sur 7 ; trames radio poussées sur 8).
             serveur.Appli(12293, "USN", 7);
