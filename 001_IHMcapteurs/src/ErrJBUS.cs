@@ -63,7 +63,7 @@ namespace IHM_capteurs
 
     /// <summary>
     /// Registres JBUS des radars (numéros envoyés tels quels dans la trame).
-    /// Le simulateur de radar (stubs/MulticanalServer/Applis/RadarJbus.cs) reprend ce fichier.
+    /// Le remplaçant du radar (stubs/MulticanalServer/Applis/RadarJbus.cs) reprend ces numéros.
     /// </summary>
     public enum EJBUS_ADDRESS : ushort
     {

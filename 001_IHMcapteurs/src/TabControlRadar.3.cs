@@ -166,7 +166,8 @@ namespace IHM_capteurs
                 m_bRadarActivated = true;
             }
 
-            if (m_bRadarActivated && !InitInfosVersion(bConnectProduct) && !m_bBootloader_AtInit)
+            // Infos produit ; un radar qui ne répond pas peut être resté dans son bootloader
+            if (!InitInfosVersion(bConnectProduct))
                 m_bRadarActivated = false;
 
             if (m_bBootloader_AtInit)
@@ -198,8 +199,8 @@ namespace IHM_capteurs
             ErrJBUS err = m_formPrinc.SendCommand_JBUS3(m_numEsclave, EJBUS_ADDRESS.RADAR_IDENTIFIANT, 2, tabInfos, false);
             if (err != ErrJBUS.Err_OK)
             {
-                // Seules les fonctions de télé-programmation répondent : radar resté en bootloader
-                m_bBootloader_AtInit = (err == ErrJBUS.ErrJBUS_CodeFonction);
+                // Seul le bootloader répond à la lecture rapide de télé-programmation (JBUS 27) : radar resté en bootloader
+                m_bBootloader_AtInit = (m_formPrinc.SendCommand_JBUS27(m_numEsclave) == ErrJBUS.Err_OK);
                 label_IDENTIFIANT.Text = label_VERSION.Text = "";
                 return false;
             }

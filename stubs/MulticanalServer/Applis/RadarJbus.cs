@@ -1,7 +1,7 @@
 /*
  * Remplaçant des radars JBUS (Cruzoe, NRV RS485 sur l'appli "RS485_2" ; CR420, NRV 4-20mA derrière
  * l'appli "MOD420", par Mod420) : chaque radar garde en mémoire sa table de registres, numérotée comme
- * EJBUS_ADDRESS (001_IHMcapteurs/src/ErrJBUS.cs, compilé avec ce projet).
+ * Registre (001_IHMcapteurs/src/ErrJBUS.cs) : voir l'énumération Registre.
  *
  * Réglages (variables d'environnement) : RADAR_RS485 = produit du radar RS485 (192 Cruzoe par défaut,
  * 199 NRV RS485), RADAR_420 = produit du radar 4-20mA (196 CR420 par défaut, 198 NRV 4-20mA),
@@ -28,12 +28,47 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using IHM_capteurs;
 
 namespace MulticanalServer.Applis
 {
     internal class RadarJbus : IAppliStandIn
     {
+        // Produits (EID_de_RADAR_V2)
+        private const ushort CRUZOE = 192;
+        private const ushort NRV_RS485 = 199;
+
+        /// <summary> Registres, mêmes numéros que EJBUS_ADDRESS de l'IHM </summary>
+        private enum Registre : ushort
+        {
+            REGISTRE_DE_MESURES = 0,
+            MESURE_DISTANCE = 0,
+            MESURE_AMPLITUDE = 1,
+            MESURE_NB_ECHOS_PARASITES_SUPPR = 2,
+            MESURE_NB_ECHOS = 3,
+            MESURE_BOOST = 4,
+            MESURE_TEMPERATURE = 5,
+            MESURE_ALIMENTATION = 6,
+            MESURE_ETAT = 7,
+            MESURE_COURANT = 8,
+            MESURE_ECHOS = 9,
+            RADAR_IDENTIFIANT = 24,
+            RADAR_VERSION = 25,
+            CRUZOE_NUM_ESCLAVE = 26,
+            CRUZOE_MESURE_EN_ABSENCE_ECHO = 27,
+            RADAR_PLEINE_ECHELLE = 28,
+            NRV_SENSIBILITE = 29,
+            NRV420_CMD_BUTTONS = 31,
+            RADARS_COMMAND = 32,
+            CR420_TIRANT_AIR_PLAGE_MIN = 33,
+            CR420_TIRANT_AIR_PLAGE_MAX = 34,
+            CR420_TEMPO_DEFAUT = 35,
+            CR420_COURANT_DEFAUT = 36,
+            CR420_PROFONDEUR_LISSAGE = 37,
+            CR420_MODE = 38,
+            CR420_ECHELLE_4MA = 39,
+            CR420_ECHELLE_20MA = 40,
+        }
+
         private readonly string _nom;
         private readonly byte[] _canaux;
         private readonly List<Radar> _radars = new List<Radar>();
@@ -138,34 +173,34 @@ namespace MulticanalServer.Applis
             private bool _programmeValide = true;
             private readonly Dictionary<ushort, ushort> _code = new Dictionary<ushort, ushort>();
 
-            internal byte Esclave { get { return (byte)_registres[(int)EJBUS_ADDRESS.CRUZOE_NUM_ESCLAVE]; } }
+            internal byte Esclave { get { return (byte)_registres[(int)Registre.CRUZOE_NUM_ESCLAVE]; } }
 
             internal Radar(ushort produit, byte esclave)
             {
                 _produit = produit;
-                _commandeVeille = (produit == (ushort)EID_de_RADAR_V2.RADAR_CRUZOE_ID) ? (ushort)0x0001 :
-                                  (produit == (ushort)EID_de_RADAR_V2.RADAR_CNRV_RS485_ID) ? (ushort)0x0100 : (ushort)0;
-                ushort pleineEchelle = (produit == (ushort)EID_de_RADAR_V2.RADAR_CRUZOE_ID) ? (ushort)30000 : (ushort)12000;
-                Ecrit(EJBUS_ADDRESS.RADAR_IDENTIFIANT, produit);
-                Ecrit(EJBUS_ADDRESS.RADAR_VERSION, 0x0104);
-                Ecrit(EJBUS_ADDRESS.CRUZOE_NUM_ESCLAVE, esclave);
-                Ecrit(EJBUS_ADDRESS.CRUZOE_MESURE_EN_ABSENCE_ECHO, 65533);
-                Ecrit(EJBUS_ADDRESS.RADAR_PLEINE_ECHELLE, pleineEchelle);
-                Ecrit(EJBUS_ADDRESS.NRV_SENSIBILITE, (4 << 8) | 0x12);
-                Ecrit(EJBUS_ADDRESS.CR420_TEMPO_DEFAUT, 10);
-                Ecrit(EJBUS_ADDRESS.CR420_COURANT_DEFAUT, 22000);
-                Ecrit(EJBUS_ADDRESS.CR420_PROFONDEUR_LISSAGE, 10);
-                Ecrit(EJBUS_ADDRESS.CR420_ECHELLE_4MA, pleineEchelle);
-                Ecrit(EJBUS_ADDRESS.CR420_ECHELLE_20MA, 0);
+                _commandeVeille = (produit == CRUZOE) ? (ushort)0x0001 :
+                                  (produit == NRV_RS485) ? (ushort)0x0100 : (ushort)0;
+                ushort pleineEchelle = (produit == CRUZOE) ? (ushort)30000 : (ushort)12000;
+                Ecrit(Registre.RADAR_IDENTIFIANT, produit);
+                Ecrit(Registre.RADAR_VERSION, 0x0104);
+                Ecrit(Registre.CRUZOE_NUM_ESCLAVE, esclave);
+                Ecrit(Registre.CRUZOE_MESURE_EN_ABSENCE_ECHO, 65533);
+                Ecrit(Registre.RADAR_PLEINE_ECHELLE, pleineEchelle);
+                Ecrit(Registre.NRV_SENSIBILITE, (4 << 8) | 0x12);
+                Ecrit(Registre.CR420_TEMPO_DEFAUT, 10);
+                Ecrit(Registre.CR420_COURANT_DEFAUT, 22000);
+                Ecrit(Registre.CR420_PROFONDEUR_LISSAGE, 10);
+                Ecrit(Registre.CR420_ECHELLE_4MA, pleineEchelle);
+                Ecrit(Registre.CR420_ECHELLE_20MA, 0);
                 Tick();
             }
 
-            private void Ecrit(EJBUS_ADDRESS registre, int valeur)
+            private void Ecrit(Registre registre, int valeur)
             {
                 _registres[(int)registre] = (ushort)valeur;
             }
 
-            private ushort Lit(EJBUS_ADDRESS registre)
+            private ushort Lit(Registre registre)
             {
                 return _registres[(int)registre];
             }
@@ -176,36 +211,36 @@ namespace MulticanalServer.Applis
                 if (_veille)
                     return;
                 _secondes++;
-                int pleineEchelle = Lit(EJBUS_ADDRESS.RADAR_PLEINE_ECHELLE);
+                int pleineEchelle = Lit(Registre.RADAR_PLEINE_ECHELLE);
                 int distance = pleineEchelle / 2 + (int)(pleineEchelle / 4 * Math.Sin(_secondes / 20.0)) + _hasard.Next(-20, 21);
-                int plageMin = Lit(EJBUS_ADDRESS.CR420_TIRANT_AIR_PLAGE_MIN), plageMax = Lit(EJBUS_ADDRESS.CR420_TIRANT_AIR_PLAGE_MAX);
+                int plageMin = Lit(Registre.CR420_TIRANT_AIR_PLAGE_MIN), plageMax = Lit(Registre.CR420_TIRANT_AIR_PLAGE_MAX);
                 bool horsPlage = (plageMin != 0 || plageMax != 0) && (distance < plageMin || (plageMax != 0 && distance > plageMax));
-                Ecrit(EJBUS_ADDRESS.MESURE_DISTANCE, horsPlage ? Lit(EJBUS_ADDRESS.CRUZOE_MESURE_EN_ABSENCE_ECHO) : distance);
-                int gain = ((Lit(EJBUS_ADDRESS.NRV420_CMD_BUTTONS) & (1 << 13)) != 0) ? 7 : (Lit(EJBUS_ADDRESS.NRV_SENSIBILITE) >> 8);
+                Ecrit(Registre.MESURE_DISTANCE, horsPlage ? Lit(Registre.CRUZOE_MESURE_EN_ABSENCE_ECHO) : distance);
+                int gain = ((Lit(Registre.NRV420_CMD_BUTTONS) & (1 << 13)) != 0) ? 7 : (Lit(Registre.NRV_SENSIBILITE) >> 8);
                 int amplitude = 1500 + 200 * gain + _hasard.Next(0, 100);
-                Ecrit(EJBUS_ADDRESS.MESURE_AMPLITUDE, amplitude);
-                Ecrit(EJBUS_ADDRESS.MESURE_NB_ECHOS_PARASITES_SUPPR, (plageMin > 0) ? 1 : 0);
-                Ecrit(EJBUS_ADDRESS.MESURE_NB_ECHOS, 2 + _hasard.Next(0, 3));
-                Ecrit(EJBUS_ADDRESS.MESURE_BOOST, gain);
-                Ecrit(EJBUS_ADDRESS.MESURE_TEMPERATURE, (short)(215 + _hasard.Next(-5, 6)));
+                Ecrit(Registre.MESURE_AMPLITUDE, amplitude);
+                Ecrit(Registre.MESURE_NB_ECHOS_PARASITES_SUPPR, (plageMin > 0) ? 1 : 0);
+                Ecrit(Registre.MESURE_NB_ECHOS, 2 + _hasard.Next(0, 3));
+                Ecrit(Registre.MESURE_BOOST, gain);
+                Ecrit(Registre.MESURE_TEMPERATURE, (short)(215 + _hasard.Next(-5, 6)));
                 bool rs485 = _commandeVeille != 0;
-                Ecrit(EJBUS_ADDRESS.MESURE_ALIMENTATION, rs485 ? 1200 + _hasard.Next(-10, 11) : 0);
-                Ecrit(EJBUS_ADDRESS.MESURE_ETAT, 0);
-                Ecrit(EJBUS_ADDRESS.MESURE_COURANT, rs485 ? 0 : Courant(distance));
+                Ecrit(Registre.MESURE_ALIMENTATION, rs485 ? 1200 + _hasard.Next(-10, 11) : 0);
+                Ecrit(Registre.MESURE_ETAT, 0);
+                Ecrit(Registre.MESURE_COURANT, rs485 ? 0 : Courant(distance));
                 for (int i = 0; i < NB_POINTS_ECHOS; i++)
                 {
                     int ecart = i - NB_POINTS_ECHOS / 2;
-                    _registres[(int)EJBUS_ADDRESS.MESURE_ECHOS + 2 * i] = (ushort)Math.Max(0, distance + 100 * ecart);
-                    _registres[(int)EJBUS_ADDRESS.MESURE_ECHOS + 2 * i + 1] = (ushort)(amplitude / (1 + ecart * ecart));
+                    _registres[(int)Registre.MESURE_ECHOS + 2 * i] = (ushort)Math.Max(0, distance + 100 * ecart);
+                    _registres[(int)Registre.MESURE_ECHOS + 2 * i + 1] = (ushort)(amplitude / (1 + ecart * ecart));
                 }
             }
 
             /// <summary> Courant de sortie (µA) : 4 mA et 20 mA aux tirants d'air réglés </summary>
             private int Courant(int distance)
             {
-                int ta4 = Lit(EJBUS_ADDRESS.CR420_ECHELLE_4MA), ta20 = Lit(EJBUS_ADDRESS.CR420_ECHELLE_20MA);
+                int ta4 = Lit(Registre.CR420_ECHELLE_4MA), ta20 = Lit(Registre.CR420_ECHELLE_20MA);
                 if (ta4 == ta20)
-                    return Lit(EJBUS_ADDRESS.CR420_COURANT_DEFAUT);
+                    return Lit(Registre.CR420_COURANT_DEFAUT);
                 double courant = 4000 + 16000.0 * (distance - ta4) / (ta20 - ta4);
                 return (int)Math.Max(3800, Math.Min(20500, courant));
             }
@@ -278,7 +313,7 @@ namespace MulticanalServer.Applis
                                     _programmeValide = _code.Count > 0;
                                     ushort version;
                                     if (_programmeValide && VersionDuCode(out version))
-                                        Ecrit(EJBUS_ADDRESS.RADAR_VERSION, version);
+                                        Ecrit(Registre.RADAR_VERSION, version);
                                 }
                                 _programmation = actif;
                             }
@@ -370,12 +405,12 @@ namespace MulticanalServer.Applis
                 {
                     int registre = adresse + i;
                     ushort valeur = registres[registre];
-                    if (registre == (int)EJBUS_ADDRESS.MESURE_DISTANCE && _reveil)
+                    if (registre == (int)Registre.MESURE_DISTANCE && _reveil)
                     {   // 1re mesure après le réveil
                         valeur = 65535;
                         _reveil = false;
                     }
-                    if (registre == (int)EJBUS_ADDRESS.NRV420_CMD_BUTTONS && suiviSensibilite)
+                    if (registre == (int)Registre.NRV420_CMD_BUTTONS && suiviSensibilite)
                         valeur = SuiviSensibiliteAuto();
                     reponse[3 + 2 * i] = (byte)(valeur >> 8);
                     reponse[4 + 2 * i] = (byte)valeur;
@@ -395,47 +430,47 @@ namespace MulticanalServer.Applis
                 if (_lecturesSensibiliteAuto >= 0 && ++_lecturesSensibiliteAuto > NB_LECTURES_SENSIBILITE_AUTO)
                 {
                     _lecturesSensibiliteAuto = -1;
-                    Ecrit(EJBUS_ADDRESS.NRV420_CMD_BUTTONS, Lit(EJBUS_ADDRESS.NRV420_CMD_BUTTONS) & ~(1 << 14));
-                    Ecrit(EJBUS_ADDRESS.NRV_SENSIBILITE, (SENSIBILITE_CALCULEE << 8) | (Lit(EJBUS_ADDRESS.NRV_SENSIBILITE) & 0xFF));
+                    Ecrit(Registre.NRV420_CMD_BUTTONS, Lit(Registre.NRV420_CMD_BUTTONS) & ~(1 << 14));
+                    Ecrit(Registre.NRV_SENSIBILITE, (SENSIBILITE_CALCULEE << 8) | (Lit(Registre.NRV_SENSIBILITE) & 0xFF));
                 }
-                return Lit(EJBUS_ADDRESS.NRV420_CMD_BUTTONS);
+                return Lit(Registre.NRV420_CMD_BUTTONS);
             }
 
             /// <summary> Ecriture d'un registre : 0, ou le code d'exception (2 registre, 3 valeur) </summary>
             private byte EcritRegistre(ushort adresse, ushort valeur)
             {
-                int pleineEchelle = Lit(EJBUS_ADDRESS.RADAR_PLEINE_ECHELLE);
-                switch ((EJBUS_ADDRESS)adresse)
+                int pleineEchelle = Lit(Registre.RADAR_PLEINE_ECHELLE);
+                switch ((Registre)adresse)
                 {
-                    case EJBUS_ADDRESS.CRUZOE_NUM_ESCLAVE:
+                    case Registre.CRUZOE_NUM_ESCLAVE:
                         if (valeur < 1 || valeur > 255) return 3;
                         break;
-                    case EJBUS_ADDRESS.CRUZOE_MESURE_EN_ABSENCE_ECHO:
+                    case Registre.CRUZOE_MESURE_EN_ABSENCE_ECHO:
                         if (valeur > 30000 && valeur != 65533) return 3;
                         break;
-                    case EJBUS_ADDRESS.NRV_SENSIBILITE:
+                    case Registre.NRV_SENSIBILITE:
                         if ((valeur >> 8) > 7) return 3;
-                        valeur = (ushort)((valeur & 0xFF00) | (Lit(EJBUS_ADDRESS.NRV_SENSIBILITE) & 0xFF));   // "Cap" gardé
+                        valeur = (ushort)((valeur & 0xFF00) | (Lit(Registre.NRV_SENSIBILITE) & 0xFF));   // "Cap" gardé
                         break;
-                    case EJBUS_ADDRESS.RADARS_COMMAND:
+                    case Registre.RADARS_COMMAND:
                         Commande(valeur);
                         break;
-                    case EJBUS_ADDRESS.CR420_TIRANT_AIR_PLAGE_MIN:
-                    case EJBUS_ADDRESS.CR420_TIRANT_AIR_PLAGE_MAX:
-                    case EJBUS_ADDRESS.CR420_ECHELLE_4MA:
-                    case EJBUS_ADDRESS.CR420_ECHELLE_20MA:
+                    case Registre.CR420_TIRANT_AIR_PLAGE_MIN:
+                    case Registre.CR420_TIRANT_AIR_PLAGE_MAX:
+                    case Registre.CR420_ECHELLE_4MA:
+                    case Registre.CR420_ECHELLE_20MA:
                         if (valeur > pleineEchelle) return 3;
                         break;
-                    case EJBUS_ADDRESS.CR420_TEMPO_DEFAUT:
+                    case Registre.CR420_TEMPO_DEFAUT:
                         if (valeur > 600) return 3;
                         break;
-                    case EJBUS_ADDRESS.CR420_COURANT_DEFAUT:
+                    case Registre.CR420_COURANT_DEFAUT:
                         if (valeur < 3500 || valeur > 22000) return 3;
                         break;
-                    case EJBUS_ADDRESS.CR420_PROFONDEUR_LISSAGE:
+                    case Registre.CR420_PROFONDEUR_LISSAGE:
                         if (valeur < 1 || valeur > 100) return 3;
                         break;
-                    case EJBUS_ADDRESS.CR420_MODE:
+                    case Registre.CR420_MODE:
                         if (valeur > 2) return 3;
                         break;
                     default:
@@ -447,19 +482,19 @@ namespace MulticanalServer.Applis
 
             private void Commande(ushort valeur)
             {
-                ushort boutons = Lit(EJBUS_ADDRESS.NRV420_CMD_BUTTONS);
+                ushort boutons = Lit(Registre.NRV420_CMD_BUTTONS);
                 boutons = (ushort)(((valeur & 0x8000) != 0) ? boutons | (1 << 13) : boutons & ~(1 << 13));
                 if ((valeur & 0x4000) != 0)
                 {
                     boutons |= 1 << 14;
                     _lecturesSensibiliteAuto = 0;
                 }
-                Ecrit(EJBUS_ADDRESS.NRV420_CMD_BUTTONS, boutons);
+                Ecrit(Registre.NRV420_CMD_BUTTONS, boutons);
                 bool veille = _commandeVeille != 0 && (valeur & _commandeVeille) != 0;
                 if (_veille && !veille)
                     _reveil = true;
                 _veille = veille;
-                Ecrit(EJBUS_ADDRESS.MESURE_ETAT, _veille ? 1 : 0);
+                Ecrit(Registre.MESURE_ETAT, _veille ? 1 : 0);
             }
 
             private static ushort Mot(byte[] trame, int index)

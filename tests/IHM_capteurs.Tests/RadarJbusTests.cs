@@ -1,0 +1,415 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using IHM_capteurs.Appli;
+using MulticanalClient;
+using Xunit;
+
+namespace IHM_capteurs.Tests
+{
+    /// <summary>
+    /// Radars (cruzoe, nrv-rs485 par "RS485_2" ; cr420, nrv-4/20 par "MOD420") : les trames JBUS de
+    /// FonctionsJBUS envoyées par CAppliCruzoe / CAppliCR420, comme FormPrinc.SendCommand_JBUS*, contre
+    /// le remplaçant du radar (stubs/MulticanalServer/Applis/RadarJbus.cs : Cruzoe 192 et CR420 196).
+    /// </summary>
+    [Collection("ServeurMulticanal")]
+    public class RadarJbusTests
+    {
+        private readonly ServeurMulticanalFixture _serveur;
+
+        public RadarJbusTests(ServeurMulticanalFixture serveur)
+        {
+            _serveur = serveur;
+        }
+
+        // Lien 12289 ouvert et appli du radar lancée, comme FormPrinc._connexionUSB_Multicanal.
+        private CMulticanalClientCsharp Connecte(CAppliMultiC_JBUS appli, ushort port)
+        {
+            CMulticanalClientCsharp client = new CMulticanalClientCsharp();
+            appli.MulticanalClient = client;
+            client.AddAppli(appli);
+            Assert.True(client.ConnectToServer("/inexistant/MulticanalServerSysTray.exe", IPAddress.Loopback, port));
+            UsbLink lien = client.GetListUsbLink().Find(u => u.VendorId == 9441 && u.ProductId == 12289);
+            Assert.NotNull(lien);
+            Assert.True(client.OpenMulticanal(lien));
+            Assert.True(appli.Run(1000));
+            return client;
+        }
+
+        private static void Deconnecte(CMulticanalClientCsharp client)
+        {
+            client.CloseMulticanal();
+            client.DisconnectFromServer();
+        }
+
+        private static ushort Lit(CAppliMultiC_JBUS appli, ushort esclave, EJBUS_ADDRESS registre)
+        {
+            ushort[] mot = new ushort[1];
+            Assert.Equal(ErrJBUS.Err_OK, appli.SendCmd_JBUS3(esclave, registre, 1, mot));
+            return mot[0];
+        }
+
+        private static byte[] TrameEmise()
+        {
+            FieldInfo champ = typeof(FonctionsJBUS).GetField("m_trameEmise", BindingFlags.NonPublic | BindingFlags.Instance);
+            return (byte[])champ.GetValue(FonctionsJBUS.Instance);
+        }
+
+        private static byte[] Debut(byte[] trame, int longueur)
+        {
+            byte[] debut = new byte[longueur];
+            Array.Copy(trame, debut, longueur);
+            return debut;
+        }
+
+        #region Tâches
+
+        [Fact]
+        public void Cruzoe_recherche_du_numero_esclave()
+        {
+            CAppliCruzoe appli = CAppliCruzoe.Instance;
+            CMulticanalClientCsharp client = Connecte(appli, _serveur.Port);
+            try
+            {
+                // _readSlaveNumber_Cruzoe : pas de radar au n° 2, le radar répond au n° 1
+                ushort[] mot = new ushort[1];
+                Assert.Equal(ErrJBUS.ErrTRAME_TimeOut, appli.SendCmd_JBUS3(2, EJBUS_ADDRESS.CRUZOE_LIRE_NB_RADAR, 1, mot));
+                Assert.Equal(1, Lit(appli, 1, EJBUS_ADDRESS.CRUZOE_LIRE_NB_RADAR));
+                // InitInfosVersion : identifiant Cruzoe et version
+                ushort[] infos = new ushort[2];
+                Assert.Equal(ErrJBUS.Err_OK, appli.SendCmd_JBUS3(1, EJBUS_ADDRESS.RADAR_IDENTIFIANT, 2, infos));
+                Assert.Equal((ushort)EID_de_RADAR_V2.RADAR_CRUZOE_ID, infos[0]);
+                Assert.NotEqual(0, infos[1]);
+            }
+            finally { Deconnecte(client); }
+        }
+
+        [Fact]
+        public void Cruzoe_ecriture_des_parametres_puis_relecture_et_RAZ_par_diffusion()
+        {
+            CAppliCruzoe appli = CAppliCruzoe.Instance;
+            CMulticanalClientCsharp client = Connecte(appli, _serveur.Port);
+            try
+            {
+                // _writeSettings_Cruzoe : numéro d'esclave (réponse du nouveau numéro), puis le reste au nouveau numéro
+                Assert.Equal(ErrJBUS.Err_OK, appli.SendCmd_JBUS6(1, EJBUS_ADDRESS.CRUZOE_NUM_ESCLAVE, 9));
+                Assert.Equal(ErrJBUS.Err_OK, appli.SendCmd_JBUS6(9, EJBUS_ADDRESS.CRUZOE_MESURE_EN_ABSENCE_ECHO, 4000));
+                Assert.Equal(ErrJBUS.Err_OK, appli.SendCmd_JBUS6(9, EJBUS_ADDRESS.CR420_TIRANT_AIR_PLAGE_MIN, 500));
+                Assert.Equal(ErrJBUS.Err_OK, appli.SendCmd_JBUS6(9, EJBUS_ADDRESS.CR420_TIRANT_AIR_PLAGE_MAX, 20000));
+                Assert.Equal(4000, Lit(appli, 9, EJBUS_ADDRESS.CRUZOE_READ_MESURE_EN_ABSENCE_ECHO));
+                ushort[] plage = new ushort[2];
+                Assert.Equal(ErrJBUS.Err_OK, appli.SendCmd_JBUS3(9, EJBUS_ADDRESS.CR420_TIRANT_AIR_PLAGE_MIN, 2, plage));
+                Assert.Equal(new ushort[] { 500, 20000 }, plage);
+
+                // _resetNumSlave_Cruzoe : numéro remis à 1 par diffusion (esclave 0), sans trame retour
+                Assert.Equal(ErrJBUS.ErrTRAME_NoTrameReturns, appli.SendCmd_JBUS6(0, EJBUS_ADDRESS.CRUZOE_NUM_ESCLAVE, 1));
+                Thread.Sleep(200);
+                Assert.Equal(1, Lit(appli, 1, EJBUS_ADDRESS.CRUZOE_LIRE_NB_RADAR));
+
+                // Valeurs par défaut remises
+                Assert.Equal(ErrJBUS.Err_OK, appli.SendCmd_JBUS6(1, EJBUS_ADDRESS.CRUZOE_MESURE_EN_ABSENCE_ECHO, 65533));
+                Assert.Equal(ErrJBUS.Err_OK, appli.SendCmd_JBUS6(1, EJBUS_ADDRESS.CR420_TIRANT_AIR_PLAGE_MIN, 0));
+                Assert.Equal(ErrJBUS.Err_OK, appli.SendCmd_JBUS6(1, EJBUS_ADDRESS.CR420_TIRANT_AIR_PLAGE_MAX, 0));
+            }
+            finally { Deconnecte(client); }
+        }
+
+        [Fact]
+        public void CR420_parametres_ecrits_relus_et_valeur_refusee()
+        {
+            CAppliCR420 appli = CAppliCR420.Instance;
+            CMulticanalClientCsharp client = Connecte(appli, _serveur.Port);
+            try
+            {
+                // _writeSettings_CR420 registre par registre puis _readAndDisplay_Settings_CR420 en un bloc
+                Assert.Equal(ErrJBUS.Err_OK, appli.SendCmd_JBUS6(1, EJBUS_ADDRESS.CR420_TEMPO_DEFAUT, 30));
+                Assert.Equal(ErrJBUS.Err_OK, appli.SendCmd_JBUS6(1, EJBUS_ADDRESS.CR420_COURANT_DEFAUT, 3600));
+                Assert.Equal(ErrJBUS.Err_OK, appli.SendCmd_JBUS6(1, EJBUS_ADDRESS.CR420_MODE, 1));
+                Assert.Equal(ErrJBUS.Err_OK, appli.SendCmd_JBUS6(1, EJBUS_ADDRESS.CR420_ECHELLE_4MA, 8000));
+                Assert.Equal(ErrJBUS.Err_OK, appli.SendCmd_JBUS6(1, EJBUS_ADDRESS.NRV_SENSIBILITE, 6 << 8));
+                ushort[] parametres = new ushort[6];
+                Assert.Equal(ErrJBUS.Err_OK, appli.SendCmd_JBUS3(1, EJBUS_ADDRESS.CR420_TEMPO_DEFAUT, 6, parametres));
+                Assert.Equal(new ushort[] { 30, 3600, 10, 1, 8000, 0 }, parametres);
+                Assert.Equal(6, Lit(appli, 1, EJBUS_ADDRESS.NRV_READ_SENSIBILITE) >> 8);
+
+                // Courant hors bornes : le radar répond par une exception, que la lecture normale ne décode pas
+                Assert.Equal(ErrJBUS.ErrTRAME_TimeOut, appli.SendCmd_JBUS6(1, EJBUS_ADDRESS.CR420_COURANT_DEFAUT, 100));
+                Assert.Equal(3600, Lit(appli, 1, EJBUS_ADDRESS.CR420_COURANT_DEFAUT));
+
+                Assert.Equal(ErrJBUS.Err_OK, appli.SendCmd_JBUS6(1, EJBUS_ADDRESS.CR420_TEMPO_DEFAUT, 10));
+                Assert.Equal(ErrJBUS.Err_OK, appli.SendCmd_JBUS6(1, EJBUS_ADDRESS.CR420_COURANT_DEFAUT, 22000));
+                Assert.Equal(ErrJBUS.Err_OK, appli.SendCmd_JBUS6(1, EJBUS_ADDRESS.CR420_MODE, 0));
+                Assert.Equal(ErrJBUS.Err_OK, appli.SendCmd_JBUS6(1, EJBUS_ADDRESS.CR420_ECHELLE_4MA, 12000));
+            }
+            finally { Deconnecte(client); }
+        }
+
+        [Fact]
+        public void Cruzoe_mesures_veille_et_reveil()
+        {
+            CAppliCruzoe appli = CAppliCruzoe.Instance;
+            CMulticanalClientCsharp client = Connecte(appli, _serveur.Port);
+            try
+            {
+                // Bloc des mesures avec les échos (23 mots), comme _readAndDisplayMeasures_Cruzoe
+                ushort[] mesures = new ushort[23];
+                Assert.Equal(ErrJBUS.Err_OK, appli.SendCmd_JBUS3(1, EJBUS_ADDRESS.REGISTRE_DE_MESURES, 23, mesures));
+                Assert.InRange(mesures[(int)EJBUS_ADDRESS.MESURE_DISTANCE], 1, 30000);
+                Assert.Equal(mesures[(int)EJBUS_ADDRESS.MESURE_DISTANCE], mesures[(int)EJBUS_ADDRESS.MESURE_ECHOS + 2 * 3]);
+
+                // Veille Cruzoe : mesures figées ; réveil : 1re mesure "mesure en cours" (65535)
+                Assert.Equal(ErrJBUS.Err_OK, appli.SendCmd_JBUS6(1, EJBUS_ADDRESS.RADARS_COMMAND, FonctionsJBUS.COMMAND_VEILLE_CRUZOE));
+                Assert.Equal(1, Lit(appli, 1, EJBUS_ADDRESS.MESURE_ETAT));
+                ushort uFigee = Lit(appli, 1, EJBUS_ADDRESS.MESURE_DISTANCE);
+                Thread.Sleep(2200);
+                Assert.Equal(uFigee, Lit(appli, 1, EJBUS_ADDRESS.MESURE_DISTANCE));
+                Assert.Equal(ErrJBUS.Err_OK, appli.SendCmd_JBUS6(1, EJBUS_ADDRESS.RADARS_COMMAND, FonctionsJBUS.COMMAND_NORMAL));
+                Assert.Equal(65535, Lit(appli, 1, EJBUS_ADDRESS.MESURE_DISTANCE));
+                Assert.Equal(0, Lit(appli, 1, EJBUS_ADDRESS.MESURE_ETAT));
+            }
+            finally { Deconnecte(client); }
+        }
+
+        [Fact]
+        public void CR420_sensibilite_automatique_puis_gain_max()
+        {
+            CAppliCR420 appli = CAppliCR420.Instance;
+            CMulticanalClientCsharp client = Connecte(appli, _serveur.Port);
+            try
+            {
+                // ReglageSensibiliteWorker : commande b14, registre 31 relu jusqu'à 0, résultat dans l'octet haut du 29
+                Assert.Equal(ErrJBUS.Err_OK, appli.SendCmd_JBUS6(1, EJBUS_ADDRESS.RADARS_COMMAND, FonctionsJBUS.COMMAND_SENSIBILITE_AUTO_NRV));
+                Assert.NotEqual(0, Lit(appli, 1, EJBUS_ADDRESS.NRV420_CMD_BUTTONS) & (1 << 14));
+                int iLectures = 0;
+                while (Lit(appli, 1, EJBUS_ADDRESS.NRV420_CMD_BUTTONS) != 0)
+                    Assert.True(++iLectures < 10);
+                Assert.Equal(5, Lit(appli, 1, EJBUS_ADDRESS.NRV420_CMD_PARAMS) >> 8);
+
+                // _Toggle_ForceGainMax : b15 de la commande, b13 du registre 31
+                Assert.Equal(ErrJBUS.Err_OK, appli.SendCmd_JBUS6(1, EJBUS_ADDRESS.RADARS_COMMAND, FonctionsJBUS.COMMAND_GAIN_MAX_NRV));
+                Assert.Equal(1 << 13, Lit(appli, 1, EJBUS_ADDRESS.NRV420_CMD_BUTTONS));
+                Assert.Equal(ErrJBUS.Err_OK, appli.SendCmd_JBUS6(1, EJBUS_ADDRESS.RADARS_COMMAND, FonctionsJBUS.COMMAND_NORMAL));
+                Assert.Equal(0, Lit(appli, 1, EJBUS_ADDRESS.NRV420_CMD_BUTTONS));
+            }
+            finally { Deconnecte(client); }
+        }
+
+        [Fact]
+        public void Cruzoe_mise_a_jour_du_logiciel_par_teleprogrammation()
+        {
+            CAppliCruzoe appli = CAppliCruzoe.Instance;
+            CMulticanalClientCsharp client = Connecte(appli, _serveur.Port);
+            try
+            {
+                // Corps Intel HEX d'un .bix : 40 octets de code puis le texte de version
+                StringBuilder hex = new StringBuilder();
+                byte[] code = new byte[40];
+                for (int i = 0; i < code.Length; i++)
+                    code[i] = (byte)(i * 7);
+                hex.Append(LigneHex(0x0000, code));
+                hex.Append(LigneHex(0x0100, Encoding.ASCII.GetBytes("VERSION=2.5\0")));
+                hex.Append(":00000001FF\n");
+
+                string strError;
+                ErrJBUS err = appli.SendMAJ_Code_JBUS(null, 1, Encoding.ASCII.GetBytes(hex.ToString()), out strError);
+                Assert.Equal(ErrJBUS.Err_OK, err);
+                Assert.Null(strError);
+                // Radar reparti sur son application, à la version programmée
+                Assert.Equal(0x0205, Lit(appli, 1, EJBUS_ADDRESS.RADAR_VERSION));
+            }
+            finally { Deconnecte(client); }
+        }
+
+        private static string LigneHex(int adresse, byte[] octets)
+        {
+            StringBuilder sb = new StringBuilder(":");
+            byte somme = (byte)(octets.Length + (adresse >> 8) + (adresse & 0xFF));
+            sb.Append(octets.Length.ToString("X2")).Append(adresse.ToString("X4")).Append("00");
+            foreach (byte b in octets)
+            {
+                sb.Append(b.ToString("X2"));
+                somme += b;
+            }
+            sb.Append(((byte)(-somme)).ToString("X2")).Append('\n');
+            return sb.ToString();
+        }
+
+        #endregion
+
+        #region Règles JBUS de FonctionsJBUS
+
+        [Fact]
+        public void Trames_des_fonctions_3_6_et_16_avec_leur_CRC()
+        {
+            CAppliCruzoe appli = CAppliCruzoe.Instance;
+            CMulticanalClientCsharp client = Connecte(appli, _serveur.Port);
+            try
+            {
+                ushort[] mot = new ushort[1];
+                Assert.Equal(ErrJBUS.Err_OK, appli.SendCmd_JBUS3(1, EJBUS_ADDRESS.NRV420_CMD_BUTTONS, 1, mot));
+                Assert.Equal(new byte[] { 0x01, 0x03, 0x00, 0x1F, 0x00, 0x01, 0xB5, 0xCC }, Debut(TrameEmise(), 8));
+
+                Assert.Equal(ErrJBUS.Err_OK, appli.SendCmd_JBUS6(1, EJBUS_ADDRESS.RADARS_COMMAND, FonctionsJBUS.COMMAND_GAIN_MAX_NRV));
+                Assert.Equal(new byte[] { 0x01, 0x06, 0x00, 0x20, 0x80, 0x00, 0xE9, 0xC0 }, Debut(TrameEmise(), 8));
+                Assert.Equal(ErrJBUS.Err_OK, appli.SendCmd_JBUS6(1, EJBUS_ADDRESS.RADARS_COMMAND, FonctionsJBUS.COMMAND_NORMAL));
+
+                // Fonction 16 : esclave, 0x10, adresse, N, 2N, mots, CRC ; le radar contrôle le CRC et écrit
+                ushort[] plage = new ushort[] { 300, 9000 };
+                Assert.Equal(ErrJBUS.Err_OK, FonctionsJBUS.Instance.SendCmd_JBUS16(appli, 1, EJBUS_ADDRESS.CR420_TIRANT_AIR_PLAGE_MIN, 0, 2, plage));
+                Assert.Equal(new byte[] { 0x01, 0x10, 0x00, 0x21, 0x00, 0x02, 0x04, 0x01, 0x2C, 0x23, 0x28 }, Debut(TrameEmise(), 11));
+                Assert.Equal(9000, Lit(appli, 1, EJBUS_ADDRESS.CR420_TIRANT_AIR_PLAGE_MAX));
+                plage = new ushort[] { 0, 0 };
+                Assert.Equal(ErrJBUS.Err_OK, FonctionsJBUS.Instance.SendCmd_JBUS16(appli, 1, EJBUS_ADDRESS.CR420_TIRANT_AIR_PLAGE_MIN, 0, 2, plage));
+            }
+            finally { Deconnecte(client); }
+        }
+
+        [Fact]
+        public void Pas_de_reponse_timeout_et_exception_decodee_en_teleprogrammation()
+        {
+            CAppliCruzoe appli = CAppliCruzoe.Instance;
+            CMulticanalClientCsharp client = Connecte(appli, _serveur.Port);
+            try
+            {
+                // Esclave absent : temps dépassé
+                ushort[] mot = new ushort[1];
+                Assert.Equal(ErrJBUS.ErrTRAME_TimeOut, appli.SendCmd_JBUS3(200, EJBUS_ADDRESS.RADAR_VERSION, 1, mot));
+
+                // En télé-programmation une réponse d'exception (3 octets min.) est décodée : bit 5 inconnu -> adresse invalide
+                FonctionsJBUS.Instance.SetContext(true, null);
+                try
+                {
+                    Assert.Equal(ErrJBUS.ErrJBUS_AdresseInvalide, FonctionsJBUS.Instance.SendCmd_JBUS5(appli, 1, (EJBUS_ADDRESS)5, true));
+                }
+                finally
+                {
+                    FonctionsJBUS.Instance.SetContext(false, null);
+                }
+            }
+            finally { Deconnecte(client); }
+        }
+
+        [Fact]
+        public void Reponse_avec_CRC_faux_et_exception_hors_teleprogrammation()
+        {
+            using (PairScripte pair = new PairScripte())
+            {
+                CAppliMultiC_JBUS appli = new CAppliMultiC_JBUS(0, 13, "MOD420");
+                CMulticanalClientCsharp client = Connecte(appli, pair.Port);
+                try
+                {
+                    ushort[] mot = new ushort[1];
+                    // Réponse 01 03 02 20 00 + CRC juste (A1 84)
+                    pair.Reponse = new byte[] { 0x01, 0x03, 0x02, 0x20, 0x00, 0xA1, 0x84 };
+                    Assert.Equal(ErrJBUS.Err_OK, appli.SendCmd_JBUS3(1, EJBUS_ADDRESS.NRV420_CMD_BUTTONS, 1, mot));
+                    Assert.Equal(0x2000, mot[0]);
+
+                    pair.Reponse = new byte[] { 0x01, 0x03, 0x02, 0x20, 0x00, 0xA1, 0x85 };
+                    Assert.Equal(ErrJBUS.ErrTRAME_CRC, appli.SendCmd_JBUS3(1, EJBUS_ADDRESS.NRV420_CMD_BUTTONS, 1, mot));
+                    Assert.Equal(0, mot[0]);
+
+                    // Réponse d'exception (5 octets) à une lecture : attendue entière, elle finit en temps dépassé
+                    pair.Reponse = new byte[] { 0x01, 0x83, 0x02, 0xC0, 0xF1 };
+                    Assert.Equal(ErrJBUS.ErrTRAME_TimeOut, appli.SendCmd_JBUS3(1, EJBUS_ADDRESS.NRV420_CMD_BUTTONS, 1, mot));
+                }
+                finally { Deconnecte(client); }
+            }
+        }
+
+        /// <summary>
+        /// Pair multicanal minimal (même protocole TCP que le remplaçant du serveur) : un lien 12289,
+        /// l'appli lancée sur le canal 13, et à chaque paquet de données la réponse fixée par le test.
+        /// </summary>
+        private sealed class PairScripte : IDisposable
+        {
+            private readonly TcpListener _ecoute = new TcpListener(IPAddress.Loopback, 0);
+            private TcpClient _tcp;
+            internal volatile byte[] Reponse;
+            internal ushort Port { get { return (ushort)((IPEndPoint)_ecoute.LocalEndpoint).Port; } }
+
+            internal PairScripte()
+            {
+                _ecoute.Start();
+                new Thread(Boucle) { IsBackground = true }.Start();
+            }
+
+            private void Boucle()
+            {
+                try
+                {
+                    _tcp = _ecoute.AcceptTcpClient();
+                    NetworkStream flux = _tcp.GetStream();
+                    byte[] entete = new byte[5];
+                    while (LitTout(flux, entete))
+                    {
+                        byte[] corps = new byte[BitConverter.ToInt32(entete, 1)];
+                        if (!LitTout(flux, corps))
+                            break;
+                        switch (entete[0])
+                        {
+                            case 0x01: Ecrit(flux, 0x01, Encoding.UTF8.GetBytes("PAIR0001\nTest\nPair\n9441\n12289\n")); break;
+                            case 0x02: Ecrit(flux, 0x02, new byte[0]); break;
+                            case 0x03:
+                            case 0x04: Ecrit(flux, entete[0], new byte[] { 1 }); break;
+                            case 0x05:
+                                if (corps[0] == 1)
+                                {
+                                    string ligne = Encoding.ASCII.GetString(corps, 1, corps.Length - 1).Trim();
+                                    if (ligne.StartsWith("run "))
+                                        Ecrit(flux, 0x05, Encoding.ASCII.GetBytes("\x01" + ligne + "\nappli " + ligne.Substring(4) + " 13\n"));
+                                }
+                                else if (Reponse != null)
+                                {
+                                    byte[] paquet = new byte[Reponse.Length + 1];
+                                    paquet[0] = corps[0];
+                                    Array.Copy(Reponse, 0, paquet, 1, Reponse.Length);
+                                    Ecrit(flux, 0x05, paquet);
+                                }
+                                break;
+                        }
+                    }
+                }
+                catch (Exception)
+                {
+                }
+            }
+
+            private static bool LitTout(Stream flux, byte[] buffer)
+            {
+                int lu = 0;
+                while (lu < buffer.Length)
+                {
+                    int n = flux.Read(buffer, lu, buffer.Length - lu);
+                    if (n <= 0)
+                        return false;
+                    lu += n;
+                }
+                return true;
+            }
+
+            private static void Ecrit(Stream flux, byte type, byte[] corps)
+            {
+                byte[] trame = new byte[5 + corps.Length];
+                trame[0] = type;
+                Array.Copy(BitConverter.GetBytes(corps.Length), 0, trame, 1, 4);
+                Array.Copy(corps, 0, trame, 5, corps.Length);
+                lock (flux)
+                    flux.Write(trame, 0, trame.Length);
+            }
+
+            public void Dispose()
+            {
+                _ecoute.Stop();
+                if (_tcp != null)
+                    _tcp.Close();
+            }
+        }
+
+        #endregion
+    }
+}
