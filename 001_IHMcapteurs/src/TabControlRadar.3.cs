@@ -495,7 +495,8 @@ namespace IHM_capteurs
             m_uSensibilite_NRV              = (uint)(uSensibilite >> 8);
 
             if (m_iProductId == (int)EID_de_RADAR_V2.RADAR_NRV70_CR_420_ID)
-            {
+            {   // tirant d'air courant pour la mesure et l'échelle de la page
+                _readAndDisplayMeasures_CR420(EDISPLAY_MEASURES.OnlyCalculate);
                 Positionne_RadioButton();
                 Maj_des_textBox();
                 Maj_sliders();
