@@ -1178,7 +1178,7 @@ namespace IHM_capteurs
                                          0, m_uPleineEchelleMax,
                                          m_uPleineEchelleMax,
                                          iTirantAir,
-                                         Math.Min(iTA4mA, iTA20mA), Math.Max(iTA4mA, iTA20mA),
+                                         iTA4mA, iTA20mA,
                                          m_is420mA ? iTirantAir : _getMeasure_Cruzoe(),
                                          iPlageMin, iPlageMax);
             m_bGraphicDisplayed = true;

@@ -382,7 +382,11 @@ namespace IHM_capteurs
 				case 198:	// comme NRV => fall-through
 				case CProductId.CAPTEUR_NRV420:
                     // ici il faut 2 trackbar : un dédié au NRV 485 et un au NRV 420mA
-                    trackBar_sensibilite_maximum_NRV_420.Value = Math.Min(iLevel, this.trackBarNRV420_Sensibility.Maximum);
+                    if (m_iProductId == (int)EID_de_RADAR_V2.RADAR_CR420_ID)
+                        trackBarNRV420_Sensibility.Value = Math.Min(iLevel, this.trackBarNRV420_Sensibility.Maximum);
+                    else
+                        trackBar_sensibilite_maximum_NRV_420.Value = Math.Min(iLevel, this.trackBar_sensibilite_maximum_NRV_420.Maximum);
+                    m_uSensibilite_NRV = (uint)iLevel;
                     break;
 
 				case 199:
