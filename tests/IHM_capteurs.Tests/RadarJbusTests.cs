@@ -41,8 +41,10 @@ namespace IHM_capteurs.Tests
             return client;
         }
 
-        private static void Deconnecte(CMulticanalClientCsharp client)
+        // Appli arrêtée (les applis sont des singletons : la connexion suivante la relance)
+        private static void Deconnecte(CAppliMultiC_JBUS appli, CMulticanalClientCsharp client)
         {
+            appli.Stop(1000);
             client.CloseMulticanal();
             client.DisconnectFromServer();
         }
@@ -86,7 +88,7 @@ namespace IHM_capteurs.Tests
                 Assert.Equal((ushort)EID_de_RADAR_V2.RADAR_CRUZOE_ID, infos[0]);
                 Assert.NotEqual(0, infos[1]);
             }
-            finally { Deconnecte(client); }
+            finally { Deconnecte(appli, client); }
         }
 
         [Fact]
@@ -116,7 +118,7 @@ namespace IHM_capteurs.Tests
                 Assert.Equal(ErrJBUS.Err_OK, appli.SendCmd_JBUS6(1, EJBUS_ADDRESS.CR420_TIRANT_AIR_PLAGE_MIN, 0));
                 Assert.Equal(ErrJBUS.Err_OK, appli.SendCmd_JBUS6(1, EJBUS_ADDRESS.CR420_TIRANT_AIR_PLAGE_MAX, 0));
             }
-            finally { Deconnecte(client); }
+            finally { Deconnecte(appli, client); }
         }
 
         [Fact]
@@ -146,7 +148,7 @@ namespace IHM_capteurs.Tests
                 Assert.Equal(ErrJBUS.Err_OK, appli.SendCmd_JBUS6(1, EJBUS_ADDRESS.CR420_MODE, 0));
                 Assert.Equal(ErrJBUS.Err_OK, appli.SendCmd_JBUS6(1, EJBUS_ADDRESS.CR420_ECHELLE_4MA, 12000));
             }
-            finally { Deconnecte(client); }
+            finally { Deconnecte(appli, client); }
         }
 
         [Fact]
@@ -172,7 +174,7 @@ namespace IHM_capteurs.Tests
                 Assert.Equal(65535, Lit(appli, 1, EJBUS_ADDRESS.MESURE_DISTANCE));
                 Assert.Equal(0, Lit(appli, 1, EJBUS_ADDRESS.MESURE_ETAT));
             }
-            finally { Deconnecte(client); }
+            finally { Deconnecte(appli, client); }
         }
 
         [Fact]
@@ -196,7 +198,7 @@ namespace IHM_capteurs.Tests
                 Assert.Equal(ErrJBUS.Err_OK, appli.SendCmd_JBUS6(1, EJBUS_ADDRESS.RADARS_COMMAND, FonctionsJBUS.COMMAND_NORMAL));
                 Assert.Equal(0, Lit(appli, 1, EJBUS_ADDRESS.NRV420_CMD_BUTTONS));
             }
-            finally { Deconnecte(client); }
+            finally { Deconnecte(appli, client); }
         }
 
         [Fact]
@@ -238,7 +240,7 @@ namespace IHM_capteurs.Tests
             }
             finally
             {
-                Deconnecte(client);
+                Deconnecte(appli, client);
                 File.Delete(sBix);
             }
         }
@@ -284,7 +286,7 @@ namespace IHM_capteurs.Tests
                 plage = new ushort[] { 0, 0 };
                 Assert.Equal(ErrJBUS.Err_OK, FonctionsJBUS.Instance.SendCmd_JBUS16(appli, 1, EJBUS_ADDRESS.CR420_TIRANT_AIR_PLAGE_MIN, 0, 2, plage));
             }
-            finally { Deconnecte(client); }
+            finally { Deconnecte(appli, client); }
         }
 
         [Fact]
@@ -309,7 +311,7 @@ namespace IHM_capteurs.Tests
                     FonctionsJBUS.Instance.SetContext(false, null);
                 }
             }
-            finally { Deconnecte(client); }
+            finally { Deconnecte(appli, client); }
         }
 
         [Fact]
@@ -335,7 +337,7 @@ namespace IHM_capteurs.Tests
                     pair.Reponse = new byte[] { 0x01, 0x83, 0x02, 0xC0, 0xF1 };
                     Assert.Equal(ErrJBUS.ErrTRAME_TimeOut, appli.SendCmd_JBUS3(1, EJBUS_ADDRESS.NRV420_CMD_BUTTONS, 1, mot));
                 }
-                finally { Deconnecte(client); }
+                finally { Deconnecte(appli, client); }
             }
         }
 
