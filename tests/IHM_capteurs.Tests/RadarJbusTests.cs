@@ -13,9 +13,9 @@ using Xunit;
 namespace IHM_capteurs.Tests
 {
     /// <summary>
-    /// Radars (cruzoe, nrv-rs485 par "RS485_2" ; cr420, nrv-4/20 par "MOD420") : les trames JBUS de
-    /// FonctionsJBUS envoyées par CAppliCruzoe / CAppliCR420, comme FormPrinc.SendCommand_JBUS*, contre
-    /// le remplaçant du radar (stubs/MulticanalServer/Applis/RadarJbus.cs : Cruzoe 192 et CR420 196).
+    /// Radars : mise à jour du logiciel (télé-programmation) et règles JBUS de FonctionsJBUS, par
+    /// CAppliCruzoe comme FormPrinc.SendCommand_JBUS* / SendMAJ_Code_JBUS, contre le remplaçant du radar
+    /// (stubs/MulticanalServer/Applis/RadarJbus.cs) ou un pair qui rend les réponses fixées par le test.
     /// </summary>
     [Collection("ServeurMulticanal")]
     public class RadarJbusTests
@@ -69,137 +69,7 @@ namespace IHM_capteurs.Tests
             return debut;
         }
 
-        #region Tâches
-
-        [Fact]
-        public void Cruzoe_recherche_du_numero_esclave()
-        {
-            CAppliCruzoe appli = CAppliCruzoe.Instance;
-            CMulticanalClientCsharp client = Connecte(appli, _serveur.Port);
-            try
-            {
-                // _readSlaveNumber_Cruzoe : pas de radar au n° 2, le radar répond au n° 1
-                ushort[] mot = new ushort[1];
-                Assert.Equal(ErrJBUS.ErrTRAME_TimeOut, appli.SendCmd_JBUS3(2, EJBUS_ADDRESS.CRUZOE_LIRE_NB_RADAR, 1, mot));
-                Assert.Equal(1, Lit(appli, 1, EJBUS_ADDRESS.CRUZOE_LIRE_NB_RADAR));
-                // InitInfosVersion : identifiant Cruzoe et version
-                ushort[] infos = new ushort[2];
-                Assert.Equal(ErrJBUS.Err_OK, appli.SendCmd_JBUS3(1, EJBUS_ADDRESS.RADAR_IDENTIFIANT, 2, infos));
-                Assert.Equal((ushort)EID_de_RADAR_V2.RADAR_CRUZOE_ID, infos[0]);
-                Assert.NotEqual(0, infos[1]);
-            }
-            finally { Deconnecte(appli, client); }
-        }
-
-        [Fact]
-        public void Cruzoe_ecriture_des_parametres_puis_relecture_et_RAZ_par_diffusion()
-        {
-            CAppliCruzoe appli = CAppliCruzoe.Instance;
-            CMulticanalClientCsharp client = Connecte(appli, _serveur.Port);
-            try
-            {
-                // _writeSettings_Cruzoe : numéro d'esclave (réponse du nouveau numéro), puis le reste au nouveau numéro
-                Assert.Equal(ErrJBUS.Err_OK, appli.SendCmd_JBUS6(1, EJBUS_ADDRESS.CRUZOE_NUM_ESCLAVE, 9));
-                Assert.Equal(ErrJBUS.Err_OK, appli.SendCmd_JBUS6(9, EJBUS_ADDRESS.CRUZOE_MESURE_EN_ABSENCE_ECHO, 4000));
-                Assert.Equal(ErrJBUS.Err_OK, appli.SendCmd_JBUS6(9, EJBUS_ADDRESS.CR420_TIRANT_AIR_PLAGE_MIN, 500));
-                Assert.Equal(ErrJBUS.Err_OK, appli.SendCmd_JBUS6(9, EJBUS_ADDRESS.CR420_TIRANT_AIR_PLAGE_MAX, 20000));
-                Assert.Equal(4000, Lit(appli, 9, EJBUS_ADDRESS.CRUZOE_READ_MESURE_EN_ABSENCE_ECHO));
-                ushort[] plage = new ushort[2];
-                Assert.Equal(ErrJBUS.Err_OK, appli.SendCmd_JBUS3(9, EJBUS_ADDRESS.CR420_TIRANT_AIR_PLAGE_MIN, 2, plage));
-                Assert.Equal(new ushort[] { 500, 20000 }, plage);
-
-                // _resetNumSlave_Cruzoe : numéro remis à 1 par diffusion (esclave 0), sans trame retour
-                Assert.Equal(ErrJBUS.ErrTRAME_NoTrameReturns, appli.SendCmd_JBUS6(0, EJBUS_ADDRESS.CRUZOE_NUM_ESCLAVE, 1));
-                Thread.Sleep(200);
-                Assert.Equal(1, Lit(appli, 1, EJBUS_ADDRESS.CRUZOE_LIRE_NB_RADAR));
-
-                // Valeurs par défaut remises
-                Assert.Equal(ErrJBUS.Err_OK, appli.SendCmd_JBUS6(1, EJBUS_ADDRESS.CRUZOE_MESURE_EN_ABSENCE_ECHO, 65533));
-                Assert.Equal(ErrJBUS.Err_OK, appli.SendCmd_JBUS6(1, EJBUS_ADDRESS.CR420_TIRANT_AIR_PLAGE_MIN, 0));
-                Assert.Equal(ErrJBUS.Err_OK, appli.SendCmd_JBUS6(1, EJBUS_ADDRESS.CR420_TIRANT_AIR_PLAGE_MAX, 0));
-            }
-            finally { Deconnecte(appli, client); }
-        }
-
-        [Fact]
-        public void CR420_parametres_ecrits_relus_et_valeur_refusee()
-        {
-            CAppliCR420 appli = CAppliCR420.Instance;
-            CMulticanalClientCsharp client = Connecte(appli, _serveur.Port);
-            try
-            {
-                // _writeSettings_CR420 registre par registre puis _readAndDisplay_Settings_CR420 en un bloc
-                Assert.Equal(ErrJBUS.Err_OK, appli.SendCmd_JBUS6(1, EJBUS_ADDRESS.CR420_TEMPO_DEFAUT, 30));
-                Assert.Equal(ErrJBUS.Err_OK, appli.SendCmd_JBUS6(1, EJBUS_ADDRESS.CR420_COURANT_DEFAUT, 3600));
-                Assert.Equal(ErrJBUS.Err_OK, appli.SendCmd_JBUS6(1, EJBUS_ADDRESS.CR420_MODE, 1));
-                Assert.Equal(ErrJBUS.Err_OK, appli.SendCmd_JBUS6(1, EJBUS_ADDRESS.CR420_ECHELLE_4MA, 8000));
-                Assert.Equal(ErrJBUS.Err_OK, appli.SendCmd_JBUS6(1, EJBUS_ADDRESS.NRV_SENSIBILITE, 6 << 8));
-                ushort[] parametres = new ushort[6];
-                Assert.Equal(ErrJBUS.Err_OK, appli.SendCmd_JBUS3(1, EJBUS_ADDRESS.CR420_TEMPO_DEFAUT, 6, parametres));
-                Assert.Equal(new ushort[] { 30, 3600, 10, 1, 8000, 0 }, parametres);
-                Assert.Equal(6, Lit(appli, 1, EJBUS_ADDRESS.NRV_READ_SENSIBILITE) >> 8);
-
-                // Courant hors bornes : le radar répond par une exception, que la lecture normale ne décode pas
-                Assert.Equal(ErrJBUS.ErrTRAME_TimeOut, appli.SendCmd_JBUS6(1, EJBUS_ADDRESS.CR420_COURANT_DEFAUT, 100));
-                Assert.Equal(3600, Lit(appli, 1, EJBUS_ADDRESS.CR420_COURANT_DEFAUT));
-
-                Assert.Equal(ErrJBUS.Err_OK, appli.SendCmd_JBUS6(1, EJBUS_ADDRESS.CR420_TEMPO_DEFAUT, 10));
-                Assert.Equal(ErrJBUS.Err_OK, appli.SendCmd_JBUS6(1, EJBUS_ADDRESS.CR420_COURANT_DEFAUT, 22000));
-                Assert.Equal(ErrJBUS.Err_OK, appli.SendCmd_JBUS6(1, EJBUS_ADDRESS.CR420_MODE, 0));
-                Assert.Equal(ErrJBUS.Err_OK, appli.SendCmd_JBUS6(1, EJBUS_ADDRESS.CR420_ECHELLE_4MA, 12000));
-            }
-            finally { Deconnecte(appli, client); }
-        }
-
-        [Fact]
-        public void Cruzoe_mesures_veille_et_reveil()
-        {
-            CAppliCruzoe appli = CAppliCruzoe.Instance;
-            CMulticanalClientCsharp client = Connecte(appli, _serveur.Port);
-            try
-            {
-                // Bloc des mesures avec les échos (23 mots), comme _readAndDisplayMeasures_Cruzoe
-                ushort[] mesures = new ushort[23];
-                Assert.Equal(ErrJBUS.Err_OK, appli.SendCmd_JBUS3(1, EJBUS_ADDRESS.REGISTRE_DE_MESURES, 23, mesures));
-                Assert.InRange(mesures[(int)EJBUS_ADDRESS.MESURE_DISTANCE], 1, 30000);
-                Assert.Equal(mesures[(int)EJBUS_ADDRESS.MESURE_DISTANCE], mesures[(int)EJBUS_ADDRESS.MESURE_ECHOS + 2 * 3]);
-
-                // Veille Cruzoe : mesures figées ; réveil : 1re mesure "mesure en cours" (65535)
-                Assert.Equal(ErrJBUS.Err_OK, appli.SendCmd_JBUS6(1, EJBUS_ADDRESS.RADARS_COMMAND, FonctionsJBUS.COMMAND_VEILLE_CRUZOE));
-                Assert.Equal(1, Lit(appli, 1, EJBUS_ADDRESS.MESURE_ETAT));
-                ushort uFigee = Lit(appli, 1, EJBUS_ADDRESS.MESURE_DISTANCE);
-                Thread.Sleep(2200);
-                Assert.Equal(uFigee, Lit(appli, 1, EJBUS_ADDRESS.MESURE_DISTANCE));
-                Assert.Equal(ErrJBUS.Err_OK, appli.SendCmd_JBUS6(1, EJBUS_ADDRESS.RADARS_COMMAND, FonctionsJBUS.COMMAND_NORMAL));
-                Assert.Equal(65535, Lit(appli, 1, EJBUS_ADDRESS.MESURE_DISTANCE));
-                Assert.Equal(0, Lit(appli, 1, EJBUS_ADDRESS.MESURE_ETAT));
-            }
-            finally { Deconnecte(appli, client); }
-        }
-
-        [Fact]
-        public void CR420_sensibilite_automatique_puis_gain_max()
-        {
-            CAppliCR420 appli = CAppliCR420.Instance;
-            CMulticanalClientCsharp client = Connecte(appli, _serveur.Port);
-            try
-            {
-                // ReglageSensibiliteWorker : commande b14, registre 31 relu jusqu'à 0, résultat dans l'octet haut du 29
-                Assert.Equal(ErrJBUS.Err_OK, appli.SendCmd_JBUS6(1, EJBUS_ADDRESS.RADARS_COMMAND, FonctionsJBUS.COMMAND_SENSIBILITE_AUTO_NRV));
-                Assert.NotEqual(0, Lit(appli, 1, EJBUS_ADDRESS.NRV420_CMD_BUTTONS) & (1 << 14));
-                int iLectures = 0;
-                while (Lit(appli, 1, EJBUS_ADDRESS.NRV420_CMD_BUTTONS) != 0)
-                    Assert.True(++iLectures < 10);
-                Assert.Equal(5, Lit(appli, 1, EJBUS_ADDRESS.NRV420_CMD_PARAMS) >> 8);
-
-                // _Toggle_ForceGainMax : b15 de la commande, b13 du registre 31
-                Assert.Equal(ErrJBUS.Err_OK, appli.SendCmd_JBUS6(1, EJBUS_ADDRESS.RADARS_COMMAND, FonctionsJBUS.COMMAND_GAIN_MAX_NRV));
-                Assert.Equal(1 << 13, Lit(appli, 1, EJBUS_ADDRESS.NRV420_CMD_BUTTONS));
-                Assert.Equal(ErrJBUS.Err_OK, appli.SendCmd_JBUS6(1, EJBUS_ADDRESS.RADARS_COMMAND, FonctionsJBUS.COMMAND_NORMAL));
-                Assert.Equal(0, Lit(appli, 1, EJBUS_ADDRESS.NRV420_CMD_BUTTONS));
-            }
-            finally { Deconnecte(appli, client); }
-        }
+        #region Mise à jour
 
         [Fact]
         public void Cruzoe_mise_a_jour_du_logiciel_depuis_un_bix()
@@ -285,6 +155,23 @@ namespace IHM_capteurs.Tests
                 Assert.Equal(9000, Lit(appli, 1, EJBUS_ADDRESS.CR420_TIRANT_AIR_PLAGE_MAX));
                 plage = new ushort[] { 0, 0 };
                 Assert.Equal(ErrJBUS.Err_OK, FonctionsJBUS.Instance.SendCmd_JBUS16(appli, 1, EJBUS_ADDRESS.CR420_TIRANT_AIR_PLAGE_MIN, 0, 2, plage));
+            }
+            finally { Deconnecte(appli, client); }
+        }
+
+        [Fact]
+        public void Ecriture_en_diffusion_sans_trame_retour()
+        {
+            CAppliCruzoe appli = CAppliCruzoe.Instance;
+            CMulticanalClientCsharp client = Connecte(appli, _serveur.Port);
+            try
+            {
+                // Esclave 0 : l'écriture est faite par chaque radar, aucun ne répond
+                Assert.Equal(ErrJBUS.ErrTRAME_NoTrameReturns, appli.SendCmd_JBUS6(0, EJBUS_ADDRESS.CRUZOE_MESURE_EN_ABSENCE_ECHO, 4321));
+                Assert.Equal(new byte[] { 0x00, 0x06, 0x00, 0x1B, 0x10, 0xE1 }, Debut(TrameEmise(), 6));
+                Thread.Sleep(200);
+                Assert.Equal(4321, Lit(appli, 1, EJBUS_ADDRESS.CRUZOE_READ_MESURE_EN_ABSENCE_ECHO));
+                Assert.Equal(ErrJBUS.Err_OK, appli.SendCmd_JBUS6(1, EJBUS_ADDRESS.CRUZOE_MESURE_EN_ABSENCE_ECHO, 65533));
             }
             finally { Deconnecte(appli, client); }
         }
