@@ -151,6 +151,8 @@ namespace IHM_capteurs
 
             if (!m_formPrinc.IsConnect)
                 return false;
+            // Infos du boitier, contrôlées avant une mise à jour (BIX)
+            m_formPrinc._multicanalClt.AppliManager.RefreshInfoProduit(2000);
 
             // Radars RS485 : numéro d'esclave saisi (1 par défaut) ; 4-20mA : liaison locale, esclave 1
             if (!m_is420mA)
