@@ -315,15 +315,13 @@ namespace IHM_capteurs
                 BeginInvoke(f, new object[] { bEnable });
                 return;
             }
+            // RS485 : le numéro d'esclave reste saisissable et le radar peut être cherché déconnecté
             foreach (TabPage page in tabsControlRadar.TabPages)
-                page.Enabled = bEnable;
-            if (bEnable)
-            {
-                if (m_is420mA)
-                    _enableTabParam_CR420(true);
-                else
-                    _enableTabs_Cruzoe(true);
-            }
+                page.Enabled = bEnable || page == tabParamCruzoe;
+            if (m_is420mA)
+                _enableTabParam_CR420(bEnable);
+            else
+                _enableTabs_Cruzoe(bEnable);
         }
 
         private void _setCursor(Cursor cursor)

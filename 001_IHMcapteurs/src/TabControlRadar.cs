@@ -386,7 +386,6 @@ namespace IHM_capteurs
                         trackBarNRV420_Sensibility.Value = Math.Min(iLevel, this.trackBarNRV420_Sensibility.Maximum);
                     else
                         trackBar_sensibilite_maximum_NRV_420.Value = Math.Min(iLevel, this.trackBar_sensibilite_maximum_NRV_420.Maximum);
-                    m_uSensibilite_NRV = (uint)iLevel;
                     break;
 
 				case 199:
