@@ -17,18 +17,21 @@ namespace IHM_capteurs.Tests
     /// Les tâches de l'onglet des radars depuis le démarrage du programme (new FormPrinc(args), choix du
     /// produit, Connexion), contre le remplaçant du radar (Cruzoe 192 sur RS485_2, CR420 196 derrière MOD420).
     /// Les boîtes de message sont notées et fermées (Oui pour une question), la valeur affichée avant le
-    /// réglage automatique est acceptée, la représentation graphique est fermée dès qu'elle s'affiche.
+    /// réglage automatique est acceptée, la représentation graphique est fermée dès qu'elle s'affiche,
+    /// le dialogue Ouvrir prend le fichier préparé par le test.
     /// </summary>
     [Collection("ServeurMulticanal")]
     public class RadarOngletTests : IClassFixture<ServeurPortFormPrinc>, IDisposable
     {
         private const BindingFlags Prive = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
         private static readonly Type TypeMessageBox = typeof(Form).Assembly.GetType("System.Windows.Forms.MessageBox+MessageBoxForm");
+        private static readonly Type TypeDialogueFichier = typeof(Form).Assembly.GetType("System.Windows.Forms.CommonDialog+DialogForm");
 
         private FormPrinc _form;
         private readonly List<string> _messages = new List<string>();
         private readonly Thread _fermeFenetres;
         private volatile bool _fin;
+        private volatile string _fichierAOuvrir;
 
         public RadarOngletTests()
         {
@@ -67,12 +70,20 @@ namespace IHM_capteurs.Tests
                             string texte = (string)TypeMessageBox.GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f);
                             lock (_messages)
                                 _messages.Add(texte);
-                            f.BeginInvoke(new Action(() => f.DialogResult = texte.TrimEnd().EndsWith("?") ? DialogResult.Yes : DialogResult.OK));
+                            MessageBoxButtons boutons = (MessageBoxButtons)TypeMessageBox.GetField("msgbox_buttons", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f);
+                            f.BeginInvoke(new Action(() => f.DialogResult = (boutons == MessageBoxButtons.YesNo || boutons == MessageBoxButtons.YesNoCancel) ? DialogResult.Yes : DialogResult.OK));
                         }
                         else if (f is FormDisplayVal)
                             f.BeginInvoke(new Action(() => f.DialogResult = DialogResult.OK));
                         else if (f is FormRadarsGraphic)
                             f.BeginInvoke(new Action(() => f.Close()));
+                        else if (f.GetType() == TypeDialogueFichier && _fichierAOuvrir != null)
+                        {   // Ouvrir : le fichier préparé par le test
+                            FileDialog dialogue = (FileDialog)TypeDialogueFichier.GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f);
+                            Control nom = (Control)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialogue);
+                            Button ouvrir = (Button)typeof(FileDialog).GetField("openSaveButton", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialogue);
+                            f.BeginInvoke(new Action(() => { nom.Text = _fichierAOuvrir; ouvrir.PerformClick(); }));
+                        }
                         else
                             vues.Remove(f);
                     }
@@ -286,6 +297,44 @@ namespace IHM_capteurs.Tests
             Clic(tab, "ButtonForceGainMax_Click");
             Assert.Equal("Forçage gain max", Texte(tab, "buttonForceGainMax"));
             Assert.Empty(Messages());
+        }
+        [Fact]
+        public void Cruzoe_mise_a_jour_du_logiciel_depuis_un_bix()
+        {
+            TabControlRadar tab = Connecte("Cruzoe");
+            // .bix du Cruzoe (produit 00C0) dont le corps Intel HEX porte la version 2.6
+            string sHex = LigneHex(0x0000, new byte[] { 0x12, 0x34, 0x56, 0x78, 0x9A, 0xBC })
+                + LigneHex(0x0040, System.Text.Encoding.ASCII.GetBytes("VERSION=2.6\0")) + ":00000001FF\n";
+            byte[] corps = System.Text.Encoding.ASCII.GetBytes(sHex);
+            byte[] entete = System.Text.Encoding.ASCII.GetBytes("SELTATRA_COPYRIGHT CRUZOE 00C0 V2.6 2024-01-02 03:04:05 abc123 " + corps.Length + "\0");
+            _fichierAOuvrir = Path.Combine(Path.GetTempPath(), "cruzoe_" + Guid.NewGuid().ToString("N") + ".bix");
+            File.WriteAllBytes(_fichierAOuvrir, entete.Concat(corps).ToArray());
+            try
+            {
+                Clic(tab, "buttonMiseAJour_Click");
+                System.ComponentModel.BackgroundWorker worker = Champ<System.ComponentModel.BackgroundWorker>(tab, "updateWorker");
+                Assert.True(Attend(() => !worker.IsBusy, 30000));
+                Assert.True(Attend(() => Texte(tab, "label_VERSION") == "2.6", 5000));
+                Assert.Equal(System.Drawing.Color.Green, Champ<Label>(tab, "labelEtatAvancementMAJ").ForeColor);
+                Assert.Single(Messages());   // confirmation de la mise à jour
+            }
+            finally
+            {
+                File.Delete(_fichierAOuvrir);
+                _fichierAOuvrir = null;
+            }
+        }
+
+        private static string LigneHex(int adresse, byte[] octets)
+        {
+            byte somme = (byte)(octets.Length + (adresse >> 8) + (adresse & 0xFF));
+            string ligne = ":" + octets.Length.ToString("X2") + adresse.ToString("X4") + "00";
+            foreach (byte b in octets)
+            {
+                ligne += b.ToString("X2");
+                somme += b;
+            }
+            return ligne + ((byte)(-somme)).ToString("X2") + "\n";
         }
     }
 }
