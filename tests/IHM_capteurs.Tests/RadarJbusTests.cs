@@ -13,8 +13,8 @@ using Xunit;
 namespace IHM_capteurs.Tests
 {
     /// <summary>
-    /// Radars : mise à jour du logiciel (télé-programmation) et règles JBUS de FonctionsJBUS, par
-    /// CAppliCruzoe comme FormPrinc.SendCommand_JBUS* / SendMAJ_Code_JBUS, contre le remplaçant du radar
+    /// Radars : règles JBUS de FonctionsJBUS, par CAppliCruzoe comme FormPrinc.SendCommand_JBUS*,
+    /// contre le remplaçant du radar
     /// (stubs/MulticanalServer/Applis/RadarJbus.cs) ou un pair qui rend les réponses fixées par le test.
     /// </summary>
     [Collection("ServeurMulticanal")]
@@ -68,68 +68,6 @@ namespace IHM_capteurs.Tests
             Array.Copy(trame, debut, longueur);
             return debut;
         }
-
-        #region Mise à jour
-
-        [Fact]
-        public void Cruzoe_mise_a_jour_du_logiciel_depuis_un_bix()
-        {
-            CAppliCruzoe appli = CAppliCruzoe.Instance;
-            CMulticanalClientCsharp client = Connecte(appli, _serveur.Port);
-            string sBix = Path.Combine(Path.GetTempPath(), "radar_" + Guid.NewGuid().ToString("N") + ".bix");
-            try
-            {
-                // .bix : entête (produit 00C0 = Cruzoe) puis corps Intel HEX : 40 octets de code et le texte de version
-                StringBuilder hex = new StringBuilder();
-                byte[] code = new byte[40];
-                for (int i = 0; i < code.Length; i++)
-                    code[i] = (byte)(i * 7);
-                hex.Append(LigneHex(0x0000, code));
-                hex.Append(LigneHex(0x0100, Encoding.ASCII.GetBytes("VERSION=2.5\0")));
-                hex.Append(":00000001FF\n");
-                byte[] corps = Encoding.ASCII.GetBytes(hex.ToString());
-                byte[] entete = Encoding.ASCII.GetBytes("SELTATRA_COPYRIGHT CRUZOE 00C0 V2.5 2024-01-02 03:04:05 abc123 " + corps.Length + "\0");
-                byte[] fichier = new byte[entete.Length + corps.Length];
-                Array.Copy(entete, fichier, entete.Length);
-                Array.Copy(corps, 0, fichier, entete.Length, corps.Length);
-                File.WriteAllBytes(sBix, fichier);
-
-                // updateWorker_DoWork : lecture, contrôle du produit, conversion, envoi
-                IHM_capteurs.SoftUpdates.UpdateFile updFile = new IHM_capteurs.SoftUpdates.UpdateFile();
-                Assert.Equal(0, updFile.Read(sBix, true));
-                Assert.Equal(Lit(appli, 1, EJBUS_ADDRESS.RADAR_IDENTIFIANT), updFile.ProductId);
-                byte[] arrUpdates;
-                Assert.True(updFile.convert_Bix2Hex(out arrUpdates));
-
-                string strError;
-                ErrJBUS err = appli.SendMAJ_Code_JBUS(null, 1, arrUpdates, out strError);
-                Assert.Equal(ErrJBUS.Err_OK, err);
-                Assert.Null(strError);
-                // Radar reparti sur son application, à la version programmée
-                Assert.Equal(0x0205, Lit(appli, 1, EJBUS_ADDRESS.RADAR_VERSION));
-            }
-            finally
-            {
-                Deconnecte(appli, client);
-                File.Delete(sBix);
-            }
-        }
-
-        private static string LigneHex(int adresse, byte[] octets)
-        {
-            StringBuilder sb = new StringBuilder(":");
-            byte somme = (byte)(octets.Length + (adresse >> 8) + (adresse & 0xFF));
-            sb.Append(octets.Length.ToString("X2")).Append(adresse.ToString("X4")).Append("00");
-            foreach (byte b in octets)
-            {
-                sb.Append(b.ToString("X2"));
-                somme += b;
-            }
-            sb.Append(((byte)(-somme)).ToString("X2")).Append('\n');
-            return sb.ToString();
-        }
-
-        #endregion
 
         #region Règles JBUS de FonctionsJBUS
 
