@@ -88,8 +88,8 @@ namespace IHM_capteurs.Tests
                             vues.Remove(f);
                     }
                 }
-                catch (InvalidOperationException)
-                {
+                catch (Exception)
+                {   // fenêtre fermée ou liste modifiée pendant le parcours : vue au tour suivant
                 }
             }
         }
