@@ -23,7 +23,7 @@ namespace IHM_capteurs.Tests
     [Collection("ServeurMulticanal")]
     public class RadarOngletTests : IClassFixture<ServeurPortFormPrinc>, IDisposable
     {
-        private const BindingFlags Prive = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+        private const BindingFlags Prive = BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public;
         private static readonly Type TypeMessageBox = typeof(Form).Assembly.GetType("System.Windows.Forms.MessageBox+MessageBoxForm");
         private static readonly Type TypeDialogueFichier = typeof(Form).Assembly.GetType("System.Windows.Forms.CommonDialog+DialogForm");
 
@@ -298,6 +298,35 @@ namespace IHM_capteurs.Tests
             Assert.Equal("Forçage gain max", Texte(tab, "buttonForceGainMax"));
             Assert.Empty(Messages());
         }
+        [Fact]
+        public void NRV_4_20_suppression_d_echos_et_rabattement_ecrits_puis_relus()
+        {
+            TabControlRadar tab = Connecte("NRV-4/20");
+            // Suppression automatique : échos supprimés jusqu'à l'écho courant + 200 mm
+            Clic(tab, "Button_sup_echo_auto_Click");
+            int iMin = int.Parse(Texte(tab, "textBox_sup_echo_min_NRV_420"));
+            Assert.Equal(Champ<int>(tab, "m_uCurrentDistance") + 200, iMin);
+            // Rabattement : 4 mA au plus petit tirant d'air, les valeurs sont échangées
+            Champ<RadioButton>(tab, "radioButton_rabattement_NRV_420").Checked = true;
+            Assert.Equal("0", Texte(tab, "textBox_4mA_NRV_420"));
+            Assert.Equal("12000", Texte(tab, "textBox_20mA_NRV_420"));
+            Clic(tab, "ButtonEcrireParam420_Click");
+            Assert.Equal(new[] { "Le paramètrage a été enregistré dans le radar" }, Messages());
+
+            Saisit(tab, "textBox_sup_echo_min_NRV_420", "");
+            Clic(tab, "ButtonLireParam420_Click");
+            Assert.Equal(iMin.ToString(), Texte(tab, "textBox_sup_echo_min_NRV_420"));
+            Assert.True(Champ<RadioButton>(tab, "radioButton_rabattement_NRV_420").Checked);
+
+            // Remise à zéro de la zone, niveau, écrits
+            Clic(tab, "Button_raz_sup_echo_Click");
+            Champ<RadioButton>(tab, "radioButton_niveau_NRV_420").Checked = true;
+            Clic(tab, "ButtonEcrireParam420_Click");
+            Assert.Equal(new[] { "Le paramètrage a été enregistré dans le radar" }, Messages());
+            Assert.Equal("", Texte(tab, "textBox_sup_echo_min_NRV_420"));
+            Assert.Equal("12000", Texte(tab, "textBox_4mA_NRV_420"));
+        }
+
         [Fact]
         public void Cruzoe_mise_a_jour_du_logiciel_depuis_un_bix()
         {
