@@ -45,7 +45,11 @@ namespace IHM_capteurs.Tests
             if (_form != null)
             {
                 if (_form.IsConnect)
+                {   // radar RS485 remis au numéro 1 (diffusion) pour le test suivant, même après un échec
+                    if (_form.ProductIdSelected == 192 || _form.ProductIdSelected == 199)
+                        _form.SendCommand_JBUS6(0, EJBUS_ADDRESS.CRUZOE_NUM_ESCLAVE, 1, false);
                     _form.Disconnect();
+                }
                 _form.Close();
                 _form.Dispose();
             }
