@@ -173,7 +173,8 @@ namespace IHM_capteurs
                 m_bRadarActivated = false;
 
             if (m_bBootloader_AtInit)
-            {   // Radar en mode bootloader : seule la mise à jour est possible
+            {   // Radar en mode bootloader : seule la mise à jour est possible (fichier du produit choisi)
+                m_formPrinc.ProductIdUsed = m_iProductId;
                 tabsControlRadar.SelectedTab = tabInfos;
                 tabInfos.Enabled = true;
                 groupBoxMiseAJour.Enabled = true;

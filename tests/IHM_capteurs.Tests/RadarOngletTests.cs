@@ -335,11 +335,46 @@ namespace IHM_capteurs.Tests
         public void Cruzoe_mise_a_jour_du_logiciel_depuis_un_bix()
         {
             TabControlRadar tab = Connecte("Cruzoe");
-            // .bix du Cruzoe (produit 00C0) dont le corps Intel HEX porte la version 2.6
+            MetAJour(tab, "2.6");
+            Assert.Single(Messages());   // confirmation de la mise à jour
+        }
+
+        [Fact]
+        public void Cruzoe_reste_dans_son_bootloader_seule_la_mise_a_jour_est_proposee()
+        {
+            TabControlRadar tab = Connecte("Cruzoe");
+            // Téléchargement commencé puis interrompu : le radar reste dans son bootloader
+            FonctionsJBUS.Instance.SetContext(true, null);
+            try
+            {
+                Assert.Equal(ErrJBUS.Err_OK, TeleProgrammationPIC.Instance.ActiveTelechargement(IHM_capteurs.Appli.CAppliCruzoe.Instance, 1));
+            }
+            finally
+            {
+                FonctionsJBUS.Instance.SetContext(false, null);
+            }
+            Champ<Button>(_form, "btnConnexion").PerformClick();
+            Assert.True(Attend(() => !_form.IsConnect, 5000));
+
+            Champ<Button>(_form, "btnConnexion").PerformClick();
+            Assert.True(_form.IsConnect);
+            Assert.True(tab.m_bBootloader_AtInit);
+            Assert.Same(Champ<TabPage>(tab, "tabInfos"), Champ<TabControl>(tab, "tabsControlRadar").SelectedTab);
+            Assert.False(Champ<TabPage>(tab, "tabParamCruzoe").Enabled && Champ<Button>(tab, "buttonEcrireParamCruzoe").Enabled);
+            Messages();
+
+            MetAJour(tab, "2.7");
+            Assert.False(tab.m_bBootloader_AtInit);
+            Assert.True(Champ<TabPage>(tab, "tabMesures").Enabled);
+        }
+
+        // Bouton de mise à jour, .bix du Cruzoe (produit 00C0) dont le corps Intel HEX porte la version sVersion
+        private void MetAJour(TabControlRadar tab, string sVersion)
+        {
             string sHex = LigneHex(0x0000, new byte[] { 0x12, 0x34, 0x56, 0x78, 0x9A, 0xBC })
-                + LigneHex(0x0040, System.Text.Encoding.ASCII.GetBytes("VERSION=2.6\0")) + ":00000001FF\n";
+                + LigneHex(0x0040, System.Text.Encoding.ASCII.GetBytes("VERSION=" + sVersion + "\0")) + ":00000001FF\n";
             byte[] corps = System.Text.Encoding.ASCII.GetBytes(sHex);
-            byte[] entete = System.Text.Encoding.ASCII.GetBytes("SELTATRA_COPYRIGHT CRUZOE 00C0 V2.6 2024-01-02 03:04:05 abc123 " + corps.Length + "\0");
+            byte[] entete = System.Text.Encoding.ASCII.GetBytes("SELTATRA_COPYRIGHT CRUZOE 00C0 V" + sVersion + " 2024-01-02 03:04:05 abc123 " + corps.Length + "\0");
             _fichierAOuvrir = Path.Combine(Path.GetTempPath(), "cruzoe_" + Guid.NewGuid().ToString("N") + ".bix");
             File.WriteAllBytes(_fichierAOuvrir, entete.Concat(corps).ToArray());
             try
@@ -347,9 +382,8 @@ namespace IHM_capteurs.Tests
                 Clic(tab, "buttonMiseAJour_Click");
                 System.ComponentModel.BackgroundWorker worker = Champ<System.ComponentModel.BackgroundWorker>(tab, "updateWorker");
                 Assert.True(Attend(() => !worker.IsBusy, 30000));
-                Assert.True(Attend(() => Texte(tab, "label_VERSION") == "2.6", 5000));
+                Assert.True(Attend(() => Texte(tab, "label_VERSION") == sVersion, 5000));
                 Assert.Equal(System.Drawing.Color.Green, Champ<Label>(tab, "labelEtatAvancementMAJ").ForeColor);
-                Assert.Single(Messages());   // confirmation de la mise à jour
             }
             finally
             {
