@@ -88,7 +88,7 @@ namespace IHM_capteurs
             if (!m_formPrinc.IsConnect || !InitInfosVersion(bConnectProduct))
                 return false;
 
-            // Enregistreur version 1 : FormPrinc passe à l'onglet V1 (m_isLHV2 faux)
+            // Enregistreur version 1 : rien n'est lu en V2, FormPrinc lit m_isLHV2 (faux) après l'échec
             if (!m_isLHV2)
                 return false;
 
