@@ -47,7 +47,7 @@ namespace IHM_capteurs
             InitializeComponent();
 
             m_formPrinc = formPrinc;
-            m_formPrinc.GetLangLoader()._TF_(this, true, null, true);
+            m_formPrinc.GetLangLoader().TranslateForm(this, true, null, true);
 
             edtProfMaxTransfert.Value = NbPeriodMaxTransfert;
 

@@ -85,7 +85,7 @@ namespace IHM_capteurs
 
             m_formPrinc = fPrinc;
 
-            this.m_formPrinc.GetLangLoader()._TF_(this, true, null, true);
+            this.m_formPrinc.GetLangLoader().TranslateForm(this, true, null, true);
 
             _initList_Buttons(m_isLH_Communiquant, EProtocol_Transmission.aucun);
             _initList_TextControls(m_isLH_Communiquant, EProtocol_Transmission.aucun);

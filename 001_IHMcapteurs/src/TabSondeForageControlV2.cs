@@ -478,7 +478,7 @@ namespace IHM_capteurs
 
             // Translation runs right after InitializeComponent, so the texts set later by the
             // initialisation steps are not overwritten by the translated designer texts.
-            this.m_formPrinc.GetLangLoader()._TF_(this, true, null, true);
+            this.m_formPrinc.GetLangLoader().TranslateForm(this, true, null, true);
 
             // At construction no logger is connected yet, so the GUI is built as communicating,
             // with no protocol and the current conductivity flag. This keeps every control

@@ -23,7 +23,7 @@ namespace IHM_capteurs.DataLogger
         public FormDataLoggerGraph(FormPrinc formPrinc, int iVersionLh = 1)
         {
             InitializeComponent();
-            formPrinc.GetLangLoader()._TF_(this, bSetUseTitle: true, i18n.Localizer.Translate("Historique des mesures"), bSetMinimumSize: true);
+            formPrinc.GetLangLoader().TranslateForm(this, true, i18n.Localizer.Translate("Historique des mesures"));
 
             Util_forms.CenterForm(this, formPrinc);
 

@@ -20,7 +20,7 @@ namespace IHM_capteurs.DataLogger
         {
             InitializeComponent();
             this.m_tabSondeForageControl = tabSondeForageControl;
-            m_tabSondeForageControl.GetFormPrinc().GetLangLoader()._TF_(this, bSetUseTitle: true, i18n.Localizer.Translate("Aide sonde forage"), bSetMinimumSize: false);
+            m_tabSondeForageControl.GetFormPrinc().GetLangLoader().TranslateForm(this, true, i18n.Localizer.Translate("Aide sonde forage"));
 
             Util_forms.CenterForm(this, m_tabSondeForageControl.GetFormPrinc());
             this._LoadHelp();

@@ -20,7 +20,7 @@ namespace IHM_capteurs.DataLogger {
 
             // Must be assigned before _LoadHelp, which reads the current language through it.
             m_tabSondeForageControl = tabSondeForageControl;
-            m_tabSondeForageControl.GetFormPrinc().GetLangLoader()._TF_(
+            m_tabSondeForageControl.GetFormPrinc().GetLangLoader().TranslateForm(
                 this, true, Localizer.Translate(GetHelpTitle(m_eHelp)), false);
 
             Util_forms.CenterForm(this, m_tabSondeForageControl.GetFormPrinc());

@@ -16,7 +16,7 @@ namespace IHM_capteurs.DataLogger {
             InitializeComponent();
 
             Util_forms.CenterForm(this, tabParent);
-            tabParent.GetFormPrinc().GetLangLoader()._TF_(this, true,
+            tabParent.GetFormPrinc().GetLangLoader().TranslateForm(this, true,
                 Localizer.Translate("Informations sur le capteur"), true);
 
             labelCapteurModele_Valeur.Text = Util_strings.CheckUnknownValue(sModele);

@@ -109,18 +109,6 @@ namespace IHM_capteurs.i18n
             return m_sLangId_selected;
         }
 
-        /// <summary>
-        /// Première traduction d'un formulaire ou d'un onglet : titre sCaption si bSetUseTitle, et pour
-        /// un formulaire, sa taille de conception comme taille minimale si bSetMinimumSize.
-        /// </summary>
-        public int _TF_(Control form, bool bSetUseTitle = true, string sCaption = null, bool bSetMinimumSize = true)
-        {
-            int ret = TranslateForm(form, true, bSetUseTitle ? sCaption : null);
-            if (bSetMinimumSize && form is Form)
-                form.MinimumSize = form.Size;
-            return ret;
-        }
-
         public int TranslateForm(Control form, bool bFirstInit, string sCaption = null, bool hasMessages = true)
         {
             int ret = m_Translation_Loader._TF_(form, sCaption, hasMessages);
