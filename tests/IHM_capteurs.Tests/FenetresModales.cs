@@ -17,7 +17,9 @@ namespace IHM_capteurs.Tests
         private const BindingFlags Prive = BindingFlags.Instance | BindingFlags.NonPublic;
 
         private readonly List<string> _messages = new List<string>();
-        private readonly HashSet<Form> _traitees = new HashSet<Form>();
+        /// <summary>Fenêtres déjà répondues, avec l'heure de la réponse : une fenêtre encore visible une seconde
+        /// après (réponse arrivée avant qu'elle soit prête) est répondue à nouveau.</summary>
+        private readonly Dictionary<Form, DateTime> _traitees = new Dictionary<Form, DateTime>();
         private readonly Thread _thread;
         private volatile bool _fin;
 
@@ -54,21 +56,25 @@ namespace IHM_capteurs.Tests
                 }
                 foreach (Form forme in formes)
                 {
-                    if (forme == null || !forme.Visible || _traitees.Contains(forme))
+                    if (forme == null || !forme.Visible)
+                        continue;
+                    bool bDejaVue = _traitees.TryGetValue(forme, out DateTime quand);
+                    if (bDejaVue && DateTime.Now - quand < TimeSpan.FromSeconds(1))
                         continue;
                     if (forme.GetType() == TypeMessageBox)
                     {
-                        _traitees.Add(forme);
+                        _traitees[forme] = DateTime.Now;
                         string texte = (string)TypeMessageBox.GetField("msgbox_text", Prive).GetValue(forme);
                         MessageBoxButtons boutons = (MessageBoxButtons)TypeMessageBox.GetField("msgbox_buttons", Prive).GetValue(forme);
-                        lock (_messages)
-                            _messages.Add(texte);
+                        if (!bDejaVue)
+                            lock (_messages)
+                                _messages.Add(texte);
                         DialogResult reponse = (boutons == MessageBoxButtons.YesNo || boutons == MessageBoxButtons.YesNoCancel) ? DialogResult.Yes : DialogResult.OK;
                         forme.BeginInvoke(new Action(() => forme.DialogResult = reponse));
                     }
                     else if (forme.GetType() == TypeDialogue)
                     {
-                        _traitees.Add(forme);
+                        _traitees[forme] = DateTime.Now;
                         FileDialog dialogue = TypeDialogue.GetField("owner", Prive).GetValue(forme) as FileDialog;
                         if (dialogue == null)
                             continue;
