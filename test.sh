@@ -9,8 +9,14 @@ ECRAN=()
 if [ -z "${DISPLAY:-}" ]; then
     ECRAN=(xvfb-run -a)
 fi
-"${ECRAN[@]}" dotnet test IHM_capteurs.sln --logger "trx;LogFileName=resultats.trx" --results-directory TestResults "$@"
+dotnet build IHM_capteurs.sln || exit 1
+# Les tests tournent avec un HOME neuf : registre émulé de Mono et mémoire des dialogues de fichiers
+# (~/.mono/mwf_config, dont l'historique de noms de fichiers bloque le dialogue) vides à chaque passage.
+HOME_TESTS=$(mktemp -d)
+export NUGET_PACKAGES="${NUGET_PACKAGES:-$HOME/.nuget/packages}"
+HOME="$HOME_TESTS" "${ECRAN[@]}" dotnet test IHM_capteurs.sln --no-build --logger "trx;LogFileName=resultats.trx" --results-directory TestResults "$@"
 rc=$?
+rm -rf "$HOME_TESTS"
 
 trx=TestResults/resultats.trx
 if [ -f "$trx" ]; then
