@@ -4,6 +4,15 @@ using System.Xml.Serialization;
 
 namespace IHM_capteurs.Radius
 {
+    /// <summary>
+    /// Version du format XML des fichiers de mesures : 1 = liste unique de voies, 2 = échos, puissances et autres voies séparés.
+    /// </summary>
+    public enum Mesures_XML_Version
+    {
+        FICHIER_VERSION_1 = 1,
+        FICHIER_VERSION_2 = 2
+    }
+
     //Entete,  Mesures sont un seul fichier car il est de capteur en capteur en fonction des années possible que deux capteurs
     // aient le même folder , les différencier par un entête est plus simple
 
