@@ -8,7 +8,6 @@ using System.Xml.XPath;
 using IHM_capteurs.Radius;
 using IHM_capteurs.Utils;
 using IHM_capteurs.i18n;
-using MulticanalClientCsharp;
 using Label = System.Windows.Forms.Label;
 using Timer = System.Timers.Timer;
 
@@ -36,7 +35,7 @@ namespace IHM_capteurs
 
             // Changing units is allowed only over Ethernet with firmware 1.3 fully on; over radio
             // the controls stay visible but greyed out.
-            bFctEch = _iTypeConn == CST_TYPE_ETHER;
+            bFctEch = _iTypeConn == (int)TYPE_CONNEX.USB;
 
             E3State state = _isFunctions_Version_1_3(); //==> different de Off si firmware version 1.3 ou plus
             // Any state other than Off, including a partial one, shows the volume and
@@ -97,7 +96,7 @@ namespace IHM_capteurs
 
             // Over Ethernet the instant-measure timer is only stopped; over radio the reception
             // thread is stopped instead.
-            if (_iTypeConn == CST_TYPE_ETHER)
+            if (_iTypeConn == (int)TYPE_CONNEX.USB)
             {
                 if (_timerMajMesInstant != null)
                     _timerMajMesInstant.Stop();
@@ -155,7 +154,7 @@ namespace IHM_capteurs
             // The first tick may use a shorter interval; from here on it is 30 s.
             _timerMajMesInstant.Interval =  30000;
             
-            if (_iTypeConn == CST_TYPE_ETHER)
+            if (_iTypeConn == (int)TYPE_CONNEX.USB)
             {
                 //la comm via client MulticanalService doit être initialisee
                 if (m_formPrinc.IsConnect) 
@@ -375,7 +374,7 @@ namespace IHM_capteurs
             // Over radio the reply arrives later by message; only Ethernet fills the tab straight
             // away.
             String sRepMC = m_formPrinc.sendCommand(CCommandRadius.getCommand(CCommandRadius.CMD_GETCONFIG, _iTypeConn, _strAdRadio, ""),false);
-            if (_iTypeConn == CST_TYPE_ETHER)
+            if (_iTypeConn == (int)TYPE_CONNEX.USB)
                 _remplitOngletParam(sRepMC);
             else
             {
@@ -750,7 +749,7 @@ namespace IHM_capteurs
 
             //Relecture de la configuration
             String sRepMC = m_formPrinc.sendCommand(CCommandRadius.getCommand(CCommandRadius.CMD_GETCONFIG, _iTypeConn, _strAdRadio, ""), false);
-            if (_iTypeConn == CST_TYPE_ETHER)
+            if (_iTypeConn == (int)TYPE_CONNEX.USB)
             {
                 _remplitOngletParam(sRepMC);
                 return;
@@ -864,7 +863,7 @@ namespace IHM_capteurs
                 _setMarcheArret(radioMarche.Checked,false);
             }
 
-            if (_iTypeConn == CST_TYPE_RADIO)
+            if (_iTypeConn == (int)TYPE_CONNEX.RADIO)
             {
                 string sRep;
                 string sSaveRadioHead2 = "";

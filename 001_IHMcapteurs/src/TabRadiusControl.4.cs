@@ -429,7 +429,7 @@ namespace IHM_capteurs
                 {
                     radioMarche.Checked = bean.Marche;
                     radioArret.Checked = !(bean.Marche);
-                    Util_forms.SetMarcheArretColors((bean.Marche) ? E3State.Marche : E3State.Arret, radioMarche, radioArret);
+                    Util_forms.SetMarcheArretColors((bean.Marche) ? E3State.State_On : E3State.State_Off, radioMarche, radioArret);
 					if (bean.UniteDesVolumes != null)
 					{
 						// Setting Text selects the matching combo item. A saved unit that is not

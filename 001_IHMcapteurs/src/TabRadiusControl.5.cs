@@ -7,13 +7,11 @@ using System.ComponentModel;
 using System.IO;
 using System.Xml.Serialization;
 using System.Text;
-using Lib_Translations.Utils;
 using IHM_capteurs.Utils;
 using IHM_capteurs.Appli;
 using IHM_capteurs.i18n;
 using IHM_capteurs.Formes;
 using IHM_capteurs.Radius;
-using IHM_capteurs.Utils.Converters;
 
 using System.Windows.Forms.DataVisualization.Charting;
 using System.Windows.Forms.DataVisualization;
@@ -204,7 +202,7 @@ namespace IHM_capteurs
                     MessageBox.Show(this, String.Format(L._T_("Erreur le fichier historique des mesures '{0}' est introuvable"), sNomFichier), L._T_("Echec chargement"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return;
                 }
-                Cursor.Current = Cursors.WaitCursor;
+                System.Windows.Forms.Cursor.Current = Cursors.WaitCursor;
                 Util_Registry.WriteWorkingFolderInRegistry(sNomFichier);
                 Type[] overrides = new Type[] { typeof(CMesuresBean) };
                 try
@@ -224,7 +222,7 @@ namespace IHM_capteurs
                 }
     			// Mise en forme données
                 LitFichierMesuresXML();
-                Cursor.Current = Cursors.Default;
+                System.Windows.Forms.Cursor.Current = Cursors.Default;
                 return;
             }
             // Lecture historique des mesures du Radius

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using IHM_capteurs.Radius;
 using IHM_capteurs.Utils;
 using System.IO;
-using IHM_capteurs.Setting;
 using System.Threading;
 using System.Xml.Serialization;
 using IHM_capteurs.Formes;
@@ -156,7 +155,7 @@ namespace IHM_capteurs
                 }
                 else
                 {
-                    _MesuresRadius.clearLstMes();
+                    _MesuresRadius.createLstMes();
                     _MesuresRadius.Version_Fichier = iFileVersion;
                 }
 
@@ -170,7 +169,7 @@ namespace IHM_capteurs
                 }
                 else
                 {
-                    _SurversesRadius.clearLstMes();
+                    _SurversesRadius.createLstMes();
                     _SurversesRadius.Version_Fichier = iFileVersion;
                 }
             }
@@ -340,6 +339,10 @@ namespace IHM_capteurs
                                 iPourcentage = 10;
                             }
                             waitForm.MajProgessBar(iPourcentage);
+                        }
+                        else
+                        {
+                            mesuresAnciennes = _MesuresRadius;
                         }
 
                         // Effacement du fichier et écriture 
@@ -1146,7 +1149,7 @@ namespace IHM_capteurs
                             {
                                 double dDistance = estimationDistance;
                                 dDistance = dDistance / 1000;
-                                int dAmplitude = dicEchos[estimationDistance];
+                                double dAmplitude = dicEchos[estimationDistance];
                                 dataGridViewListeEchos.Rows.Add(dDistance, dAmplitude);
                                 Console.WriteLine("ajout echo : " + dDistance + " " + dicEchos[estimationDistance] + "(=>" + dAmplitude + ")");
 

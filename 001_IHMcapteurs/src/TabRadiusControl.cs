@@ -13,20 +13,12 @@ using IHM_capteurs.VALRIFEN;
 using System.ComponentModel;
 using System.Timers;
 using System.Drawing.Printing;
-using IHM_capteurs.Utils_forms;
 using IHM_capteurs.SoftUpdates;
 using System.Drawing;
-using System.Windows.Forms.DataVisualization.Charting.Formulas;
 using System.IO.Ports;
-using IHM_capteurs.easys;
-using IHM_capteurs.Survey_CSV;
-using IHM_capteurs.Utils_csv;
-using static IHM_capteurs.Utils.Util_base;
 
 using Stopwatch = System.Diagnostics.Stopwatch;
 using System.Runtime.CompilerServices;
-using IHM_capteurs.Radius.Message;
-using static IHM_capteurs.Radius.TrameL1055_histo;
 
 namespace IHM_capteurs
 {
@@ -76,6 +68,20 @@ namespace IHM_capteurs
         private const int COL_SURVERSE_VOLUME = 2;
         /// <remarks> Table Echos </remarks>
         private const int COL_ECHO_TIRANT_AIR = 0;
+        /// <remarks> Colonnes de la table HD : hauteur, débit </remarks>
+        private enum eHD_COL { Z = 0, Q = 1 }
+
+        private delegate void d_updateEnabled(bool bEnabled);
+        private delegate void d_adaptVersionFormItems();
+        private delegate void d_remplitOngletParam(string strRep);
+        private delegate void d_updateDate(DateTime date);
+        private delegate void d_updateText(string strText);
+        private delegate void d_updateDecimal(double dValeur);
+        private delegate void d_updateVolumes(double dVolume1, double dVolume2);
+        private delegate void d_updateNum(int iValeur);
+        private delegate void d_updateTable(Dictionary<int, int> dicoEchos);
+        private delegate void d_SetLabelState(int id, string str, System.Drawing.Color color);
+        private delegate void d_updateEnabledConnectionType(bool bEnabled, TYPE_CONNEX typeConnex);
 
 
         private bool _bTabPageHautDebitVisible = true;
@@ -299,7 +305,7 @@ namespace IHM_capteurs
             m_formPrinc = fPrinc;
             // Translation is applied after InitializeComponent so the designer-created controls
             // already exist.
-            m_formPrinc.GetLangLoader()._TF_(this);
+            m_formPrinc.GetLangLoader().TranslateForm(this, true);
 
             _initialise();
             labelPID.Text = "";
@@ -634,6 +640,8 @@ namespace IHM_capteurs
             if (m_formPrinc.IsConnect != true)
                 return false;
 
+            // Les timers fermés par Deconnect_actions sont recréés à chaque connexion.
+            InitialiseMesInstant();
             _timerMajMesInstant.Start();
             _timerConnexion.Start();
 
@@ -844,7 +852,7 @@ namespace IHM_capteurs
                 {
                     btnMiseAHeure.Enabled = btnMiseEchelle.Enabled = bEnabled;
 
-                    Util_forms.SetMarcheArretColors(_bEnMarche ? E3State.ON : E3State.OFF, radioMarche, radioArret);
+                    Util_forms.SetMarcheArretColors(_bEnMarche ? E3State.State_On : E3State.State_Off, radioMarche, radioArret);
                     radioMarche.Enabled = radioArret.Enabled = bEnabled;
 
                     btnEcrireHD.Enabled = bEnabled;

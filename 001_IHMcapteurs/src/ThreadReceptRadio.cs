@@ -186,7 +186,7 @@ namespace IHM_capteurs
                 {
                     case "01":
                         // Radius OK
-                        _myTab.activeChpsParams(true, Utils.TYPE_CONNEX.RADIO);
+                        _myTab.activeChpsParams(true, TYPE_CONNEX.RADIO);
                         tempHexa = strCopieDataReceived.Substring(56, 4);
                         Int16 sondDistanceDefautVal = Convert.ToInt16(tempHexa, 16);
                         Console.WriteLine("---> DISTANCE DEFAUT : " + (sondDistanceDefautVal));
@@ -240,7 +240,7 @@ namespace IHM_capteurs
                         Int16 autorisationRadio = Convert.ToInt16(tempHexa, 16);
                         Console.WriteLine("---> AUTORISE MAH RADIO :" + tempHexa);
 
-                        if (_myTab.isFunctions_Version_1_3(sVersion) == TabRadiusControl._FUNCTIONS_VERSION.FUNCTION_VERSION_1_3)
+                        if (_myTab.isFunctions_Version_1_3(sVersion) == E3State.State_On)
                         {
                             tempHexa = strCopieDataReceived.Substring(100, 2);
                             Byte seuilEcho = Convert.ToByte(tempHexa, 16);

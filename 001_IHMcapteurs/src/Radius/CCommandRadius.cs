@@ -66,7 +66,7 @@ namespace IHM_capteurs.Radius
         /// commands are the name followed directly by strParams, so the caller supplies any leading
         /// space.
         /// </summary>
-        public static string getCommand(string strCmd, int typeConnex, string adresseRadio, string strParams)
+        public static string getCommand(string strCmd, int typeConnex, string adresseRadio, string strParams = "")
         {
             string strcmd = "";
             if (typeConnex == 0) //SERIE
