@@ -3,7 +3,8 @@
  * Il garde en mémoire sa configuration, sa table hauteur/débit, ses échos parasites, son horloge et
  * son historique : une mesure par période normale (et à chaque commande "mesure"), les surverses
  * (niveau au-dessus de NIVEAU_SURVERSE) ; le niveau d'eau suit une marée de 6 h.
- * Les fichiers USN_RECORD et USN_SURVERSE sont servis par l'appli "FFS" (Ffs.cs, FichiersFfs).
+ * Les fichiers USN_RECORD et USN_SURVERSE sont servis par l'appli "FFS" (Ffs.cs : ContenuMesures,
+ * ContenuSurverses).
  *
  * Canal 7 : une commande texte par paquet, sans fin de ligne ; chaque réponse part en un seul
  * paquet, terminée par "commande_ok\n" (ou "erreur ...\n" pour une commande refusée) :
@@ -392,12 +393,13 @@ namespace MulticanalServer.Applis
         #endregion
 
         #region fichiers de l'historique
-        internal List<Ffs.Fichier> FichiersFfs()
+        // Contenu du fichier USN_RECORD : les mesures, de la plus récente à la plus ancienne.
+        internal byte[] ContenuMesures()
         {
             lock (_lock)
             {
                 Enregistre(Maintenant);
-                List<byte> record = new List<byte>(), surverses = new List<byte>();
+                List<byte> fichier = new List<byte>();
                 for (int i = Mesures.Count - 1; i >= 0; --i)
                 {
                     Mesure m = Mesures[i];
@@ -413,20 +415,29 @@ namespace MulticanalServer.Applis
                     BigEndian(rec, (uint)(ushort)m.Niveau, 2);
                     BigEndian(rec, BitConverter.ToUInt32(BitConverter.GetBytes(m.Debit), 0), 4);
                     BigEndian(rec, (uint)(ushort)m.Tension, 2);
-                    record.Add((byte)rec.Count);
-                    record.AddRange(rec);
+                    fichier.Add((byte)rec.Count);
+                    fichier.AddRange(rec);
                 }
+                return fichier.ToArray();
+            }
+        }
+
+        // Contenu du fichier USN_SURVERSE : les surverses, de la plus récente à la plus ancienne.
+        internal byte[] ContenuSurverses()
+        {
+            lock (_lock)
+            {
+                Enregistre(Maintenant);
+                List<byte> fichier = new List<byte>();
                 for (int i = Surverses.Count - 1; i >= 0; --i)
                 {
                     Surverse s = Surverses[i];
-                    surverses.Add(12);
-                    BigEndian(surverses, (uint)Secondes(s.Debut), 4);
-                    BigEndian(surverses, (uint)s.Duree, 4);
-                    BigEndian(surverses, BitConverter.ToUInt32(BitConverter.GetBytes((float)s.Volume), 0), 4);
+                    fichier.Add(12);
+                    BigEndian(fichier, (uint)Secondes(s.Debut), 4);
+                    BigEndian(fichier, (uint)s.Duree, 4);
+                    BigEndian(fichier, BitConverter.ToUInt32(BitConverter.GetBytes((float)s.Volume), 0), 4);
                 }
-                return new List<Ffs.Fichier> {
-                    new Ffs.Fichier("USN_RECORD", TYPE_FFS_RADIUS_ECHO, record.ToArray()),
-                    new Ffs.Fichier("USN_SURVERSE", TYPE_FFS_RADIUS_SURVERSE, surverses.ToArray()) };
+                return fichier.ToArray();
             }
         }
 
