@@ -40,7 +40,7 @@ namespace IHM_capteurs
             _frmPrinc = fPrinc;
 
             InitializeComponent();
-            fPrinc.GetLangLoader()._TF_(this, true, null, true);
+            fPrinc.GetLangLoader().TranslateForm(this, true, null, true);
 
             _lstTypesdMesures.Add("niveau");
             _lstTypesdMesures.Add("tirant d'air");
@@ -2381,7 +2381,7 @@ namespace IHM_capteurs
                 return;
             }
             string info = updateFile.GetBIX_Informations();
-            MulticanalClient.CMulticanalClient multiCanal = _frmPrinc._multicanalClt;
+            MulticanalClient.CMulticanalClientCsharp multiCanal = _frmPrinc._multicanalClt;
             lock (multiCanal)
             {
                 // The image is refused unless its product id matches the connected product. A
