@@ -20,6 +20,10 @@
  *   get_time          -> "Heure base : <s depuis 1970>" ; set_time <s>
  *   get_addr          -> "get_addr <adresse de l'antenne>" (sans commande_ok)
  *   del_files         -> efface l'historique des mesures (fichier BASE_RADIO_RECORD de "FFS")
+ * Son appli "FFS" (Ffs, canaux 3 et 4) sert le fichier BASE_RADIO_RECORD (type typeFFS_Base_Radius) :
+ * toutes les 15 min depuis le début de l'historique, un enregistrement de 20 octets par capteur
+ * configuré et entendu (n° capteur 1..3, heure, niveau, tirant d'air, débit, puissance,
+ * température, tension, surverse ; voir ConvertRecBinRadius), du plus ancien au plus récent.
  * Canal 8 : chaque seconde, une trame radio en texte hexadécimal (2 caractères par octet, 52
  * octets) d'un capteur entendu, à tour de rôle :
  *   0-11 adresse (ASCII), 12 RSSI, 13-16 heure (s depuis 1970), 17-18 id produit, 19-20 version,
@@ -46,6 +50,10 @@ namespace MulticanalServer.Applis
         internal const int NB_CONNEXIONS = 3;
         internal const int NB_MODULES = 10;
         internal const int LONGUEUR_TRAME = 52;
+        internal const string FICHIER_HISTORIQUE = "BASE_RADIO_RECORD";
+        internal const int TYPE_BASE_RADIUS = 24;         // CAppliFFS.typeFFS_data.typeFFS_Base_Radius
+        internal const int TAILLE_ENREGISTREMENT = 20;
+        internal static readonly TimeSpan PeriodeHistorique = TimeSpan.FromMinutes(15);
         internal static readonly Encoding Texte = Encoding.GetEncoding("ISO-8859-1");
         internal static readonly DateTime Origine = new DateTime(1970, 1, 1);
 
@@ -78,6 +86,8 @@ namespace MulticanalServer.Applis
         internal readonly List<CapteurRadio> Capteurs = new List<CapteurRadio>();
         // Début de l'historique : del_files le ramène à l'heure de la base.
         internal DateTime DebutHistorique;
+        // Son appli FFS, qui sert l'historique.
+        internal readonly Ffs Ffs;
 
         private readonly Dictionary<string, Func<string[], string>> _commandes = new Dictionary<string, Func<string[], string>>();
         private readonly Queue<byte[]> _tramesEnAttente = new Queue<byte[]>();
@@ -99,6 +109,8 @@ namespace MulticanalServer.Applis
             Connexions[0].Nom = "Radius~amont";
             Modules[0] = new Module { Defini = true, Esclave = 20, Sortie = 28, Capteur = 0, Mesure = 1, Val4mA = 0, Val20mA = 3000 };
             DebutHistorique = Maintenant.AddDays(-2);
+            Ffs.Fichier historique = new Ffs.Fichier { Nom = FICHIER_HISTORIQUE, TypeEnregistrement = TYPE_BASE_RADIUS, Contenu = FichierHistorique };
+            Ffs = new Ffs(3, 4, historique);
 
             _commandes["set_radio_connection_mode"] = a => { ModeConnexion = Entier(a, 1, 0, 1); return FIN; };
             _commandes["get_config"] = a => GetConfig();
@@ -267,6 +279,39 @@ namespace MulticanalServer.Applis
                 sb.Append("Valeur 20mA : " + m.Val20mA.ToString(CultureInfo.InvariantCulture) + "\n");
             }
             return sb + FIN;
+        }
+
+        // Fichier BASE_RADIO_RECORD à cet instant ; la flash garde les enregistrements les plus récents.
+        internal byte[] FichierHistorique()
+        {
+            List<byte> octets = new List<byte>();
+            DateTime fin = Maintenant;
+            long debut = (Secondes(DebutHistorique) / (long)PeriodeHistorique.TotalSeconds + 1) * (long)PeriodeHistorique.TotalSeconds;
+            for (DateTime t = Origine.AddSeconds(debut); t <= fin; t += PeriodeHistorique)
+            {
+                for (int i = 0; i < NB_CONNEXIONS; ++i)
+                {
+                    CapteurRadio c = Capteurs.Find(x => x.Adresse == Connexions[i].Adresse);
+                    if (c == null)
+                        continue;
+                    byte[] rec = new byte[1 + TAILLE_ENREGISTREMENT];
+                    rec[0] = TAILLE_ENREGISTREMENT;
+                    rec[1] = (byte)(i + 1);
+                    CapteurRadio.BigEndian(rec, 2, (uint)Secondes(t), 4);
+                    CapteurRadio.BigEndian(rec, 6, (uint)(ushort)c.Niveau(t), 2);
+                    CapteurRadio.BigEndian(rec, 8, (uint)(ushort)c.TirantAir(t), 2);
+                    CapteurRadio.BigEndian(rec, 10, BitConverter.ToUInt32(BitConverter.GetBytes(c.Debit(t)), 0), 4);
+                    CapteurRadio.BigEndian(rec, 14, 800, 2);
+                    CapteurRadio.BigEndian(rec, 16, (uint)(ushort)c.Temperature(t), 2);
+                    CapteurRadio.BigEndian(rec, 18, (uint)(ushort)c.Tension(t), 2);
+                    rec[20] = (byte)(c.Niveau(t) > 1100 ? 1 : 0);
+                    octets.AddRange(rec);
+                }
+            }
+            int max = Ffs.Fichier.NB_SECTEURS_MAX_DEFAUT * Ffs.TAILLE_SECTEUR / (1 + TAILLE_ENREGISTREMENT) * (1 + TAILLE_ENREGISTREMENT);
+            if (octets.Count > max)
+                octets.RemoveRange(0, octets.Count - max);
+            return octets.ToArray();
         }
 
         private string GetConnections()
