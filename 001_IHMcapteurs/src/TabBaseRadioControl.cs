@@ -965,9 +965,9 @@ namespace IHM_capteurs
                             dataGridViewModules.Rows[iTemp].Cells[2].Value = (boitierHart.ListeModules[iTemp].NoCapteur + 1).ToString();
                             // Loads a measure number from the file. Numbers 1–3 select list
                             // indexes 0–2, and higher numbers select number - 2, so 5 gives
-                            // "température". Zero or numbers beyond the list length fall back to
+                            // "température" and 6 "tension". Zero or numbers beyond 6 fall back to
                             // "niveau".
-                            if (boitierHart.ListeModules[iTemp].NoMesure != 0 && boitierHart.ListeModules[iTemp].NoMesure <= _lstTypesdMesures.Count)
+                            if (boitierHart.ListeModules[iTemp].NoMesure != 0 && boitierHart.ListeModules[iTemp].NoMesure <= _lstTypesdMesures.Count + 1)
                             {
                                 if (boitierHart.ListeModules[iTemp].NoMesure < 4)
                                     dataGridViewModules.Rows[iTemp].Cells[3].Value = _lstTypesdMesures[boitierHart.ListeModules[iTemp].NoMesure - 1];
@@ -1536,9 +1536,9 @@ namespace IHM_capteurs
                 {
                     if (address == _adressesRadioConnues[0])
                         this.txtBoxHaut1.Text = val;
-                    else if (address == _adressesRadioConnues[1])
+                    else if (_adressesRadioConnues.Count > 1 && address == _adressesRadioConnues[1])
                         this.txtBoxHaut2.Text = val;
-                    else if (address == _adressesRadioConnues[2])
+                    else if (_adressesRadioConnues.Count > 2 && address == _adressesRadioConnues[2])
                         this.txtBoxHaut3.Text = val;
                 }
             }
@@ -1557,9 +1557,9 @@ namespace IHM_capteurs
                 {
                     if (address == _adressesRadioConnues[0])
                         this.txtBoxTirant1.Text = val;
-                    else if (address == _adressesRadioConnues[1])
+                    else if (_adressesRadioConnues.Count > 1 && address == _adressesRadioConnues[1])
                         this.txtBoxTirant2.Text = val;
-                    else if (address == _adressesRadioConnues[2])
+                    else if (_adressesRadioConnues.Count > 2 && address == _adressesRadioConnues[2])
                         this.txtBoxTirant3.Text = val;
                 }
             }
@@ -1578,9 +1578,9 @@ namespace IHM_capteurs
                 {
                     if (address == _adressesRadioConnues[0])
                         this.txtBoxDebit1.Text = val;
-                    else if (address == _adressesRadioConnues[1])
+                    else if (_adressesRadioConnues.Count > 1 && address == _adressesRadioConnues[1])
                         this.txtBoxDebit2.Text = val;
-                    else if (address == _adressesRadioConnues[2])
+                    else if (_adressesRadioConnues.Count > 2 && address == _adressesRadioConnues[2])
                         this.txtBoxDebit3.Text = val;
                 }
             }
@@ -1599,9 +1599,9 @@ namespace IHM_capteurs
                 {
                     if (address == _adressesRadioConnues[0])
                         this.txtBoxTemp1.Text = val;
-                    else if (address == _adressesRadioConnues[1])
+                    else if (_adressesRadioConnues.Count > 1 && address == _adressesRadioConnues[1])
                         this.txtBoxTemp2.Text = val;
-                    else if (address == _adressesRadioConnues[2])
+                    else if (_adressesRadioConnues.Count > 2 && address == _adressesRadioConnues[2])
                         this.txtBoxTemp3.Text = val;
                 }
             }
@@ -1715,7 +1715,7 @@ namespace IHM_capteurs
                             this.progressBarTens1.Value = 50;
                         this.labelTension1.Text = _GetVoltageString(val);
                     }
-                    else if (address == _adressesRadioConnues[1])
+                    else if (_adressesRadioConnues.Count > 1 && address == _adressesRadioConnues[1])
                     {
                         if (val < 6.3)
                             this.progressBarTens2.Value = 10;
@@ -1729,7 +1729,7 @@ namespace IHM_capteurs
                             this.progressBarTens2.Value = 50;
                         this.labelTension2.Text = _GetVoltageString(val);
                     }
-                    else if (address == _adressesRadioConnues[2])
+                    else if (_adressesRadioConnues.Count > 2 && address == _adressesRadioConnues[2])
                     {
                         if (val < 6.3)
                             this.progressBarTens3.Value = 10;
