@@ -36,8 +36,9 @@ namespace MulticanalServer.Applis
             serveur.Appli(12293, "FFS", 3, 4);
 
             // Collecteur radio / Valrifen (texte et binaire sur 7 ; trames radio poussées sur 8).
-            serveur.Appli(12295, "COLLECTEUR", 7);
-            serveur.Appli(12295, "FFS", 3, 4);
+            Collecteur collecteur = new Collecteur();
+            serveur.Appli(12295, collecteur);
+            serveur.Appli(12295, collecteur.Ffs);
             serveur.Appli(12295, "UPDATE", 5, 6);
 
             // LH et LH V2 (commandes 10, paramètres 11 ; MOD420 secondaire du LH V2 sur 9).
