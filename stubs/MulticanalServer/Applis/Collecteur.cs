@@ -20,6 +20,7 @@
  *   get_time          -> "Heure base : <s depuis 1970>" ; set_time <s>
  *   get_addr          -> "get_addr <adresse de l'antenne>" (sans commande_ok)
  *   del_files         -> efface l'historique des mesures (fichier BASE_RADIO_RECORD de "FFS")
+ *   send_command ...  -> commande relayée par radio à un radius (CollecteurRadius.cs)
  * Son appli "FFS" (Ffs, canaux 3 et 4) sert le fichier BASE_RADIO_RECORD (type typeFFS_Base_Radius) :
  * toutes les 15 min depuis le début de l'historique, un enregistrement de 20 octets par capteur
  * configuré et entendu (n° capteur 1..3, heure, niveau, tirant d'air, débit, puissance,
@@ -170,6 +171,7 @@ namespace MulticanalServer.Applis
             };
             _commandes["get_addr"] = a => "get_addr " + AdresseAntenne + "\n";
             _commandes["del_files"] = a => { DebutHistorique = Maintenant; return FIN; };
+            _commandes["send_command"] = a => SendCommand(a);   // radius par radio : CollecteurRadius.cs
         }
 
         // Heure de l'horloge de la base.

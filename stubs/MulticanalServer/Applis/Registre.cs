@@ -32,8 +32,9 @@ namespace MulticanalServer.Applis
             serveur.Appli(12289, "RS485_2", 7, 8);
 
             // Radius USB (USN : texte et binaire sur 7 ; trames radio poussées sur 8).
-            serveur.Appli(12293, "USN", 7);
-            serveur.Appli(12293, "FFS", 3, 4);
+            Usn usn = new Usn();
+            serveur.Appli(12293, usn);
+            serveur.Appli(12293, usn.Ffs);
 
             // Collecteur radio / Valrifen (texte et binaire sur 7 ; trames radio poussées sur 8).
             Collecteur collecteur = new Collecteur();

@@ -48,6 +48,7 @@ namespace MulticanalServer.Applis
         internal const int NIVEAU_SURVERSE = 1100;     // mm
         internal const int TYPE_FFS_RADIUS_ECHO = 22;
         internal const int TYPE_FFS_RADIUS_SURVERSE = 30;
+        internal const int NB_MESURES_MAX = 5000;        // la flash garde les plus récentes (fichier de 64 secteurs)
         internal static readonly Encoding Texte = Encoding.GetEncoding("ISO-8859-1");
         internal static readonly DateTime Origine = new DateTime(1970, 1, 1);
         private static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
@@ -86,6 +87,9 @@ namespace MulticanalServer.Applis
         private readonly Dictionary<string, Func<string[], string>> _commandes = new Dictionary<string, Func<string[], string>>();
         private readonly object _lock = new object();
 
+        // Son appli "FFS" (canaux 3 et 4) : fichiers USN_RECORD et USN_SURVERSE.
+        internal readonly Ffs Ffs;
+
         public string Name { get { return "USN"; } }
         public byte[] Channels { get { return new byte[] { CANAL_COMMANDES }; } }
 
@@ -100,6 +104,9 @@ namespace MulticanalServer.Applis
             // Deux jours d'historique.
             _prochaineMesure = Maintenant.AddDays(-2);
             Enregistre(Maintenant);
+            Ffs = new Ffs(3, 4,
+                new Ffs.Fichier { Nom = "USN_RECORD", TypeEnregistrement = TYPE_FFS_RADIUS_ECHO, Contenu = ContenuMesures },
+                new Ffs.Fichier { Nom = "USN_SURVERSE", TypeEnregistrement = TYPE_FFS_RADIUS_SURVERSE, Contenu = ContenuSurverses });
 
             _commandes["get_config"] = a => GetConfig();
             _commandes["get_mesure"] = a => GetMesure();
@@ -255,6 +262,8 @@ namespace MulticanalServer.Applis
                 DetecteSurverse(PeriodeNormale);
                 _prochaineMesure = _prochaineMesure.AddSeconds(PeriodeNormale);
             }
+            if (Mesures.Count > NB_MESURES_MAX)
+                Mesures.RemoveRange(0, Mesures.Count - NB_MESURES_MAX);
         }
 
         // Une surverse commence quand le niveau passe au-dessus de NIVEAU_SURVERSE et dure tant qu'il y reste.
