@@ -93,6 +93,7 @@ namespace MulticanalServer.Applis
         private readonly Dictionary<string, Func<string[], string>> _commandes = new Dictionary<string, Func<string[], string>>();
         private readonly Queue<byte[]> _tramesEnAttente = new Queue<byte[]>();
         private TimeSpan _decalageHorloge = TimeSpan.Zero;
+        private DateTime _finHistorique = DateTime.MinValue;
         private int _prochainCapteur;
 
         public string Name { get { return "COLLECTEUR"; } }
@@ -166,11 +167,14 @@ namespace MulticanalServer.Applis
                     ++n;
                 if (n == 0)
                     throw new FormatException("heure attendue");
+                // L'historique déjà écrit reste en flash quand l'horloge recule.
+                if (Maintenant > _finHistorique)
+                    _finHistorique = Maintenant;
                 _decalageHorloge = Origine.AddSeconds(long.Parse(s.Substring(0, n), CultureInfo.InvariantCulture)) - DateTime.Now;
                 return FIN;
             };
             _commandes["get_addr"] = a => "get_addr " + AdresseAntenne + "\n";
-            _commandes["del_files"] = a => { DebutHistorique = Maintenant; return FIN; };
+            _commandes["del_files"] = a => { DebutHistorique = Maintenant; _finHistorique = DateTime.MinValue; return FIN; };
             _commandes["send_command"] = a => SendCommand(a);   // radius par radio : CollecteurRadius.cs
         }
 
@@ -287,7 +291,7 @@ namespace MulticanalServer.Applis
         internal byte[] FichierHistorique()
         {
             List<byte> octets = new List<byte>();
-            DateTime fin = Maintenant;
+            DateTime fin = Maintenant > _finHistorique ? Maintenant : _finHistorique;
             long debut = (Secondes(DebutHistorique) / (long)PeriodeHistorique.TotalSeconds + 1) * (long)PeriodeHistorique.TotalSeconds;
             for (DateTime t = Origine.AddSeconds(debut); t <= fin; t += PeriodeHistorique)
             {
@@ -356,8 +360,8 @@ namespace MulticanalServer.Applis
         }
 
         /// <summary>
-        /// Un capteur radio (radius) entendu par la base : son niveau d'eau suit une marée d'une
-        /// heure, les autres mesures s'en déduisent.
+        /// Un capteur radio (radius) entendu par la base : son niveau d'eau suit une marée de 12 h
+        /// (plus un clapot de 10 min), les autres mesures s'en déduisent.
         /// </summary>
         internal class CapteurRadio
         {
@@ -381,7 +385,7 @@ namespace MulticanalServer.Applis
             internal short Niveau(DateTime t)
             {
                 double heures = (t - Origine).TotalHours;
-                return (short)Math.Round(800 + 400 * Math.Sin(2 * Math.PI * (heures + _phase)));
+                return (short)Math.Round(800 + 400 * Math.Sin(2 * Math.PI * (heures / 12 + _phase)) + 20 * Math.Sin(2 * Math.PI * heures * 6));
             }
 
             internal short TirantAir(DateTime t)
