@@ -1536,9 +1536,9 @@ namespace IHM_capteurs
                 {
                     if (address == _adressesRadioConnues[0])
                         this.txtBoxHaut1.Text = val;
-                    else if (_adressesRadioConnues.Count > 1 && address == _adressesRadioConnues[1])
+                    else if (address == _adressesRadioConnues[1])
                         this.txtBoxHaut2.Text = val;
-                    else if (_adressesRadioConnues.Count > 2 && address == _adressesRadioConnues[2])
+                    else if (address == _adressesRadioConnues[2])
                         this.txtBoxHaut3.Text = val;
                 }
             }
@@ -1557,9 +1557,9 @@ namespace IHM_capteurs
                 {
                     if (address == _adressesRadioConnues[0])
                         this.txtBoxTirant1.Text = val;
-                    else if (_adressesRadioConnues.Count > 1 && address == _adressesRadioConnues[1])
+                    else if (address == _adressesRadioConnues[1])
                         this.txtBoxTirant2.Text = val;
-                    else if (_adressesRadioConnues.Count > 2 && address == _adressesRadioConnues[2])
+                    else if (address == _adressesRadioConnues[2])
                         this.txtBoxTirant3.Text = val;
                 }
             }
@@ -1578,9 +1578,9 @@ namespace IHM_capteurs
                 {
                     if (address == _adressesRadioConnues[0])
                         this.txtBoxDebit1.Text = val;
-                    else if (_adressesRadioConnues.Count > 1 && address == _adressesRadioConnues[1])
+                    else if (address == _adressesRadioConnues[1])
                         this.txtBoxDebit2.Text = val;
-                    else if (_adressesRadioConnues.Count > 2 && address == _adressesRadioConnues[2])
+                    else if (address == _adressesRadioConnues[2])
                         this.txtBoxDebit3.Text = val;
                 }
             }
@@ -1599,9 +1599,9 @@ namespace IHM_capteurs
                 {
                     if (address == _adressesRadioConnues[0])
                         this.txtBoxTemp1.Text = val;
-                    else if (_adressesRadioConnues.Count > 1 && address == _adressesRadioConnues[1])
+                    else if (address == _adressesRadioConnues[1])
                         this.txtBoxTemp2.Text = val;
-                    else if (_adressesRadioConnues.Count > 2 && address == _adressesRadioConnues[2])
+                    else if (address == _adressesRadioConnues[2])
                         this.txtBoxTemp3.Text = val;
                 }
             }
@@ -1715,7 +1715,7 @@ namespace IHM_capteurs
                             this.progressBarTens1.Value = 50;
                         this.labelTension1.Text = _GetVoltageString(val);
                     }
-                    else if (_adressesRadioConnues.Count > 1 && address == _adressesRadioConnues[1])
+                    else if (address == _adressesRadioConnues[1])
                     {
                         if (val < 6.3)
                             this.progressBarTens2.Value = 10;
@@ -1729,7 +1729,7 @@ namespace IHM_capteurs
                             this.progressBarTens2.Value = 50;
                         this.labelTension2.Text = _GetVoltageString(val);
                     }
-                    else if (_adressesRadioConnues.Count > 2 && address == _adressesRadioConnues[2])
+                    else if (address == _adressesRadioConnues[2])
                     {
                         if (val < 6.3)
                             this.progressBarTens3.Value = 10;

@@ -54,6 +54,17 @@ namespace IHM_capteurs.Formes
                 Util_forms.CenterForm(this, m_owner);
         }
 
+        protected override void OnShown(EventArgs e)
+        {
+            base.OnShown(e);
+            // Le worker a pu finir (AutoReset) avant l'ouverture du dialogue, qui a alors oublié son DialogResult.
+            if (AutoReset.WaitOne(0))
+            {
+                AutoReset.Set();
+                DialogResult = DialogResult.OK;
+            }
+        }
+
         /// <summary>
         /// Progression en pourcentage (0..100), appelable depuis le thread du worker.
         /// </summary>
