@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using IHM_capteurs.Utils;
@@ -12,30 +11,26 @@ using Xunit;
 namespace IHM_capteurs.Tests
 {
     /// <summary>
-    /// Produit "Valrifen" depuis la fenêtre principale (new FormPrinc, choix du produit, Connexion) :
+    /// Produit "Valrifen" depuis le départ du programme (Programme : FormPrinc, produit, Connexion) :
     /// l'onglet TabBaseRadioControl contre la base radio du remplaçant (12295 : COLLECTEUR, FFS).
     /// Chaque test remet d'abord la base dans une configuration connue (le serveur garde son état).
     /// </summary>
     [Collection("ServeurMulticanal")]
     public class BaseRadioOngletTests : IClassFixture<ServeurPortFormPrinc>, IDisposable
     {
-        private const BindingFlags Tous = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
         private const string C01 = "0013A2415C01", C02 = "0013A2415C02", C03 = "0013A2415C03";
 
+        private readonly Programme _programme;
         private readonly FormPrinc _form;
-        private readonly FenetresModales _fenetres = new FenetresModales();
+        private readonly FenetresModales _fenetres;
         private readonly TabBaseRadioControl _onglet;
 
         public BaseRadioOngletTests()
         {
-            Util_Registry.WriteLangInRegistry("fr");
-            _form = new FormPrinc(new string[0]);
-            _form.Show();
-            Assert.True(FenetresModales.Attend(() => !Lit<BackgroundWorker>(_form, "bgWorkerMulticanal").IsBusy, 20000));
-            Lit<ComboBox>(_form, "cbProduit").SelectedItem = "Valrifen";
-            Lit<Button>(_form, "btnConnexion").PerformClick();
-            Assert.True(_form.IsConnect);
-            _onglet = Assert.IsType<TabBaseRadioControl>(Lit<TabControlPere>(_form, "_tabAffiche"));
+            _programme = new Programme("Valrifen");
+            _form = _programme.Form;
+            _fenetres = _programme.Fenetres;
+            _onglet = _programme.Onglet<TabBaseRadioControl>();
 
             // un capteur (C01, Radius amont) et un module 4-20 mA sur son niveau, puis relecture
             Base("config_JbusBase 10", "config_JbusSlaveSpeed 3", "reset_all_connections",
@@ -46,16 +41,12 @@ namespace IHM_capteurs.Tests
 
         public void Dispose()
         {
-            if (_form.IsConnect)
-                Lit<Button>(_form, "btnConnexion").PerformClick();
-            _form.Close();
-            _form.Dispose();
-            _fenetres.Dispose();
+            _programme.Dispose();
         }
 
         private static T Lit<T>(object o, string nom)
         {
-            return (T)o.GetType().GetField(nom, Tous).GetValue(o);
+            return Programme.Lit<T>(o, nom);
         }
 
         private T Champ<T>(string nom)
@@ -70,15 +61,9 @@ namespace IHM_capteurs.Tests
                 Assert.EndsWith("commande_ok\n", _form.sendCommand(commande));
         }
 
-        // Clic sur un bouton de l'onglet, après avoir affiché sa page.
         private void Clic(string bouton)
         {
-            Button b = Champ<Button>(bouton);
-            for (Control c = b; c != null; c = c.Parent)
-                if (c is TabPage)
-                    ((TabControl)c.Parent).SelectedTab = (TabPage)c;
-            Application.DoEvents();
-            b.PerformClick();
+            Programme.Clic(_onglet, bouton);
             Application.DoEvents();
         }
 
@@ -275,6 +260,31 @@ namespace IHM_capteurs.Tests
             finally
             {
                 File.Delete(csv);
+            }
+        }
+
+        [Fact]
+        public void Mise_a_jour_du_logiciel_puis_nouvelle_version()
+        {
+            byte[] corps = new byte[3000];
+            new Random(5).NextBytes(corps);
+            Encoding.ASCII.GetBytes("VERSION=2.1\0").CopyTo(corps, 700);
+            string bix = Programme.Bix("COLLECTEUR", "3007", "2.1", corps);
+            try
+            {
+                _fenetres.Fichier = bix;
+                Clic("btnMajLogiciel");
+                Assert.True(FenetresModales.Attend(() => !Champ<BackgroundWorker>("UpdateWorker").IsBusy, 60000));
+                Assert.Contains(_fenetres.Messages, m => m.Contains("Confirmez-vous"));
+                // la base n'a redémarré sur la version du fichier que si la taille et le CRC reçus étaient ceux du corps
+                Assert.Equal(System.Drawing.Color.Green.ToArgb(), Champ<Label>("labelState").ForeColor.ToArgb());
+                Assert.Equal("2.1", Champ<Label>("labelVersion").Text);
+            }
+            finally
+            {
+                File.Delete(bix);
+                // le redémarrage a arrêté COLLECTEUR, que le client croit encore lancé : relancé pour la suite
+                Assert.True(Appli.CAppliBaseRadio.Instance.Run(1000));
             }
         }
 

@@ -41,7 +41,7 @@ namespace MulticanalServer.Applis
             Collecteur collecteur = new Collecteur();
             serveur.Appli(12295, collecteur);
             serveur.Appli(12295, collecteur.Ffs);
-            serveur.Appli(12295, "UPDATE", 5, 6);
+            serveur.Appli(12295, new Update());
 
             // LH et LH V2 (commandes 10, paramètres 11 ; MOD420 secondaire du LH V2 sur 9).
             serveur.Appli(12320, "DATALOGGER", 10, 11);
