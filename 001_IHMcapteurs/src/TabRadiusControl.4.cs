@@ -384,11 +384,9 @@ namespace IHM_capteurs
 
                 if (bean.ModeNormal != null)
                 {
-                    // The period is always shown in minutes: the seconds are divided by 60, e.g.
-                    // 300 s gives 5 min. Whatever unit was chosen at save time is not restored,
-                    // and 7200 s shows as 120 min.
-                    numUpDownPAcq_normal.Value = Math.Round((decimal)(bean.ModeNormal.pAcqSec / 60));
-                    cbBoxPAcq_normal.SelectedIndex = 0; // en min
+                    // The period is stored in seconds and shown in hours when whole, else in
+                    // minutes, as when it is read from the device.
+                    updatePeriodeNormale(bean.ModeNormal.pAcqSec);
                     trackBarN.Value = bean.ModeNormal.NbreAcqMoy;
                     txtBoxLimite_normal.Text = bean.ModeNormal.Seuil.ToString();
                     numUpDownFreqTrans_normal.Value = (decimal)bean.ModeNormal.FreqTransMes;
@@ -406,8 +404,7 @@ namespace IHM_capteurs
 
                 if (bean.ModeRapide != null)
                 {
-                    numUpDownPAcq_rapide.Value = Math.Round((decimal)(bean.ModeRapide.pAcqSec / 60));
-                    cbBoxPAcq_rapide.SelectedIndex = 0; // en min
+                    updatePeriodeRapide(bean.ModeRapide.pAcqSec);
                     trackBarA.Value = bean.ModeRapide.NbreAcqMoy;
                     txtBoxLimite_rapide.Text = bean.ModeRapide.Seuil.ToString();
                     numUpDownFreqTrans_rapide.Value = (decimal)bean.ModeRapide.FreqTransMes;

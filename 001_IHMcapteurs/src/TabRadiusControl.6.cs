@@ -472,9 +472,8 @@ namespace IHM_capteurs
             bool bFiltreDates = false;
             DateTime dateDebut = DateTime.Now;
             DateTime dateFin = DateTime.Now;
-            // Both bounds come from dateTimePickerSurversesDu, so the filter keeps a single day.
-            // The comparison uses DayOfYear only, so a date falls inside the range whatever its
-            // year.
+            // The range runs from the day of dateTimePickerSurversesDu to the day of
+            // dateTimePickerSurversesAu, both included.
             if (radioBtnSurvJour.Checked)
             {
                 bFiltreDates = true;
@@ -488,7 +487,7 @@ namespace IHM_capteurs
                 }
                 try
                 {
-                    dateFin = dateTimePickerSurversesDu.Value;
+                    dateFin = dateTimePickerSurversesAu.Value;
                 }
                 catch
                 {
@@ -507,7 +506,7 @@ namespace IHM_capteurs
                 }
 
                 DateTime dateSurverse = surverse._dateMesure;
-                if (bFiltreDates && (dateSurverse.DayOfYear < dateDebut.DayOfYear || dateSurverse.DayOfYear > dateFin.DayOfYear))
+                if (bFiltreDates && (dateSurverse.Date < dateDebut.Date || dateSurverse.Date > dateFin.Date))
                 {
                     continue;
                 }
@@ -1045,11 +1044,10 @@ namespace IHM_capteurs
             }
             else
             {
-                // val is in seconds. Whole minutes of 60 or more are shown in hours, using integer
-                // division. For example, 7200 gives 2 hours, 5400 gives 90 minutes and so 1 hour,
-                // and 1800 gives 30 minutes.
+                // val is in seconds. Whole hours are shown in hours, anything else in minutes. For
+                // example, 7200 gives 2 hours, 5400 gives 90 minutes and 1800 gives 30 minutes.
                 int iMin = val / 60;
-                if (iMin >= 60)
+                if (iMin >= 60 && iMin % 60 == 0)
                 {
                     numUpDownPAcq_normal.Value = iMin / 60;
                     cbBoxPAcq_normal.SelectedIndex = 1; // Heure
@@ -1073,7 +1071,7 @@ namespace IHM_capteurs
             else
             {
                 int iMin = val / 60;
-                if (iMin >= 60)
+                if (iMin >= 60 && iMin % 60 == 0)
                 {
                     numUpDownPAcq_rapide.Value = iMin / 60;
                     cbBoxPAcq_rapide.SelectedIndex = 1; // Heure
