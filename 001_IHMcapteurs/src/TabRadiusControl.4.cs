@@ -27,7 +27,9 @@ namespace IHM_capteurs
         {
             if (iRowIndex != -1 && iColumnIndex == 1)
             {
-                if (dataGridViewHD.Rows[iRowIndex].Cells[iColumnIndex].Value != null)
+                // A cell that already holds a double is left alone: setting it raises
+                // CellValueChanged again.
+                if (dataGridViewHD.Rows[iRowIndex].Cells[iColumnIndex].Value != null && !(dataGridViewHD.Rows[iRowIndex].Cells[iColumnIndex].Value is double))
                 {
                     try
                     {

@@ -55,6 +55,20 @@ namespace IHM_capteurs.Formes
         }
 
         /// <summary>
+        /// Un worker rapide peut avoir fini (AutoReset, puis DialogResult) avant l'affichage, et
+        /// ShowDialog remet DialogResult à None : le dialogue se ferme alors ici.
+        /// </summary>
+        protected override void OnShown(EventArgs e)
+        {
+            base.OnShown(e);
+            if (AutoReset.WaitOne(0))
+            {
+                AutoReset.Set();
+                DialogResult = DialogResult.OK;
+            }
+        }
+
+        /// <summary>
         /// Progression en pourcentage (0..100), appelable depuis le thread du worker.
         /// </summary>
         public void MajProgessBar(int iPercent)
