@@ -78,6 +78,8 @@ namespace IHM_capteurs {
                 labelAdAntenne.Text = strText;
             }
         }
+        // Longueur du dernier ajout à la trace, que la ligne suivante retire.
+        private int _iLgDernierAjoutTrace = 0;
         public void updateTraceRadio(string strText) {
             if (this.InvokeRequired) {
                 d_updateText d = new d_updateText(updateTraceRadio);
@@ -85,21 +87,24 @@ namespace IHM_capteurs {
                             strText});
             }
             else {
-                // A line ending in the incoming text first undoes the last edit to the trace box
+                // A line ending in the incoming text first removes the last edit to the trace box
                 // before writing, and carriage returns are dropped so only the newline goes into
                 // the text.
                 if (strText.Contains("\r") || strText.Contains("\n")) {
-                    tramesRadio.Undo();
+                    tramesRadio.Select(tramesRadio.TextLength - _iLgDernierAjoutTrace, _iLgDernierAjoutTrace);
+                    tramesRadio.SelectedText = "";
                     tramesRadio.Update();
                     strText = strText.Replace("\r", "");
                 }
                 tramesRadio.SelectionColor = Color.Black;
                 tramesRadio.SelectedText = strText;
+                _iLgDernierAjoutTrace = strText.Length;
                 tramesRadio.Update();
-                // After a newline a space is written as the next edit, so a later Undo takes back
+                // After a newline a space is written as the next edit, so the next line takes back
                 // that space rather than the frame text before it.
                 if (strText.Contains("\n")) {
                     tramesRadio.SelectedText = " ";
+                    _iLgDernierAjoutTrace = 1;
                     tramesRadio.Update();
                 }
             }
