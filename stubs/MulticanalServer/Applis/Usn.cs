@@ -2,7 +2,8 @@
  * Remplaçant de l'appli "USN" du radius (produit 12293, capteur de niveau à ultrasons relié en USB).
  * Il garde en mémoire sa configuration, sa table hauteur/débit, ses échos parasites, son horloge et
  * son historique : une mesure par période normale (et à chaque commande "mesure"), les surverses
- * (niveau au-dessus de NIVEAU_SURVERSE) ; le niveau d'eau suit une marée de 6 h.
+ * (niveau au-dessus de NIVEAU_SURVERSE) ; le niveau d'eau suit une marée de 6 h, le radius mesure le
+ * tirant d'air et en déduit le niveau par sa référence (set_ref).
  * Les fichiers USN_RECORD et USN_SURVERSE sont servis par l'appli "FFS" (Ffs.cs : ContenuMesures,
  * ContenuSurverses).
  *
@@ -58,7 +59,8 @@ namespace MulticanalServer.Applis
         internal int NbTxNormal, NbTxRapide, NbAcqNormal, NbAcqRapide, SeuilEcho;
         internal bool EnMarche;
         internal string UniteVolume, UniteTemps;
-        internal int HauteurPose = 3000;                // mm, fixée par set_ref
+        internal const int HAUTEUR_POSE_REELLE = 3000;  // mm, du capteur au fond
+        internal int HauteurPose = HAUTEUR_POSE_REELLE; // mm, référence fixée par set_ref : niveau = référence - tirant d'air
         internal string AdresseAntenne = "0013A2415C01";
         internal readonly List<KeyValuePair<int, double>> TableH2B = new List<KeyValuePair<int, double>>();
         internal readonly List<KeyValuePair<int, int>> Parasites = new List<KeyValuePair<int, int>>();
@@ -281,7 +283,8 @@ namespace MulticanalServer.Applis
         }
 
         #region physique simulée
-        internal int Niveau(DateTime t)
+        // Niveau réel de l'eau (mm au-dessus du fond).
+        internal int NiveauReel(DateTime t)
         {
             double heures = (t - Origine).TotalHours;
             return (int)Math.Round(800 + 400 * Math.Sin(2 * Math.PI * heures / 6.0));
@@ -312,8 +315,8 @@ namespace MulticanalServer.Applis
         {
             Mesure m = new Mesure();
             m.Date = new DateTime(t.Year, t.Month, t.Day, t.Hour, t.Minute, t.Second);
-            m.Niveau = Niveau(t);
-            m.TirantAir = HauteurPose - m.Niveau;
+            m.TirantAir = HAUTEUR_POSE_REELLE - NiveauReel(t);
+            m.Niveau = HauteurPose - m.TirantAir;
             m.Debit = (float)Debit(m.Niveau);
             double jours = (t - Origine).TotalDays;
             m.Temperature = (int)Math.Round(1500 + 300 * Math.Sin(2 * Math.PI * jours));
@@ -340,7 +343,7 @@ namespace MulticanalServer.Applis
         {
             double v = 0;
             for (DateTime t = debut; t < fin; t = t.AddMinutes(10))
-                v += Debit(Niveau(t)) * Math.Min(600, (fin - t).TotalSeconds) / SecondesParUniteTemps();
+                v += Debit(HauteurPose - HAUTEUR_POSE_REELLE + NiveauReel(t)) * Math.Min(600, (fin - t).TotalSeconds) / SecondesParUniteTemps();
             return v;
         }
         #endregion
@@ -355,9 +358,9 @@ namespace MulticanalServer.Applis
             sb.Append("echo parasites :\n");
             for (int i = 0; i < NB_PARASITES_MAX; ++i)
                 sb.Append(i < Parasites.Count ? Parasites[i].Key + ":" + Parasites[i].Value + "\n" : "0:0\n");
-            sb.Append("Distance sol : " + (HauteurPose - Niveau(Maintenant)) + "\n");
+            sb.Append("Distance sol : " + (HAUTEUR_POSE_REELLE - NiveauReel(Maintenant)) + "\n");
             sb.Append("Distance par defaut : " + DistanceDefaut + "\n");
-            sb.Append("Mode : " + (Niveau(Maintenant) > HauteurPose - SeuilRapide ? "rapide" : "normal") + "\n");
+            sb.Append("Mode : " + (HAUTEUR_POSE_REELLE - NiveauReel(Maintenant) < SeuilRapide ? "rapide" : "normal") + "\n");
             sb.Append("Periode normale : " + PeriodeNormale + " s\n");
             sb.Append("Periode rapide : " + PeriodeRapide + " s\n");
             sb.Append("Seuil rapide : " + SeuilRapide + "\n");
