@@ -193,6 +193,8 @@ namespace IHM_capteurs {
                     dataGridViewHD.ClearSelection();
                     dataGridViewHD.CurrentCell = null;
                     this.InitTableHD();
+                    // The imported rows can be written, as after a row validated in the table.
+                    btnEcrireHD.Enabled = m_formPrinc.IsConnect && _iTypeConn == 0;
                     import.showReport(this);
                 }
                 Cursor.Current = Cursors.Default;
