@@ -53,6 +53,9 @@ namespace IHM_capteurs.Tests
                 ChampForm<Button>("btnConnexion").PerformClick();
             _form.Close();
             _form.Dispose();
+            // Les applis sont des singletons : les autres tests, sur un autre serveur, les relancent.
+            foreach (MulticanalClient.CAppli appli in new MulticanalClient.CAppli[] { Appli.CAppliRadius.Instance, Appli.CAppliBaseRadio.Instance, Appli.CAppliFFS.Instance })
+                typeof(MulticanalClient.CAppli).GetField("m_isRunning", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(appli, false);
             _fin = true;
             _fermeDialogues.Join(1000);
         }
