@@ -54,10 +54,13 @@ namespace IHM_capteurs.Formes
                 Util_forms.CenterForm(this, m_owner);
         }
 
+        /// <summary>
+        /// Un worker rapide peut avoir fini (AutoReset, puis DialogResult) avant l'affichage, et
+        /// ShowDialog remet DialogResult à None : le dialogue se ferme alors ici.
+        /// </summary>
         protected override void OnShown(EventArgs e)
         {
             base.OnShown(e);
-            // Le worker a pu finir (AutoReset) avant l'ouverture du dialogue, qui a alors oublié son DialogResult.
             if (AutoReset.WaitOne(0))
             {
                 AutoReset.Set();
