@@ -20,7 +20,7 @@ namespace IHM_capteurs.DataLogger
         {
             InitializeComponent();
             this.m_tabSondeForageControl = tabSondeForageControl;
-            m_tabSondeForageControl.GetFormPrinc().GetLangLoader()._TF_(this, bSetUseTitle: true, i18n.Localizer.Translate("Aide sonde forage"), bSetMinimumSize: false);
+            m_tabSondeForageControl.GetFormPrinc().GetLangLoader().TranslateForm(this, true, i18n.Localizer.Translate("Aide sonde forage"));
 
             Util_forms.CenterForm(this, m_tabSondeForageControl.GetFormPrinc());
             this._LoadHelp();
@@ -61,7 +61,7 @@ namespace IHM_capteurs.DataLogger
             try
             {
                 // ReSharper disable once UseObjectOrCollectionInitializer
-                Image imageRes = Image.FromFile(Util_Files.ProgramApplicationFolder + "img\\" + sFile);
+                Image imageRes = Image.FromFile(Util_Files.ProgramApplicationFolder + "img/" + sFile);
                 return imageRes;
             }
             catch (Exception)
