@@ -40,7 +40,7 @@ namespace IHM_capteurs
             _frmPrinc = fPrinc;
 
             InitializeComponent();
-            fPrinc.GetLangLoader()._TF_(this, true, null, true);
+            fPrinc.GetLangLoader().TranslateForm(this, true, null, true);
 
             _lstTypesdMesures.Add("niveau");
             _lstTypesdMesures.Add("tirant d'air");
@@ -965,9 +965,9 @@ namespace IHM_capteurs
                             dataGridViewModules.Rows[iTemp].Cells[2].Value = (boitierHart.ListeModules[iTemp].NoCapteur + 1).ToString();
                             // Loads a measure number from the file. Numbers 1–3 select list
                             // indexes 0–2, and higher numbers select number - 2, so 5 gives
-                            // "température". Zero or numbers beyond the list length fall back to
+                            // "température" and 6 "tension". Zero or numbers beyond 6 fall back to
                             // "niveau".
-                            if (boitierHart.ListeModules[iTemp].NoMesure != 0 && boitierHart.ListeModules[iTemp].NoMesure <= _lstTypesdMesures.Count)
+                            if (boitierHart.ListeModules[iTemp].NoMesure != 0 && boitierHart.ListeModules[iTemp].NoMesure <= _lstTypesdMesures.Count + 1)
                             {
                                 if (boitierHart.ListeModules[iTemp].NoMesure < 4)
                                     dataGridViewModules.Rows[iTemp].Cells[3].Value = _lstTypesdMesures[boitierHart.ListeModules[iTemp].NoMesure - 1];
@@ -2381,7 +2381,7 @@ namespace IHM_capteurs
                 return;
             }
             string info = updateFile.GetBIX_Informations();
-            MulticanalClient.CMulticanalClient multiCanal = _frmPrinc._multicanalClt;
+            MulticanalClient.CMulticanalClientCsharp multiCanal = _frmPrinc._multicanalClt;
             lock (multiCanal)
             {
                 // The image is refused unless its product id matches the connected product. A

@@ -33,13 +33,15 @@ namespace MulticanalServer.Applis
             serveur.Appli(12289, new RadarJbus("RS485_2", new byte[] { 7, 8 }, "RADAR_RS485", 192));
 
             // Radius USB (USN : texte et binaire sur 7 ; trames radio poussées sur 8).
-            serveur.Appli(12293, "USN", 7);
-            serveur.Appli(12293, "FFS", 3, 4);
+            Usn usn = new Usn();
+            serveur.Appli(12293, usn);
+            serveur.Appli(12293, usn.Ffs);
 
             // Collecteur radio / Valrifen (texte et binaire sur 7 ; trames radio poussées sur 8).
-            serveur.Appli(12295, "COLLECTEUR", 7);
-            serveur.Appli(12295, "FFS", 3, 4);
-            serveur.Appli(12295, "UPDATE", 5, 6);
+            Collecteur collecteur = new Collecteur();
+            serveur.Appli(12295, collecteur);
+            serveur.Appli(12295, collecteur.Ffs);
+            serveur.Appli(12295, new Update());
 
             // LH et LH V2 (commandes 10, paramètres 11 ; MOD420 secondaire du LH V2 sur 9).
             Datalogger.Branche(serveur, 12320);
