@@ -12,21 +12,28 @@ fi
 dotnet build IHM_capteurs.sln || exit 1
 # Les tests tournent avec un HOME neuf : registre émulé de Mono et mémoire des dialogues de fichiers
 # (~/.mono/mwf_config, dont l'historique de noms de fichiers bloque le dialogue) vides à chaque passage.
+# Chaque classe de tests tourne dans son propre processus : les applis du programme sont des
+# singletons, qu'une classe laisserait liés au serveur d'une autre.
 HOME_TESTS=$(mktemp -d)
 export NUGET_PACKAGES="${NUGET_PACKAGES:-$HOME/.nuget/packages}"
-HOME="$HOME_TESTS" "${ECRAN[@]}" dotnet test IHM_capteurs.sln --no-build --logger "trx;LogFileName=resultats.trx" --results-directory TestResults "$@"
-rc=$?
+CLASSES=$(grep -l '\[Fact' tests/IHM_capteurs.Tests/*.cs | xargs grep -h -o 'public \(sealed \)\?class [A-Za-z0-9_]*Tests\b' | awk '{print $NF}' | sort -u)
+rc=0
+passed=0
+failed=0
+for classe in $CLASSES; do
+    trx="resultats_$classe.trx"
+    HOME="$HOME_TESTS" timeout 1200 "${ECRAN[@]}" dotnet test tests/IHM_capteurs.Tests/IHM_capteurs.Tests.csproj --no-build \
+        --filter "FullyQualifiedName~IHM_capteurs.Tests.$classe." --logger "trx;LogFileName=$trx" --results-directory TestResults "$@" || rc=1
+    if [ -f "TestResults/$trx" ]; then
+        compteurs=$(grep -o '<Counters [^>]*' "TestResults/$trx")
+        passed=$((passed + $(sed -n 's/.* passed="\([0-9]*\)".*/\1/p' <<< "$compteurs")))
+        failed=$((failed + $(sed -n 's/.* failed="\([0-9]*\)".*/\1/p' <<< "$compteurs")))
+    else
+        echo "$classe : aucun résultat (arrêtée après 20 min ?)"
+        failed=$((failed + 1))
+    fi
+done
 rm -rf "$HOME_TESTS"
-
-trx=TestResults/resultats.trx
-if [ -f "$trx" ]; then
-    compteurs=$(grep -o '<Counters [^>]*' "$trx")
-    passed=$(sed -n 's/.* passed="\([0-9]*\)".*/\1/p' <<< "$compteurs")
-    failed=$(sed -n 's/.* failed="\([0-9]*\)".*/\1/p' <<< "$compteurs")
-    echo "${passed:-0} passed, ${failed:-0} failed"
-    if [ "${failed:-0}" != 0 ] && [ $rc = 0 ]; then rc=1; fi
-else
-    echo "0 passed, 0 failed (aucun résultat de test)"
-    if [ $rc = 0 ]; then rc=1; fi
-fi
+echo "$passed passed, $failed failed"
+if [ "$failed" != 0 ] || [ "$passed" = 0 ]; then rc=1; fi
 exit $rc
