@@ -1,8 +1,10 @@
 /*
  * Remplaçant de MulticanalServerSysTray.exe (serveur multicanal) et des produits USB derrière lui.
- * Usage : mono MulticanalServer.exe [port]   (127.0.0.1, port 31000 par défaut)
+ * Usage : mono MulticanalServer.exe [port [productId,...]]   (127.0.0.1, port 31000 par défaut ;
+ *         sans liste, tous les produits sont branchés)
  */
 using System;
+using System.Collections.Generic;
 using System.Threading;
 
 namespace MulticanalServer
@@ -20,6 +22,8 @@ namespace MulticanalServer
                 return 2;
             }
             Serveur serveur = new Serveur();
+            if (args.Length > 1)
+                serveur.Branches = new HashSet<ushort>(Array.ConvertAll(args[1].Split(','), ushort.Parse));
             Applis.Registre.Remplit(serveur);
             serveur.Demarre(port);
             Console.WriteLine("Serveur multicanal (remplaçant) à l'écoute sur 127.0.0.1:" + port);

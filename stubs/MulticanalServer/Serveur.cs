@@ -16,6 +16,8 @@ namespace MulticanalServer
         internal const ushort VENDOR_ID = 9441;
 
         private readonly List<Appareil> _appareils = new List<Appareil>();
+        // Product ids branchés (listés) ; null : tous les produits déclarés.
+        internal HashSet<ushort> Branches;
         private TcpListener _listener;
         private Timer _tick;
 
@@ -71,7 +73,8 @@ namespace MulticanalServer
         {
             StringBuilder sb = new StringBuilder();
             foreach (Appareil a in _appareils)
-                sb.Append(a.Serie + "\n" + a.Fabricant + "\n" + a.NomUsb + "\n" + VENDOR_ID + "\n" + a.ProductId + "\n");
+                if (Branches == null || Branches.Contains(a.ProductId))
+                    sb.Append(a.Serie + "\n" + a.Fabricant + "\n" + a.NomUsb + "\n" + VENDOR_ID + "\n" + a.ProductId + "\n");
             return Encoding.UTF8.GetBytes(sb.ToString());
         }
 
