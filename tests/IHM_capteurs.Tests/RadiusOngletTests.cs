@@ -36,6 +36,7 @@ namespace IHM_capteurs.Tests
         // Valeurs que les dialogues de saisie reçoivent.
         private DateTime _heureSaisie = new DateTime(2026, 12, 24, 18, 30, 0);
         private string _fichierCSV;
+        private string _fichierDialogue;
 
         public RadiusOngletTests()
         {
@@ -162,6 +163,13 @@ namespace IHM_capteurs.Tests
                                 _dialogues.Add(f.GetType().Name);
                             f.BeginInvoke(new Action(() => f.Close()));
                         }
+                        else if (f.GetType().FullName == "System.Windows.Forms.CommonDialog+DialogForm" && _fichierDialogue != null)
+                        {
+                            vus.Add(f);
+                            lock (_dialogues)
+                                _dialogues.Add("FileDialog");
+                            f.BeginInvoke(new Action(() => ChoisitFichier(f)));
+                        }
                         else if (f is FormSaisieEcho || f is FormSaisieHeure || f is FormSaisieVal || f is FormCSVImport)
                         {
                             vus.Add(f);
@@ -176,6 +184,23 @@ namespace IHM_capteurs.Tests
                     // liste des fenêtres changée pendant la lecture : relue au tour suivant
                 }
             }
+        }
+
+        private static IEnumerable<Control> Tous(Control c)
+        {
+            foreach (Control e in c.Controls)
+            {
+                yield return e;
+                foreach (Control ee in Tous(e))
+                    yield return ee;
+            }
+        }
+
+        // Dialogue d'ouverture ou d'enregistrement de Mono : nom du fichier tapé, puis Ouvrir/Enregistrer.
+        private void ChoisitFichier(Form f)
+        {
+            Tous(f).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = _fichierDialogue;
+            Tous(f).OfType<Button>().First(b => b.Text.Replace("&", "") == "Save" || b.Text.Replace("&", "") == "Open").PerformClick();
         }
 
         private void Remplit(Form f)
@@ -378,6 +403,53 @@ namespace IHM_capteurs.Tests
             Clic("btnEffaceHisto");
             Clic("btnLecture");
             Assert.True(Attend(() => histo.Rows.Count < 5, 20000));
+        }
+
+        [Fact]
+        public void USB_exports_CSV_puis_historique_sauvegarde_ouvert_deconnecte()
+        {
+            Connecte("USB");
+            string dossier = Path.Combine(Path.GetTempPath(), "radius_csv_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dossier);
+            try
+            {
+                // Mesures : en-tête puis une ligne par mesure, du plus ancien au plus récent.
+                _fichierDialogue = Path.Combine(dossier, "mesures.csv");
+                Clic("btnParcourir");
+                Assert.True(Attend(() => Champ<System.ComponentModel.BackgroundWorker>("ReadFileCsvWorker").IsBusy == false && File.Exists(_fichierDialogue), 20000));
+                string[] lignes = File.ReadAllLines(_fichierDialogue, Encoding.Unicode);
+                Assert.StartsWith("Date et Heure\tTempérature(°C)\tTirant d'air(m)\tNiveau(m)\tDébit", lignes[0]);
+                Assert.True(lignes.Length > 100);
+                Assert.True(DateTime.Parse(lignes[1].Split('\t')[0]) < DateTime.Parse(lignes[lignes.Length - 1].Split('\t')[0]));
+                // Ajout au même fichier (confirmé) : seulement les mesures plus récentes.
+                Clic("btnForceMesure");
+                Clic("btnParcourir");
+                Pompe(500);
+                Assert.InRange(File.ReadAllLines(_fichierDialogue, Encoding.Unicode).Length, lignes.Length + 1, lignes.Length + 3);
+
+                _fichierDialogue = Path.Combine(dossier, "surverses.csv");
+                Clic("btnCSVsurverses");
+                Assert.True(Attend(() => File.Exists(_fichierDialogue), 20000));
+                Pompe(500);
+                Assert.Equal("Début\tDurée (s)\tVolume", File.ReadAllLines(_fichierDialogue, Encoding.Unicode)[0]);
+
+                // Historique lu (et gardé en XML), puis rouvert par "Accès sauvegarde" une fois déconnecté.
+                DataGridView histo = Champ<DataGridView>("dataGridViewHisto");
+                Clic("btnLecture");
+                Assert.True(histo.Rows.Count > 0);
+                int nbLignes = histo.Rows.Count;
+                _fichierDialogue = Path.GetFullPath(Champ<string>("_fileEnregMesXML"));
+                ChampForm<Button>("btnConnexion").PerformClick();
+                Assert.True(Attend(() => !_form.IsConnect, 5000));
+                Clic("btnLecture");
+                Assert.True(Attend(() => histo.Rows.Count >= nbLignes, 10000));
+                Assert.Equal(_fichierDialogue, Champ<TextBox>("txtBoxNomFicHisto").Text);
+            }
+            finally
+            {
+                _fichierDialogue = null;
+                Directory.Delete(dossier, true);
+            }
         }
 
         [Fact]
