@@ -28,7 +28,7 @@ namespace IHM_capteurs
                 BeginInvoke(f, new object[] { lstPts });
                 return;
             }
-            Util_forms.RazChart(this.chartEchos);
+            Util_forms.RazChart(this.chartEchos, false);
             foreach (double[] pt in lstPts)
 			{
                 this.chartEchos.Series[0].Points.AddXY(pt[0], pt[1]);
@@ -382,7 +382,10 @@ namespace IHM_capteurs
 				case 198:	// comme NRV => fall-through
 				case CProductId.CAPTEUR_NRV420:
                     // ici il faut 2 trackbar : un dédié au NRV 485 et un au NRV 420mA
-                    trackBar_sensibilite_maximum_NRV_420.Value = Math.Min(iLevel, this.trackBarNRV420_Sensibility.Maximum);
+                    if (m_iProductId == (int)EID_de_RADAR_V2.RADAR_CR420_ID)
+                        trackBarNRV420_Sensibility.Value = Math.Min(iLevel, this.trackBarNRV420_Sensibility.Maximum);
+                    else
+                        trackBar_sensibilite_maximum_NRV_420.Value = Math.Min(iLevel, this.trackBar_sensibilite_maximum_NRV_420.Maximum);
                     break;
 
 				case 199:
@@ -624,8 +627,8 @@ namespace IHM_capteurs
 				Util_log.LogDebugMessage("ERREUR relecture gain max, errJBUS=" + esRepJbus, ELog_Level.Log_Error);
 				return false;
 			}
-			// Any nonzero bit in register 31 counts as gain max on, not just b13.
-			bGainMaxOn = (iRegiCmdPush != 0);
+			// b13 : GAIN_MAXI
+			bGainMaxOn = (iRegiCmdPush & (1 << 13)) != 0;
 			return true;
 		}
 		#region IFormLocalizable

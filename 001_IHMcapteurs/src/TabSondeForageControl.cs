@@ -9,14 +9,7 @@ using IHM_capteurs.DataLogger.Bean;
 using IHM_capteurs.DataLogger.Command;
 using IHM_capteurs.DataLogger.Bean.Parameters;
 using IHM_capteurs.DataLogger.Bean.Measures;
-using IHM_capteurs.Document.JSon_Doc;
-using IHM_capteurs.Document.JSon_Doc.Ranch.Bean;
-using IHM_capteurs.Document.XML_Doc;
-using IHM_capteurs.Document.XML_Doc.WE614;
-using IHM_capteurs.Document.Txt;
-using IHM_capteurs.Document.Csv;
 using IHM_capteurs.Appli;
-using IHM_capteurs.Utils.Interface;
 using static IHM_capteurs.DataLogger.Util_LH;
 using System.Timers;
 
@@ -109,7 +102,7 @@ namespace IHM_capteurs
         {
             Command_Parameter_Read parameter_Read = new Command_Parameter_Read(this, m_appliMultiCanal);
             // On failure the previous m_dataLoggerParameterBean is kept and null is returned.
-            if (parameter_Read.ProcessCommand() != CommandDataLogger.ECommandError.Cmd_Ok)
+            if (parameter_Read.ProcessCommand(false) != CommandDataLogger.ECommandError.Cmd_Ok)
                 return null;
 
             m_dataLoggerParameterBean = parameter_Read.GetDataLoggerBean();
@@ -120,7 +113,7 @@ namespace IHM_capteurs
         private CDataLoggerMeasuresBean _currentMesure_Read()
         {
             Command_Measure_Current_Read currentMeasureCmd = new Command_Measure_Current_Read(this, m_appliMultiCanal);
-            if (currentMeasureCmd.ProcessCommand() != CommandDataLogger.ECommandError.Cmd_Ok)
+            if (currentMeasureCmd.ProcessCommand(false) != CommandDataLogger.ECommandError.Cmd_Ok)
                 return null;
 
             Util_log.LogDebugMessage("GetDataLogger _currentMesureRead ", ELog_Level.Log_Debug);
@@ -135,7 +128,7 @@ namespace IHM_capteurs
         private String _getDateHeureEnregistreur()
         {
             Command_Date_Read readDate = new Command_Date_Read(this, m_appliMultiCanal);
-            if (readDate.ProcessCommand() != CommandDataLogger.ECommandError.Cmd_Ok)
+            if (readDate.ProcessCommand(false) != CommandDataLogger.ECommandError.Cmd_Ok)
                 return null;
 
             // The time is shown in the logger's local time, using the short formats of the current
@@ -355,8 +348,8 @@ namespace IHM_capteurs
                 return false;
             }
 
-            int iVerticalDistanceCable;
-            if (!Util_forms._read_IntValue_In_GUI(textBoxLongueurCable, L._T_("Longueur de cable"), true, true, 0, 500, 0, out iVerticalDistanceCable))
+            double dVerticalDistanceCable;
+            if (!Util_forms._read_DoubleValue_In_GUI(textBoxLongueurCable, L._T_("Longueur de cable"), true, true, 0, 500, 0, out dVerticalDistanceCable))
                 return false;
 
             // The new bean starts from the version read from the logger. This needs a prior
@@ -385,7 +378,7 @@ namespace IHM_capteurs
             dataLoggerParametersBean.measure.IWater_Density = iMasseVolumique;
             // The cable length is entered in metres (0..500) and stored multiplied by 1000; for
             // example, 12 m is stored as 12000.
-            dataLoggerParametersBean.measure.IVertical_Distance = iVerticalDistanceCable * 1000;
+            dataLoggerParametersBean.measure.IVertical_Distance = (int)Math.Round(dVerticalDistanceCable * 1000);
             dataLoggerParametersBean.measure.IMeasure_Type = (int)eMeasure_Type;
 
             return true;
@@ -456,8 +449,8 @@ namespace IHM_capteurs
             Util_log.LogDebugMessage("Change tirant_air ancien=" + dMeasure_CourantActuel + " a " + newValue_mm + " mm, diff=" + (newValue_mm - dMeasure_CourantActuel), ELog_Level.Log_Info);
             Util_log.LogDebugMessage("Change offset ancien=" + dOffsetCurrent + " a " + dOffsetNew + " mm, diff=" + (dOffsetNew - dOffsetCurrent), ELog_Level.Log_Info);
 
-            Command_Parameter_Write_Single parameter_Write_Single = new Command_Parameter_Write_Single(parentControl, m_appliMultiCanal, Command_Parameter_Write_Single.EWriteCommand.offset, dOffsetNew.ToString());
-            if (parameter_Write_Single.ProcessCommand() != CommandDataLogger.ECommandError.Cmd_Ok)
+            Command_Parameter_Write_Single parameter_Write_Single = new Command_Parameter_Write_Single(parentControl, m_appliMultiCanal, Command_Parameter_Write_Single.EWriteCommand.offset, Math.Round(dOffsetNew).ToString(System.Globalization.CultureInfo.InvariantCulture));
+            if (parameter_Write_Single.ProcessCommand(false) != CommandDataLogger.ECommandError.Cmd_Ok)
                 return false;
 
             // Re-Lecture des parametres, car l'offset a été modifiée
@@ -529,7 +522,7 @@ namespace IHM_capteurs
 
         private void _setDistanceType()
         {
-            _setDistanceType(rbDistanceCable.Checked ? EDistanceType.LongueurCable : EDistanceType.TirantAir, false);
+            _setDistanceType(rbDistanceCable.Checked ? EDistanceType.LongueurCable : EDistanceType.TiranAir, false);
         }
         /// <summary>
         /// Only the active mode's input is enabled: the air-gap button for TirantAir, the cable
