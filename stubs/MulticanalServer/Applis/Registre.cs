@@ -36,6 +36,7 @@ namespace MulticanalServer.Applis
             Usn usn = new Usn();
             serveur.Appli(12293, usn);
             serveur.Appli(12293, usn.Ffs);
+            serveur.Appli(12293, new Update());
 
             // Collecteur radio / Valrifen (texte et binaire sur 7 ; trames radio poussées sur 8).
             Collecteur collecteur = new Collecteur();
