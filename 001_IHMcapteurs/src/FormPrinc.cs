@@ -773,7 +773,25 @@ namespace IHM_capteurs
             if (IsConnect)
                 Disconnect();
             else
+            {
                 Connect(true);
+                // L'enregistreur trouvé est de l'autre version : l'onglet LH de cette version prend la connexion
+                if (m_Connect_To_LhV1_From_LhV2 || m_Connect_To_LhV2_From_LhV1)
+                    _connectAutreVersionLH(m_Connect_To_LhV1_From_LhV2 ? "lh(c)" : "lh(c) v2");
+            }
+        }
+
+        private void _connectAutreVersionLH(string sNomProduit)
+        {
+            foreach (object produit in cbProduit.Items)
+            {
+                if (produit.ToString().ToLower() == sNomProduit)
+                {
+                    cbProduit.SelectedItem = produit;
+                    Connect(true);
+                    return;
+                }
+            }
         }
 
         /// <summary>

@@ -183,6 +183,19 @@ namespace IHM_capteurs.Tests
         }
 
         [Fact]
+        public void Connexion_par_l_onglet_V2_a_un_enregistreur_V1_passe_a_l_onglet_LH_C()
+        {
+            Button btnConnexion = Champ<Button>(_form, "btnConnexion");
+            btnConnexion.PerformClick();
+            Assert.True(Attend(() => !_form.IsConnect, 5000));
+            Champ<ComboBox>(_form, "cbProduit").SelectedItem = "LH(C) V2";
+            btnConnexion.PerformClick();
+            Assert.True(_form.IsConnect, string.Join("\n", _messages));
+            Assert.Equal("LH(C)", Champ<ComboBox>(_form, "cbProduit").SelectedItem);
+            Assert.IsType<TabSondeForageControl>(Champ<TabControlPere>(_form, "_tabAffiche"));
+        }
+
+        [Fact]
         public void Parametres_ecrits_puis_relus()
         {
             Onglet<TextBox>("txtBoxPeriodeAcquisition").Text = "30";
