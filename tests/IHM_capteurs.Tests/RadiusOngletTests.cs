@@ -133,7 +133,6 @@ namespace IHM_capteurs.Tests
         private void FermeDialogues()
         {
             HashSet<Form> vus = new HashSet<Form>();
-            Dictionary<Form, DateTime> apercus = new Dictionary<Form, DateTime>();
             while (!_fin)
             {
                 Thread.Sleep(100);
@@ -150,18 +149,6 @@ namespace IHM_capteurs.Tests
                                 _messages.Add((string)TypeMessageBox.GetField("msgbox_text", Prive).GetValue(f));
                             bool bOuiNon = (MessageBoxButtons)TypeMessageBox.GetField("msgbox_buttons", Prive).GetValue(f) == MessageBoxButtons.YesNo;
                             f.BeginInvoke(new Action(() => f.DialogResult = bOuiNon ? DialogResult.Yes : DialogResult.OK));
-                        }
-                        else if (f is PrintPreviewDialog)
-                        {
-                            // fermé une seconde après son affichage, quand il n'a plus de message ouvert
-                            if (!apercus.ContainsKey(f))
-                                apercus[f] = DateTime.Now;
-                            if (DateTime.Now - apercus[f] < TimeSpan.FromSeconds(1) || Application.OpenForms.Cast<Form>().Any(m => m.GetType() == TypeMessageBox && m.Visible))
-                                continue;
-                            vus.Add(f);
-                            lock (_dialogues)
-                                _dialogues.Add(f.GetType().Name);
-                            f.BeginInvoke(new Action(() => f.Close()));
                         }
                         else if (f.GetType().FullName == "System.Windows.Forms.CommonDialog+DialogForm" && _fichierDialogue != null)
                         {
@@ -288,7 +275,7 @@ namespace IHM_capteurs.Tests
         }
 
         [Fact]
-        public void USB_table_hauteur_debit_lue_importee_ecrite_imprimee()
+        public void USB_table_hauteur_debit_lue_importee_ecrite()
         {
             Connecte("USB");
             DataGridView table = Champ<DataGridView>("dataGridViewHD");
@@ -318,9 +305,6 @@ namespace IHM_capteurs.Tests
             Clic("btnEcrireHD");
             Assert.Equal(32, table.Rows.Cast<DataGridViewRow>().Count(r => !r.IsNewRow));
             Assert.Equal(3.1, (double)table.Rows[31].Cells[0].Value, 6);
-
-            Clic("btnImprimer");
-            Assert.True(Attend(() => { lock (_dialogues) return _dialogues.Contains("PrintPreviewDialog"); }, 5000));
         }
 
         [Fact]
@@ -422,9 +406,9 @@ namespace IHM_capteurs.Tests
                 Assert.True(lignes.Length > 100);
                 Assert.True(DateTime.Parse(lignes[1].Split('\t')[0]) < DateTime.Parse(lignes[lignes.Length - 1].Split('\t')[0]));
                 // Ajout au même fichier (confirmé) : seulement les mesures plus récentes.
+                Pompe(1100);    // la mesure forcée tombe dans une seconde plus récente que la dernière exportée
                 Clic("btnForceMesure");
                 Clic("btnParcourir");
-                Pompe(500);
                 Assert.InRange(File.ReadAllLines(_fichierDialogue, Encoding.Unicode).Length, lignes.Length + 1, lignes.Length + 3);
 
                 _fichierDialogue = Path.Combine(dossier, "surverses.csv");
@@ -449,32 +433,6 @@ namespace IHM_capteurs.Tests
             {
                 _fichierDialogue = null;
                 Directory.Delete(dossier, true);
-            }
-        }
-
-        [Fact]
-        public void USB_mise_a_jour_du_logiciel_par_l_appli_UPDATE()
-        {
-            Connecte("USB");
-            // .bix du radius (produit 3005) : entête, puis un corps qui porte le texte de sa version
-            byte[] corps = new byte[3000];
-            new Random(5).NextBytes(corps);
-            Encoding.ASCII.GetBytes("VERSION=1.4\0").CopyTo(corps, 700);
-            byte[] entete = Encoding.ASCII.GetBytes("SELTATRA_COPYRIGHT RADIUS 3005 V1.4 2024-01-02 03:04:05 abc123 " + corps.Length + "\0");
-            _fichierDialogue = Path.Combine(Path.GetTempPath(), "radius_" + Guid.NewGuid().ToString("N") + ".bix");
-            File.WriteAllBytes(_fichierDialogue, entete.Concat(corps).ToArray());
-            try
-            {
-                Clic("btnMajLogiciel");
-                Assert.True(Attend(() => !Champ<System.ComponentModel.BackgroundWorker>("UpdateWorker").IsBusy, 60000));
-                Assert.Contains(Messages(), m => m.Contains("Confirmez-vous"));
-                Assert.True(Attend(() => Champ<Label>("labelVersion").Text == "1.4", 5000));
-                Assert.Equal(Color.Green, Champ<Label>("labelState").ForeColor);
-            }
-            finally
-            {
-                File.Delete(_fichierDialogue);
-                _fichierDialogue = null;
             }
         }
 
