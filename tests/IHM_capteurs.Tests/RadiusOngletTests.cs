@@ -553,5 +553,31 @@ namespace IHM_capteurs.Tests
         {
             return string.Concat(octets.Select(b => b.ToString("X2")));
         }
+
+        [Fact]
+        public void USB_mise_a_jour_du_logiciel_par_l_appli_UPDATE()
+        {
+            Connecte("USB");
+            // .bix du radius (produit 3005) : entête, puis un corps qui porte le texte de sa version
+            byte[] corps = new byte[3000];
+            new Random(5).NextBytes(corps);
+            Encoding.ASCII.GetBytes("VERSION=1.4\0").CopyTo(corps, 700);
+            byte[] entete = Encoding.ASCII.GetBytes("SELTATRA_COPYRIGHT RADIUS 3005 V1.4 2024-01-02 03:04:05 abc123 " + corps.Length + "\0");
+            _fichierDialogue = Path.Combine(Path.GetTempPath(), "radius_" + Guid.NewGuid().ToString("N") + ".bix");
+            File.WriteAllBytes(_fichierDialogue, entete.Concat(corps).ToArray());
+            try
+            {
+                Clic("btnMajLogiciel");
+                Assert.True(Attend(() => !Champ<System.ComponentModel.BackgroundWorker>("UpdateWorker").IsBusy, 60000));
+                Assert.Contains(Messages(), m => m.Contains("Confirmez-vous"));
+                Assert.True(Attend(() => Champ<Label>("labelVersion").Text == "1.4", 5000));
+                Assert.Equal(Color.Green, Champ<Label>("labelState").ForeColor);
+            }
+            finally
+            {
+                File.Delete(_fichierDialogue);
+                _fichierDialogue = null;
+            }
+        }
     }
 }
