@@ -11,10 +11,12 @@ if [ -z "${DISPLAY:-}" ]; then
 fi
 dotnet build IHM_capteurs.sln || exit 1
 # Les tests tournent avec un HOME neuf : registre émulé de Mono et mémoire des dialogues de fichiers
-# (~/.mono/mwf_config, dont l'historique de noms de fichiers bloque le dialogue) vides à chaque passage.
+# (~/.mono/mwf_config) vides à chaque passage.
 # Chaque classe de tests tourne dans son propre processus : les applis du programme sont des
 # singletons, qu'une classe laisserait liés au serveur d'une autre.
 HOME_TESTS=$(mktemp -d)
+# Le dialogue de fichiers de Mono s'ouvre sur le Bureau du HOME : il doit exister.
+mkdir -p "$HOME_TESTS/Desktop"
 export NUGET_PACKAGES="${NUGET_PACKAGES:-$HOME/.nuget/packages}"
 CLASSES=$(grep -l '\[Fact' tests/IHM_capteurs.Tests/*.cs | xargs grep -h -o 'public \(sealed \)\?class [A-Za-z0-9_]*Tests\b' | awk '{print $NF}' | sort -u)
 rc=0
