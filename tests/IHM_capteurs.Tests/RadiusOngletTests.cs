@@ -133,6 +133,7 @@ namespace IHM_capteurs.Tests
         private void FermeDialogues()
         {
             HashSet<Form> vus = new HashSet<Form>();
+            Dictionary<Form, DateTime> apercus = new Dictionary<Form, DateTime>();
             while (!_fin)
             {
                 Thread.Sleep(100);
@@ -149,6 +150,18 @@ namespace IHM_capteurs.Tests
                                 _messages.Add((string)TypeMessageBox.GetField("msgbox_text", Prive).GetValue(f));
                             bool bOuiNon = (MessageBoxButtons)TypeMessageBox.GetField("msgbox_buttons", Prive).GetValue(f) == MessageBoxButtons.YesNo;
                             f.BeginInvoke(new Action(() => f.DialogResult = bOuiNon ? DialogResult.Yes : DialogResult.OK));
+                        }
+                        else if (f is PrintPreviewDialog)
+                        {
+                            // fermé une seconde après son affichage, quand il n'a plus de message ouvert
+                            if (!apercus.ContainsKey(f))
+                                apercus[f] = DateTime.Now;
+                            if (DateTime.Now - apercus[f] < TimeSpan.FromSeconds(1) || Application.OpenForms.Cast<Form>().Any(m => m.GetType() == TypeMessageBox && m.Visible))
+                                continue;
+                            vus.Add(f);
+                            lock (_dialogues)
+                                _dialogues.Add(f.GetType().Name);
+                            f.BeginInvoke(new Action(() => f.Close()));
                         }
                         else if (f.GetType().FullName == "System.Windows.Forms.CommonDialog+DialogForm" && _fichierDialogue != null)
                         {
@@ -275,7 +288,7 @@ namespace IHM_capteurs.Tests
         }
 
         [Fact]
-        public void USB_table_hauteur_debit_lue_importee_ecrite()
+        public void USB_table_hauteur_debit_lue_importee_ecrite_imprimee()
         {
             Connecte("USB");
             DataGridView table = Champ<DataGridView>("dataGridViewHD");
@@ -305,6 +318,9 @@ namespace IHM_capteurs.Tests
             Clic("btnEcrireHD");
             Assert.Equal(32, table.Rows.Cast<DataGridViewRow>().Count(r => !r.IsNewRow));
             Assert.Equal(3.1, (double)table.Rows[31].Cells[0].Value, 6);
+
+            Clic("btnImprimer");
+            Assert.True(Attend(() => { lock (_dialogues) return _dialogues.Contains("PrintPreviewDialog"); }, 5000));
         }
 
         [Fact]
