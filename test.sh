@@ -4,11 +4,11 @@
 set -uo pipefail
 cd "$(dirname "$0")"
 
-rm -rf TestResults
-ECRAN=()
+# Sans écran, tout le script tourne sous un seul Xvfb.
 if [ -z "${DISPLAY:-}" ]; then
-    ECRAN=(xvfb-run -a)
+    exec xvfb-run -a -s "-screen 0 1280x1024x24" "$0" "$@"
 fi
+rm -rf TestResults
 dotnet build IHM_capteurs.sln || exit 1
 # Les tests tournent avec un HOME neuf : registre émulé de Mono et mémoire des dialogues de fichiers
 # (~/.mono/mwf_config) vides à chaque passage.
@@ -24,7 +24,7 @@ passed=0
 failed=0
 for classe in $CLASSES; do
     trx="resultats_$classe.trx"
-    HOME="$HOME_TESTS" timeout 1200 "${ECRAN[@]}" dotnet test tests/IHM_capteurs.Tests/IHM_capteurs.Tests.csproj --no-build \
+    HOME="$HOME_TESTS" timeout 1200 dotnet test tests/IHM_capteurs.Tests/IHM_capteurs.Tests.csproj --no-build \
         --filter "FullyQualifiedName~IHM_capteurs.Tests.$classe." --logger "trx;LogFileName=$trx" --results-directory TestResults "$@" || rc=1
     if [ -f "TestResults/$trx" ]; then
         compteurs=$(grep -o '<Counters [^>]*' "TestResults/$trx")
