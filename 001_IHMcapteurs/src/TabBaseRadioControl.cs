@@ -63,8 +63,6 @@ namespace IHM_capteurs
                 _adressesRadioConnues.Clear();
                 _adressesRadioConnues = null;
             }
-            if (_lstTypesdMesures != null)
-                _lstTypesdMesures.Clear();
             if (_timerDetectionConnexions != null)
             {
                 _timerDetectionConnexions = null;

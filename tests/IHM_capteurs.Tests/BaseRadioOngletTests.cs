@@ -98,6 +98,21 @@ namespace IHM_capteurs.Tests
         }
 
         [Fact]
+        public void Deconnexion_puis_Connexion_garde_la_mesure_des_modules()
+        {
+            Base("config_jbusM 1 21 29", "config_mesure 1 0 3", "config_420 1 500 8500");
+            Button connexion = Lit<Button>(_form, "btnConnexion");
+            connexion.PerformClick();
+            Assert.True(FenetresModales.Attend(() => !_form.IsConnect, 5000));
+            connexion.PerformClick();
+            Assert.True(_form.IsConnect);
+            Assert.Equal(new[] { "21", "2", "1", "débit", 0.5.ToString(), 8.5.ToString() }, Ligne("dataGridViewModules", 1));
+
+            Clic("btnEcrireBase");
+            Assert.Contains("module 1 :\nEsclave : 21\nSortie : 29\nCapteur : 0\nMesure : 3\n", _form.sendCommand("get_config"));
+        }
+
+        [Fact]
         public void Lecture_de_la_configuration_connexions_et_modules()
         {
             // emplacement 1 libre entre deux capteurs ; module en sortie 2 sur la température du capteur 3
