@@ -32,6 +32,7 @@ namespace IHM_capteurs.Tests
         private readonly Thread _fermeFenetres;
         private volatile bool _fin;
         private volatile string _fichierAOuvrir;
+        private volatile string[] _textesGraphique;
 
         public RadarOngletTests()
         {
@@ -80,7 +81,12 @@ namespace IHM_capteurs.Tests
                         else if (f is FormDisplayVal)
                             f.BeginInvoke(new Action(() => f.DialogResult = DialogResult.OK));
                         else if (f is FormRadarsGraphic)
-                            f.BeginInvoke(new Action(() => f.Close()));
+                            f.BeginInvoke(new Action(() =>
+                            {   // textes du dessin, fait au premier affichage
+                                f.Refresh();
+                                _textesGraphique = Champ<System.Collections.IList>(f, "m_lstObject").Cast<object>().Where(o => o.GetType().Name == "PGText").Select(o => Champ<string>(o, "m_sText")).ToArray();
+                                f.Close();
+                            }));
                         else if (f.GetType() == TypeDialogueFichier && _fichierAOuvrir != null)
                         {   // Ouvrir : le fichier préparé par le test
                             FileDialog dialogue = (FileDialog)TypeDialogueFichier.GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f);
@@ -271,6 +277,18 @@ namespace IHM_capteurs.Tests
             Clic(tab, "ButtonGraphique_Cruzoe_Click");
             Assert.False(Champ<bool>(tab, "m_bGraphicDisplayed"));
             Assert.Empty(Messages());
+        }
+
+        [Fact]
+        public void Cruzoe_representation_graphique_axe_des_niveaux_selon_la_plage()
+        {
+            TabControlRadar tab = Connecte("Cruzoe");
+            Saisit(tab, "textBox_PlageValMin_Cruzoe", "500");
+            Saisit(tab, "textBox_PlageValMax_Cruzoe", "25000");
+            Clic(tab, "ButtonGraphique_Cruzoe_Click");
+            // axe "Niveau" : la plage en haut, sa moitié au milieu
+            Assert.Contains("- 24500 mm", _textesGraphique);
+            Assert.Contains("- 12250 mm", _textesGraphique);
         }
 
         [Fact]
