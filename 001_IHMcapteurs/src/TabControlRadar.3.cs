@@ -220,6 +220,8 @@ namespace IHM_capteurs
                 m_uPleineEchelleMax = uPleineEchelle;
                 m_iPleineEchelle_NRV420 = uPleineEchelle;
             }
+            // Radar qui répond (aussi après une mise à jour depuis son bootloader) : mesures possibles
+            m_bRadarActivated = true;
             return true;
         }
 

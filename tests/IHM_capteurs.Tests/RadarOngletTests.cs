@@ -384,6 +384,9 @@ namespace IHM_capteurs.Tests
             MetAJour(tab, "2.7");
             Assert.False(tab.m_bBootloader_AtInit);
             Assert.True(Champ<TabPage>(tab, "tabMesures").Enabled);
+            // mesures lues dès l'affichage de leur page, sans relire les paramètres
+            Champ<TabControl>(tab, "tabsControlRadar").SelectedTab = Champ<TabPage>(tab, "tabMesures");
+            Assert.True(Attend(() => Champ<DataGridView>(tab, "dataGridViewMesures").Rows.Cast<DataGridViewRow>().Count(r => !r.IsNewRow) >= 2, 5000));
         }
 
         // Bouton de mise à jour, .bix du Cruzoe (produit 00C0) dont le corps Intel HEX porte la version sVersion
