@@ -1181,7 +1181,7 @@ namespace IHM_capteurs
                                          0, m_uPleineEchelleMax,
                                          m_uPleineEchelleMax,
                                          iTirantAir,
-                                         m_is420mA ? iTA4mA : iPlageMin, m_is420mA ? iTA20mA : iPlageMax,
+                                         m_is420mA ? iTA4mA : 0, m_is420mA ? iTA20mA : m_uPleineEchelleMax,
                                          m_is420mA ? iTirantAir : _getMeasure_Cruzoe(),
                                          iPlageMin, iPlageMax);
             m_bGraphicDisplayed = true;

@@ -280,15 +280,19 @@ namespace IHM_capteurs.Tests
         }
 
         [Fact]
-        public void Cruzoe_representation_graphique_axe_des_niveaux_selon_la_plage()
+        public void Cruzoe_representation_graphique_axe_des_niveaux()
         {
             TabControlRadar tab = Connecte("Cruzoe");
             Saisit(tab, "textBox_PlageValMin_Cruzoe", "500");
             Saisit(tab, "textBox_PlageValMax_Cruzoe", "25000");
             Clic(tab, "ButtonGraphique_Cruzoe_Click");
-            // axe "Niveau" : la plage en haut, sa moitié au milieu
-            Assert.Contains("- 24500 mm", _textesGraphique);
-            Assert.Contains("- 12250 mm", _textesGraphique);
+            // axe "Niveau" : de 0 à la pleine échelle du radar, sa moitié au milieu (plage tracée à part)
+            int pleineEchelle = Champ<int>(tab, "m_uPleineEchelleMax");
+            Assert.True(pleineEchelle > 0);
+            Assert.Contains(string.Format("- {0} mm", pleineEchelle), _textesGraphique);
+            Assert.Contains(string.Format("- {0} mm", pleineEchelle / 2), _textesGraphique);
+            Assert.Contains("500 mm -", _textesGraphique);
+            Assert.Contains("25000 mm -", _textesGraphique);
         }
 
         [Fact]
