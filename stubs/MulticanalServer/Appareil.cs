@@ -171,16 +171,19 @@ namespace MulticanalServer
                     Repond(LigneAppli(appli));
                     break;
                 case "reboot":
-                    Repond("reboot");
+                    // Le boitier redémarre avec sa propre appli (la première déclarée) seule lancée,
+                    // dit au client l'état de chaque appli, puis répond.
                     foreach (AppliDeclaree a in _applis)
                     {
-                        a.EnCours = false;
+                        a.EnCours = a == _applis[0];
                         // une appli qui a installé un logiciel (UPDATE) donne la version qui redémarre
                         Applis.IRedemarrage redemarrage = a.StandIn as Applis.IRedemarrage;
                         string version = redemarrage != null ? redemarrage.Redemarre() : null;
                         if (version != null)
                             Version = version;
+                        Repond(LigneAppli(a));
                     }
+                    Repond("reboot");
                     break;
                 default:
                     Repond(ligne + " erreur commande_inconnue");

@@ -283,8 +283,6 @@ namespace IHM_capteurs.Tests
             finally
             {
                 File.Delete(bix);
-                // le redémarrage a arrêté COLLECTEUR, que le client croit encore lancé : relancé pour la suite
-                Assert.True(Appli.CAppliBaseRadio.Instance.Run(1000));
             }
         }
 

@@ -54,9 +54,6 @@ namespace IHM_capteurs.Tests
                 ChampForm<Button>("btnConnexion").PerformClick();
             _form.Close();
             _form.Dispose();
-            // Les applis sont des singletons : les autres tests, sur un autre serveur, les relancent.
-            foreach (MulticanalClient.CAppli appli in new MulticanalClient.CAppli[] { Appli.CAppliRadius.Instance, Appli.CAppliBaseRadio.Instance, Appli.CAppliFFS.Instance })
-                typeof(MulticanalClient.CAppli).GetField("m_isRunning", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(appli, false);
             _fin = true;
             _fermeDialogues.Join(1000);
         }
@@ -588,6 +585,12 @@ namespace IHM_capteurs.Tests
                 Assert.Contains(Messages(), m => m.Contains("Confirmez-vous"));
                 Assert.True(Attend(() => Champ<Label>("labelVersion").Text == "1.4", 5000));
                 Assert.Equal(Color.Green, Champ<Label>("labelState").ForeColor);
+                // le radius redémarré répond aussitôt : ses paramètres relus
+                Champ<TextBox>("txtBoxLimite_normal").Text = "";
+                Messages();
+                Clic("btnChargePrm");
+                Assert.NotEqual("", Champ<TextBox>("txtBoxLimite_normal").Text);
+                Assert.Empty(Messages());
             }
             finally
             {

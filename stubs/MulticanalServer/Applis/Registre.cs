@@ -12,6 +12,7 @@
  * Une appli sans remplaçant se lance et s'arrête ("run"/"stop" et "appli NOM ..."), ses paquets
  * sont ignorés. Un nom ne figure qu'une fois par produit : MOD420 sur 12289 sert aux sondes (SNXN,
  * texte) comme aux cr420 / nrv-4/20 (JBUS, binaire), un seul remplaçant les sert tous.
+ * La première appli déclarée d'un produit est la sienne : après un "reboot", elle seule tourne.
  */
 namespace MulticanalServer.Applis
 {
