@@ -35,6 +35,10 @@ namespace MulticanalClient
             get { return m_multicanalClient; }
             set
             {
+                // Un autre client (une nouvelle connexion) ne sait pas encore si l'appli tourne :
+                // elle ne tourne pas tant que le serveur ne le dit pas ("appli NOM n1 ...").
+                if (value != m_multicanalClient)
+                    m_isRunning = false;
                 m_multicanalClient = value;
                 // Les canaux sont créés avant que le client soit connu : ils le reçoivent ici.
                 foreach (CChannel ch in m_listChannel)

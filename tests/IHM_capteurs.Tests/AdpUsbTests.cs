@@ -78,6 +78,33 @@ namespace IHM_capteurs.Tests
             File.Delete(sBix);
         }
 
+        [Fact]
+        public void Sondes_lues_a_la_connexion_apres_la_mise_a_jour_du_boitier()
+        {
+            byte[] corps = new byte[5000];
+            new Random(7).NextBytes(corps);
+            Encoding.ASCII.GetBytes("VERSION=2.8\0").CopyTo(corps, 1234);
+            string sBix = Programme.Bix("ADP_USB", "3001", "2.8", corps);
+
+            using (Programme p = new Programme("Sondes"))
+            {
+                Action<string> connecte = sProduit =>
+                {
+                    Assert.True(p.Form.Disconnect());
+                    Programme.Lit<ComboBox>(p.Form, "cbProduit").SelectedItem = sProduit;
+                    Programme.Lit<Button>(p.Form, "btnConnexion").PerformClick();
+                    Assert.True(p.Form.IsConnect);
+                };
+                connecte("ADP-USB");
+                MiseAJour(p.Onglet<TabControlADPUSB>(), p.Fenetres, sBix);
+                Assert.Equal("2.8", Programme.Texte(p.Onglet<TabControlADPUSB>(), "labelVersion"));
+                // le redémarrage du boitier a arrêté l'appli MOD420 des sondes : relancée à la connexion
+                connecte("Sondes");
+                Assert.Equal("SNXN-420", Programme.Texte(p.Onglet<TabSondeSNXNControl>(), "txtModele"));
+            }
+            File.Delete(sBix);
+        }
+
         private static int Color(System.Drawing.Color c)
         {
             return c.ToArgb();

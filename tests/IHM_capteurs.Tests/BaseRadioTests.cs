@@ -34,8 +34,6 @@ namespace IHM_capteurs.Tests
 
         public void Dispose()
         {
-            // arrêtée pour la connexion suivante (FormPrinc ne relance pas une appli qu'il croit lancée)
-            _base.Stop(1000);
             _client.CloseMulticanal();
             _client.DisconnectFromServer();
         }

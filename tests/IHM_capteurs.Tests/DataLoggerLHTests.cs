@@ -39,7 +39,7 @@ namespace IHM_capteurs.Tests
             Assert.True(_client.ConnectToServer("/inexistant/MulticanalServerSysTray.exe", IPAddress.Loopback, serveur.Port));
             UsbLink lien = _client.GetListUsbLink().Find(u => u.VendorId == 9441 && u.ProductId == 12320);
             Assert.True(_client.OpenMulticanal(lien));
-            // lancée sur ce serveur (IsRunning peut venir d'un autre serveur, celui de FormPrinc)
+            // lancée sur ce serveur
             Assert.True(_lh.Run(1000));
         }
 
