@@ -309,14 +309,44 @@ namespace IHM_capteurs.Tests
                 Assert.Contains("hostname;", _fenetres[1]);
         }
 
+        // Secondes depuis 1970 UTC de la date (locale) d'une ligne de tableau.
+        private static double Secondes(DataGridViewRow ligne)
+        {
+            return (((DateTime)ligne.Cells[0].Value).ToUniversalTime() - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalSeconds;
+        }
+
         [Fact]
         public void Historique_tableau_exports_et_graphe()
         {
-            Onglet<NumericUpDown>("numUpDownMesuresHistoriques_Profondeur").Value = 1;
+            // au moins deux mesures (le fichier a pu être effacé par un autre test)
+            Clique("btnDernieresMesures_ForceAcquisition");
+            Clique("btnDernieresMesures_ForceAcquisition");
+            // profondeur 0 : tout le fichier, avec les valeurs que le remplaçant a enregistrées à
+            // chaque date (EtatLH.Grandeurs : 1/10 °C, 1/100 mbar, 3,6 V)
             Onglet<ComboBox>("cbBoxMesuresHistoriques_ProfondeurUnite").SelectedIndex = 1;
+            Onglet<NumericUpDown>("numUpDownMesuresHistoriques_Profondeur").Value = 0;
             Clique("buttonMesuresHistoriques_ActualiserTableau");
-            int nbLignes = Onglet<DataGridView>("dataGridViewMesuresHistoriques_Tableau").Rows.Count;
-            Assert.InRange(nbLignes, 1, 24 * 4 + 2);
+            DataGridView grille = Onglet<DataGridView>("dataGridViewMesuresHistoriques_Tableau");
+            List<DataGridViewRow> toutes = grille.Rows.Cast<DataGridViewRow>().ToList();
+            Assert.True(toutes.Count >= 2);
+            foreach (DataGridViewRow ligne in toutes)
+            {
+                double s = Secondes(ligne);
+                Assert.Equal(Math.Round((11.5 + 0.3 * Math.Sin(2 * Math.PI * s / 86400.0)) * 10) / 10, (double)ligne.Cells[2].Value);
+                Assert.Equal(Math.Round((15.0 + 5.0 * Math.Sin(2 * Math.PI * (s - 21600) / 86400.0)) * 10) / 10, (double)ligne.Cells[3].Value);
+                Assert.Equal(Math.Round((1013.25 + 3.0 * Math.Sin(2 * Math.PI * s / 86400.0)) * 100) / 100, (double)ligne.Cells[4].Value);
+                Assert.Equal(3.6, (double)ligne.Cells[6].Value);
+            }
+
+            // profondeur 1 jour : les mesures de ce jour
+            DateTime dtJour = DateTime.Now.AddDays(-1);
+            Onglet<NumericUpDown>("numUpDownMesuresHistoriques_Profondeur").Value = 1;
+            Clique("buttonMesuresHistoriques_ActualiserTableau");
+            List<DateTime> jour = grille.Rows.Cast<DataGridViewRow>().Select(r => (DateTime)r.Cells[0].Value).OrderBy(d => d).ToList();
+            List<DateTime> lues = toutes.Select(r => (DateTime)r.Cells[0].Value).OrderBy(d => d).ToList();
+            Assert.All(jour, d => Assert.True(d >= dtJour));
+            Assert.Equal(lues.Where(d => d > dtJour.AddMinutes(1)), jour.Where(d => d > dtJour.AddMinutes(1) && d <= lues.Last()));
+            int nbLignes = jour.Count;
 
             string csv = Path.GetTempFileName();
             string xml = Path.GetTempFileName();
@@ -348,13 +378,25 @@ namespace IHM_capteurs.Tests
         [Fact]
         public void Journal_de_transmission_et_export()
         {
+            // au moins deux transmissions, à des secondes distinctes (le journal a pu être effacé par un autre test)
             ProtocoleMqttAutomatique();
             Clique("btnDernieresMesures_ForceTransmission");
-            Onglet<NumericUpDown>("numericUpDownJT_Profondeur").Value = 12;
+            Thread.Sleep(1000);
+            Clique("btnDernieresMesures_ForceTransmission");
+            Onglet<NumericUpDown>("numericUpDownJT_Profondeur").Value = 0;
             Onglet<ComboBox>("comboBoxJT_ProfondeurUnite").SelectedIndex = 1;
             Clique("buttonJT_ActualiserTableau");
-            int nbLignes = Onglet<DataGridView>("dataGridView_JournalTransmission").Rows.Count;
-            Assert.True(nbLignes >= 1);
+            // toutes les transmissions du journal, avec ce que le remplaçant a enregistré pour la n-ième
+            // du fichier (de la plus ancienne) : durée 25 + n % 7 s, RSSI 18 + n % 5, piles 3,6 V
+            List<DataGridViewRow> journal = Onglet<DataGridView>("dataGridView_JournalTransmission").Rows.Cast<DataGridViewRow>()
+                .OrderBy(r => (DateTime)r.Cells[0].Value).ToList();
+            int nbLignes = journal.Count;
+            Assert.True(nbLignes >= 2);
+            for (int n = 0; n < nbLignes; n++)
+            {
+                Assert.InRange((DateTime)journal[n].Cells[0].Value, DateTime.Now.AddDays(-10), DateTime.Now);
+                Assert.Equal(new object[] { (uint)(25 + n % 7), (byte)(18 + n % 5), 3.6m }, new[] { journal[n].Cells[1].Value, journal[n].Cells[2].Value, journal[n].Cells[4].Value });
+            }
 
             string csv = Path.GetTempFileName();
             string xml = Path.GetTempFileName();

@@ -321,7 +321,8 @@ namespace IHM_capteurs.Tests
         [Fact]
         public void Historique_journal_exports_et_graphe()
         {
-            // au moins une mesure et une transmission (les fichiers ont pu être effacés par un autre test)
+            // au moins deux mesures et une transmission (les fichiers ont pu être effacés par un autre test)
+            Clique("btnDernieresMesures_ForceAcquisition");
             Clique("btnDernieresMesures_ForceAcquisition");
             Assert.True(AttendMessage("Lancement d'une mesure réussi"));
             Onglet<ComboBox>("comboBoxProtocole").SelectedIndex = (int)Util_LH.EProtocol_Transmission.mqtt_automatique;
@@ -329,13 +330,19 @@ namespace IHM_capteurs.Tests
             Clique("btnDernieresMesures_ForceTransmission");
             Assert.True(AttendMessage("Demande de transmission des mesures réussie"));
 
-            Onglet<NumericUpDown>("numUpDownMesuresHistoriques_Profondeur").Value = 1;
+            // profondeur 0 : tout le fichier ; chaque ligne : conductivité (V2) et température de l'eau
+            // que le remplaçant a enregistrée à sa date (EtatLH.Grandeurs, 1/100 °C)
+            Onglet<NumericUpDown>("numUpDownMesuresHistoriques_Profondeur").Value = 0;
             Onglet<ComboBox>("cbBoxMesuresHistoriques_ProfondeurUnite").SelectedIndex = 1;
             Clique("buttonMesuresHistoriques_ActualiserTableau");
             DataGridView grille = Onglet<DataGridView>("dataGridViewMesuresHistoriques_Tableau");
-            Assert.InRange(grille.Rows.Count, 1, 24 * 4 + 2);
-            // colonne conductivité (V2)
-            Assert.NotNull(grille.Rows[0].Cells[2].Value);
+            Assert.True(grille.Rows.Count >= 2);
+            foreach (DataGridViewRow ligne in grille.Rows)
+            {
+                double s = (((DateTime)ligne.Cells[0].Value).ToUniversalTime() - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalSeconds;
+                Assert.NotNull(ligne.Cells[2].Value);
+                Assert.Equal(Math.Round((11.5 + 0.3 * Math.Sin(2 * Math.PI * s / 86400.0)) * 100) / 100, (double)ligne.Cells[3].Value);
+            }
 
             string csv = Path.GetTempFileName();
             string xml = Path.GetTempFileName();

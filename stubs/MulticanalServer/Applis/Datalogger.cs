@@ -15,8 +15,10 @@
  *   (une écriture, éventuellement en plusieurs paquets) met à jour les sections reçues et rend le
  *   document complet. Réponse finie par "</LH>\n".
  * Fichiers (FFS, volume 1) : "measure.bin" et "log.bin", enregistrements du plus récent au plus
- *   ancien ; chaque enregistrement : longueur (uint16 little-endian) puis octet de type (31 mesure,
- *   32 journal) et champs little-endian, date en secondes depuis 1970 UTC (uint32).
+ *   ancien ; chaque enregistrement : longueur (uint16 little-endian) puis champs little-endian, date
+ *   en secondes depuis 1970 UTC (uint32). Fichiers sous-typés (type 2 dans info_file) : le type des
+ *   enregistrements (31 mesure, 32 journal) est donné une fois, en tête du fichier, par le premier
+ *   octet du premier enregistrement.
  */
 using System;
 using System.Collections.Generic;
@@ -167,7 +169,6 @@ namespace MulticanalServer.Applis
             Grandeurs(t, out pAtm, out tAir, out tEau, out pEau, out mesure, out batterie);
             MemoryStream ms = new MemoryStream();
             BinaryWriter w = new BinaryWriter(ms);
-            w.Write(TYPE_MESURE);
             w.Write((uint)Secondes(t));
             w.Write((uint)(Mesures.Count + 1));
             w.Write((uint)Math.Round(pAtm * 100));
@@ -187,7 +188,6 @@ namespace MulticanalServer.Applis
                 return EnregistrementJournalV2(t, erreur);
             MemoryStream ms = new MemoryStream();
             BinaryWriter w = new BinaryWriter(ms);
-            w.Write(TYPE_JOURNAL);
             w.Write((uint)Secondes(t));
             w.Write((uint)((Version << 24) | (Journal.Count + 1)));
             w.Write((ushort)(25 + Journal.Count % 7));
@@ -473,9 +473,10 @@ namespace MulticanalServer.Applis
             }
         }
 
+        // Octets du fichier : les enregistrements et leur longueur, et l'octet de type en tête.
         private static int Taille(List<byte[]> enregistrements)
         {
-            return enregistrements.Sum(e => e.Length + 2);
+            return enregistrements.Sum(e => e.Length + 2) + (enregistrements.Count > 0 ? 1 : 0);
         }
 
         private void Commande(string ligne, EnvoiPaquet envoie)
@@ -512,6 +513,9 @@ namespace MulticanalServer.Applis
                             break;
                         }
                         _ouvert = Enumerable.Reverse(f).ToList();
+                        // type des enregistrements en tête du fichier (premier octet du premier enregistrement)
+                        if (_ouvert.Count > 0)
+                            _ouvert[0] = new byte[] { f == _etat.Mesures ? EtatLH.TYPE_MESURE : EtatLH.TYPE_JOURNAL }.Concat(_ouvert[0]).ToArray();
                         _position = 0;
                         Repond(envoie, ligne);
                     }

@@ -3,7 +3,7 @@
  * (LH_VERSION=2, voir Datalogger.cs). Paramètres <LH version="2"> (7 voies de 2 alarmes, modem et
  * réveil, transmission, ftp à 2 serveurs, mqtt, sms), conductivité (capteur SFP-C), enregistrements
  * de mesure et de journal au format version 2.
- *   mesure (30 octets après le type) : version, date, id, pression atmosphérique (1/100 mbar),
+ *   mesure (30 octets) : version, date, id, pression atmosphérique (1/100 mbar),
  *     températures air et eau (1/100 °C), pression de l'eau (1/100 mbar), mesure (mm), batterie
  *     (1/10 V), conductivité (1/1000 µS/cm) ;
  *   journal (32 octets) : comme la version 1, alarmes sur 16 bits (une par voie et par seuil).
@@ -93,7 +93,6 @@ namespace MulticanalServer.Applis
             Grandeurs(t, out pAtm, out tAir, out tEau, out pEau, out mesure, out batterie);
             MemoryStream ms = new MemoryStream();
             BinaryWriter w = new BinaryWriter(ms);
-            w.Write(TYPE_MESURE);
             w.Write((byte)2);
             w.Write((uint)Secondes(t));
             w.Write((uint)(Mesures.Count + 1));
@@ -111,7 +110,6 @@ namespace MulticanalServer.Applis
         {
             MemoryStream ms = new MemoryStream();
             BinaryWriter w = new BinaryWriter(ms);
-            w.Write(TYPE_JOURNAL);
             w.Write((uint)Secondes(t));
             w.Write((uint)((Version << 24) | (Journal.Count + 1)));
             w.Write((ushort)(25 + Journal.Count % 7));
