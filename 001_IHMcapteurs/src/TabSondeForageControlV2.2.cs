@@ -510,8 +510,6 @@ namespace IHM_capteurs
             if (!_read_DoubleValue_In_GUI(textBoxLongueurCable, L._T_("Longueur de cable"), true, true, 0, 500, 0, out double dLongeur_cable))
                 return false;
 
-            if (!_read_DoubleValue_In_GUI(edtOffsetTa, L._T_("Tirant d'Air"), true, true, -500, 500, 0, out double dTa))
-                return false;
             // The alarm intervals stay 0 when their "Yes" radio is not checked, and 0 is what gets
             // written.
             int iVitesseCapteur = 0;
@@ -528,8 +526,8 @@ namespace IHM_capteurs
                 identification = new CIdentification_Parametrage(),
                 measure = new CMeasure_Parameters(true)
             };
-            // The stored offset is copied first but is always overwritten with the air-gap value
-            // at the assignment below.
+            // The offset is not typed on this tab: the logger's current one (last read) is written
+            // back, as set by the scaling or the air-gap entry.
             dataLoggerParametersBean.measure.IOffset_Measure = m_dataLoggerParameterBean.measure.IOffset_Measure;
 
             dataLoggerParametersBean.identification.StrName = strNom_Enregistreur;
@@ -559,9 +557,6 @@ namespace IHM_capteurs
             // gives 12500, and any fraction of a millimetre is truncated.
             dataLoggerParametersBean.measure.IVertical_Distance = (int)(dLongeur_cable * 1000);
 
-            // The air gap is typed in metres, from -500 to 500, and sent in millimetres. For
-            // example, -3.25 gives -3250.
-            dataLoggerParametersBean.measure.IOffset_Measure = (int)Math.Round(dTa * 1000);
             dataLoggerParametersBean.measure.IMeasure_Type = (int)eMeasure_Type;
             dataLoggerParametersBean.measure.IMeasure_Log_Alarm_IntervalMeasure = iIDS;
             dataLoggerParametersBean.measure.IMeasure_Transmission_Alarm_Interval = iVitesseCapteur;

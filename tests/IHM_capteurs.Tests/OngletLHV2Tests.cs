@@ -180,7 +180,6 @@ namespace IHM_capteurs.Tests
         {
             Onglet<TextBox>("txtBoxNomEnregistreur").Text = "Puits V2";
             Onglet<NumericUpDown>("txtBoxPeriodeAcquisitionNiv").Value = 600;
-            Onglet<TextBox>("edtOffsetTa").Text = "1.25";
             Onglet<ComboBox>("comboBoxProtocole").SelectedIndex = (int)Util_LH.EProtocol_Transmission.sms;
             Onglet<TextBox>("textBoxSMS_NoTelephone").Text = "0600000000";
             Onglet<ComboBox>("comboBoxJour").SelectedIndex = 2;
@@ -197,13 +196,11 @@ namespace IHM_capteurs.Tests
             Assert.False(_tab.IsSettingsChanged);
 
             Onglet<TextBox>("txtBoxNomEnregistreur").Text = "autre";
-            Onglet<TextBox>("edtOffsetTa").Text = "0";
             seuil.Text = "0";
             _tab.SetSettingsChanged(false);
             Clique("buttonLireParam1Enregistreur");
             Assert.Equal("Puits V2", Onglet<TextBox>("txtBoxNomEnregistreur").Text);
             Assert.Equal(600m, Onglet<NumericUpDown>("txtBoxPeriodeAcquisitionNiv").Value);
-            Assert.Equal(1.25, Valeur("edtOffsetTa"));
             Assert.Equal((int)Util_LH.EProtocol_Transmission.sms, Onglet<ComboBox>("comboBoxProtocole").SelectedIndex);
             Assert.Equal("0600000000", Onglet<TextBox>("textBoxSMS_NoTelephone").Text);
             Assert.Equal(2, Onglet<ComboBox>("comboBoxJour").SelectedIndex);
@@ -284,6 +281,11 @@ namespace IHM_capteurs.Tests
             // mise à l'échelle deux fois de suite : la seconde part de l'offset écrit par la première
             Assert.True(_tab.MiseEchelle_Click(4200.0, _tab));
             Assert.True(_tab.MiseEchelle_Click(5100.0, _tab));
+            Assert.True(Attend(() => Math.Abs(Valeur("txtBoxDernieresMesures_NiveauOuRattement") - 5.1) < 0.02, 5000));
+
+            // l'écriture des paramètres de mesure garde l'offset de la mise à l'échelle
+            Clique("buttonEcrireParam1Enregistreur");
+            Assert.True((bool)Appelle("_updateMesuresInstant"));
             Assert.True(Attend(() => Math.Abs(Valeur("txtBoxDernieresMesures_NiveauOuRattement") - 5.1) < 0.02, 5000));
         }
 
