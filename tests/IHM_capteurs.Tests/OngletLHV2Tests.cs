@@ -180,7 +180,6 @@ namespace IHM_capteurs.Tests
         {
             Onglet<TextBox>("txtBoxNomEnregistreur").Text = "Puits V2";
             Onglet<NumericUpDown>("txtBoxPeriodeAcquisitionNiv").Value = 600;
-            Onglet<TextBox>("edtOffsetTa").Text = "1.25";
             Onglet<ComboBox>("comboBoxProtocole").SelectedIndex = (int)Util_LH.EProtocol_Transmission.sms;
             Onglet<TextBox>("textBoxSMS_NoTelephone").Text = "0600000000";
             Onglet<ComboBox>("comboBoxJour").SelectedIndex = 2;
@@ -197,13 +196,11 @@ namespace IHM_capteurs.Tests
             Assert.False(_tab.IsSettingsChanged);
 
             Onglet<TextBox>("txtBoxNomEnregistreur").Text = "autre";
-            Onglet<TextBox>("edtOffsetTa").Text = "0";
             seuil.Text = "0";
             _tab.SetSettingsChanged(false);
             Clique("buttonLireParam1Enregistreur");
             Assert.Equal("Puits V2", Onglet<TextBox>("txtBoxNomEnregistreur").Text);
             Assert.Equal(600m, Onglet<NumericUpDown>("txtBoxPeriodeAcquisitionNiv").Value);
-            Assert.Equal(1.25, Valeur("edtOffsetTa"));
             Assert.Equal((int)Util_LH.EProtocol_Transmission.sms, Onglet<ComboBox>("comboBoxProtocole").SelectedIndex);
             Assert.Equal("0600000000", Onglet<TextBox>("textBoxSMS_NoTelephone").Text);
             Assert.Equal(2, Onglet<ComboBox>("comboBoxJour").SelectedIndex);
@@ -285,6 +282,11 @@ namespace IHM_capteurs.Tests
             Assert.True(_tab.MiseEchelle_Click(4200.0, _tab));
             Assert.True(_tab.MiseEchelle_Click(5100.0, _tab));
             Assert.True(Attend(() => Math.Abs(Valeur("txtBoxDernieresMesures_NiveauOuRattement") - 5.1) < 0.02, 5000));
+
+            // l'écriture des paramètres de mesure garde l'offset de la mise à l'échelle
+            Clique("buttonEcrireParam1Enregistreur");
+            Assert.True((bool)Appelle("_updateMesuresInstant"));
+            Assert.True(Attend(() => Math.Abs(Valeur("txtBoxDernieresMesures_NiveauOuRattement") - 5.1) < 0.02, 5000));
         }
 
         [Fact]
@@ -321,7 +323,8 @@ namespace IHM_capteurs.Tests
         [Fact]
         public void Historique_journal_exports_et_graphe()
         {
-            // au moins une mesure et une transmission (les fichiers ont pu être effacés par un autre test)
+            // au moins deux mesures et une transmission (les fichiers ont pu être effacés par un autre test)
+            Clique("btnDernieresMesures_ForceAcquisition");
             Clique("btnDernieresMesures_ForceAcquisition");
             Assert.True(AttendMessage("Lancement d'une mesure réussi"));
             Onglet<ComboBox>("comboBoxProtocole").SelectedIndex = (int)Util_LH.EProtocol_Transmission.mqtt_automatique;
@@ -329,13 +332,19 @@ namespace IHM_capteurs.Tests
             Clique("btnDernieresMesures_ForceTransmission");
             Assert.True(AttendMessage("Demande de transmission des mesures réussie"));
 
-            Onglet<NumericUpDown>("numUpDownMesuresHistoriques_Profondeur").Value = 1;
+            // profondeur 0 : tout le fichier ; chaque ligne : conductivité (V2) et température de l'eau
+            // que le remplaçant a enregistrée à sa date (EtatLH.Grandeurs, 1/100 °C)
+            Onglet<NumericUpDown>("numUpDownMesuresHistoriques_Profondeur").Value = 0;
             Onglet<ComboBox>("cbBoxMesuresHistoriques_ProfondeurUnite").SelectedIndex = 1;
             Clique("buttonMesuresHistoriques_ActualiserTableau");
             DataGridView grille = Onglet<DataGridView>("dataGridViewMesuresHistoriques_Tableau");
-            Assert.InRange(grille.Rows.Count, 1, 24 * 4 + 2);
-            // colonne conductivité (V2)
-            Assert.NotNull(grille.Rows[0].Cells[2].Value);
+            Assert.True(grille.Rows.Count >= 2);
+            foreach (DataGridViewRow ligne in grille.Rows)
+            {
+                double s = (((DateTime)ligne.Cells[0].Value).ToUniversalTime() - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalSeconds;
+                Assert.NotNull(ligne.Cells[2].Value);
+                Assert.Equal(Math.Round((11.5 + 0.3 * Math.Sin(2 * Math.PI * s / 86400.0)) * 100) / 100, (double)ligne.Cells[3].Value);
+            }
 
             string csv = Path.GetTempFileName();
             string xml = Path.GetTempFileName();
