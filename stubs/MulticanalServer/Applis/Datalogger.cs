@@ -1,7 +1,9 @@
 /*
  * Remplaçant de l'enregistreur LH (produit USB 12320) derrière le serveur multicanal : ses applis
- * "DATALOGGER" (commandes texte sur le canal 10, paramètres XML sur le canal 11) et "FFS" (fichiers
- * de l'enregistreur : commandes "clé [valeur]" sur le canal 3, octets des enregistrements sur le 4).
+ * "DATALOGGER" (commandes texte sur le canal 10, paramètres XML sur le canal 11), "FFS" (fichiers
+ * de l'enregistreur : commandes "clé [valeur]" sur le canal 3, octets des enregistrements sur le 4),
+ * "UPDATE" (Update.cs : son logiciel, dont "info" rend la version après le reboot) et "MOD420"
+ * (canal 9 : le capteur SFP, sonde et bootloader de Mod420.cs, dont "info" rend la version).
  *
  * Réglage : la variable d'environnement LH_VERSION (1 par défaut, 2 pour un LH V2) donne la
  * version du logiciel annoncée par "info" ; les parties propres à une version sont marquées
@@ -46,6 +48,9 @@ namespace MulticanalServer.Applis
         internal readonly List<byte[]> Mesures = new List<byte[]>();
         internal readonly List<byte[]> Journal = new List<byte[]>();
         internal DateTime DerniereAcquisition;
+        // Appli UPDATE (logiciel installé au reboot) et capteur SFP derrière l'appli MOD420 (canal 9).
+        internal readonly Update Update = new Update();
+        internal readonly Mod420 Sfp = new Mod420(9);
 
         internal EtatLH()
         {
@@ -237,7 +242,7 @@ namespace MulticanalServer.Applis
                     new XAttribute("valeur", Math.Round(valeur, 3).ToString(CultureInfo.InvariantCulture))));
         }
 
-        internal string VersionLogiciel { get { return Version == 2 ? "2.0.3" : "1.4.2"; } }
+        internal string VersionLogiciel { get { return Update.Installee ?? (Version == 2 ? "2.0.3" : "1.4.2"); } }
 
         // Acquisition à la période : appelée chaque seconde.
         internal void Acquisitions()
@@ -273,12 +278,14 @@ namespace MulticanalServer.Applis
             _etat = etat;
         }
 
-        // Les deux applis de l'enregistreur (DATALOGGER et FFS), sur un même état.
+        // Les applis de l'enregistreur (DATALOGGER, FFS, UPDATE et MOD420), sur un même état.
         internal static void Branche(Serveur serveur, ushort productId)
         {
             EtatLH etat = new EtatLH();
             serveur.Appli(productId, new Datalogger(etat));
             serveur.Appli(productId, new FfsLH(etat));
+            serveur.Appli(productId, etat.Update);
+            serveur.Appli(productId, etat.Sfp);
         }
 
         public string Name { get { return "DATALOGGER"; } }
@@ -411,7 +418,7 @@ namespace MulticanalServer.Applis
             sb.Append("modem_firmware=BG96MAR02A07M1G\n");
             sb.Append("IMEI=866425030000123\n");
             sb.Append(_etat.Version == 2 ? "sfp_model=SFP-C10\n" : "sfp_model=SFP-P10\n");
-            sb.Append("sfp_version=1.2\n");
+            sb.Append("sfp_version=" + _etat.Sfp.Version + "\n");
             sb.Append("sfp_serial=SFP004567\n");
             sb.Append(OK);
             return sb.ToString();

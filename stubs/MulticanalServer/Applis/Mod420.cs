@@ -1,7 +1,8 @@
 /*
- * Remplaçant de l'appli "MOD420" d'un boitier (12289 : ADP-USB) et de la sonde SNXN branchée
- * derrière elle, sur un seul canal (13) pour le texte et le binaire. L'état (paramètres, table,
- * identifiant, mémoire programme) reste en mémoire tant que le serveur tourne.
+ * Remplaçant de l'appli "MOD420" d'un boitier (12289 : ADP-USB, canal 13 ; 12320 : LH, canal 9,
+ * capteur SFP) et de la sonde SNXN branchée derrière elle, sur un seul canal pour le texte et le
+ * binaire. L'état (paramètres, table, identifiant, mémoire programme) reste en mémoire tant que le
+ * serveur tourne.
  *
  * - Trames texte avec checksum (IHM : CCommandSNXN) : "cmd#cs\n" lit, "cmd=valeur#cs\n" écrit ;
  *   la réponse est "cmd;valeur#cs\r", cs étant la somme des octets jusqu'au '#' compris, modulo
@@ -81,6 +82,9 @@ namespace MulticanalServer.Applis
         public string Name { get { return "MOD420"; } }
 
         public byte[] Channels { get { return new byte[] { _canal }; } }
+
+        // Version de l'application de la sonde.
+        internal string Version { get { return _version; } }
 
         // La sonde est-elle dans son bootloader (pour les tests) ?
         internal bool EnBootloader { get { return _enBootloader; } }

@@ -44,9 +44,8 @@ namespace MulticanalServer.Applis
             serveur.Appli(12295, collecteur.Ffs);
             serveur.Appli(12295, new Update());
 
-            // LH et LH V2 (commandes 10, paramètres 11 ; MOD420 secondaire du LH V2 sur 9).
+            // LH et LH V2 (commandes 10, paramètres 11 ; UPDATE ; capteur SFP derrière MOD420 sur 9).
             Datalogger.Branche(serveur, 12320);
-            serveur.Appli(12320, "MOD420", 9);
         }
     }
 }

@@ -39,6 +39,9 @@ namespace MulticanalServer.Applis
         // Ce qui a été reçu depuis le dernier "rewind" (pour les tests).
         internal byte[] Recu { get { return _recu.ToArray(); } }
 
+        // Version du logiciel installé au dernier "reboot" qui l'a changé, null avant.
+        internal string Installee { get; private set; }
+
         public void Recoit(byte canal, byte[] donnees, EnvoiPaquet envoie)
         {
             if (canal == CANAL_DONNEES)
@@ -75,6 +78,7 @@ namespace MulticanalServer.Applis
         {
             string version = _versionValidee;
             _versionValidee = null;
+            Installee = version ?? Installee;
             return version;
         }
 
