@@ -75,18 +75,25 @@ namespace IHM_capteurs.Tests
                     else if (forme.GetType() == TypeDialogue)
                     {
                         _traitees[forme] = DateTime.Now;
-                        FileDialog dialogue = TypeDialogue.GetField("owner", Prive).GetValue(forme) as FileDialog;
-                        if (dialogue == null)
-                            continue;
-                        string fichier = Fichier;
-                        forme.BeginInvoke(new Action(() =>
-                        {
-                            ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", Prive).GetValue(dialogue)).Text = fichier;
-                            ((Button)typeof(FileDialog).GetField("openSaveButton", Prive).GetValue(dialogue)).PerformClick();
-                        }));
+                        ChoisitFichier(forme, Fichier);
                     }
                 }
             }
+        }
+
+        /// <summary>Répond au choix de fichier (fenêtre du dialogue de Mono) par le chemin donné ; false si la
+        /// fenêtre n'en est pas un.</summary>
+        public static bool ChoisitFichier(Form forme, string fichier)
+        {
+            FileDialog dialogue = forme.GetType() == TypeDialogue ? TypeDialogue.GetField("owner", Prive).GetValue(forme) as FileDialog : null;
+            if (dialogue == null)
+                return false;
+            forme.BeginInvoke(new Action(() =>
+            {
+                ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", Prive).GetValue(dialogue)).Text = fichier;
+                ((Button)typeof(FileDialog).GetField("openSaveButton", Prive).GetValue(dialogue)).PerformClick();
+            }));
+            return true;
         }
 
         /// <summary>Fait tourner les messages du thread de l'onglet jusqu'à la condition (ou l'échéance).</summary>

@@ -30,6 +30,8 @@ namespace IHM_capteurs.Tests
         // Textes des boîtes de message, et contenu des fenêtres ouvertes par l'onglet (nom du type : texte)
         private readonly List<string> _messages = new List<string>();
         private readonly List<string> _fenetres = new List<string>();
+        // Chemin rendu au choix de fichier
+        private volatile string _fichier;
         private readonly Thread _fermeFenetres;
         private volatile bool _fin;
 
@@ -124,6 +126,10 @@ namespace IHM_capteurs.Tests
                             lock (_messages)
                                 _messages.Add((string)TypeMessageBox.GetField("msgbox_text", Prive).GetValue(f));
                             f.BeginInvoke(new Action(() => f.DialogResult = DialogResult.Yes));
+                        }
+                        else if (_fichier != null && FenetresModales.ChoisitFichier(f, _fichier))
+                        {
+                            vues.Add(f);
                         }
                         else if (f is FormDisplayTable || f is FormSfpInfos || f is FormDataLoggerGraph || f is FormLhAide)
                         {
@@ -430,6 +436,31 @@ namespace IHM_capteurs.Tests
         {
             Clique("btnMajLogicielEnregisteur");
             Assert.True(AttendMessage("Arrêtez l'enregistreur avant d'installer la mise à jour"));
+        }
+
+        [Fact]
+        public void Mise_a_jour_du_logiciel_du_capteur_puis_infos_capteur()
+        {
+            _fichier = SondeSNXNTests.BixSonde("1.7");
+            try
+            {
+                Appelle("_sendMarcheArret", false, false);
+                Clique("btnMajLogicielCapteur");
+                Assert.True(Attend(() => !Champ<System.ComponentModel.BackgroundWorker>(_tab, "UpdateWorker").IsBusy, 90000));
+                Assert.True(AttendMessage("La sonde a bien redémarré en mode normal"));
+                Assert.Equal(System.Drawing.Color.Green.ToArgb(), Onglet<Label>("labelEtatAvancementMAJCapteur").ForeColor.ToArgb());
+
+                Clique("buttonSfpInfos");
+                Assert.True(AttendFenetre("FormSfpInfos"));
+                lock (_fenetres)
+                    Assert.Contains("1.7", _fenetres.Single());
+            }
+            finally
+            {
+                File.Delete(_fichier);
+                _fichier = null;
+                Appelle("_sendMarcheArret", true, false);
+            }
         }
     }
 }

@@ -5,6 +5,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using IHM_capteurs.DataLogger;
@@ -39,6 +40,8 @@ namespace IHM_capteurs.Tests
         // Textes des boîtes de message, et fenêtres ouvertes par l'onglet (nom du type : titre)
         private readonly List<string> _messages = new List<string>();
         private readonly List<string> _fenetres = new List<string>();
+        // Chemin rendu au choix de fichier
+        private volatile string _fichier;
         private readonly Thread _fermeFenetres;
         private volatile bool _fin;
 
@@ -131,6 +134,10 @@ namespace IHM_capteurs.Tests
                             lock (_messages)
                                 _messages.Add((string)TypeMessageBox.GetField("msgbox_text", Prive).GetValue(f));
                             f.BeginInvoke(new Action(() => f.DialogResult = DialogResult.Yes));
+                        }
+                        else if (_fichier != null && FenetresModales.ChoisitFichier(f, _fichier))
+                        {
+                            vues.Add(f);
                         }
                         else if (f is FormDisplayTable || f is FormSfpInfos || f is FormDataLoggerGraph || f is FormLhV2Aide)
                         {
@@ -418,6 +425,38 @@ namespace IHM_capteurs.Tests
         {
             Clique("btnMajLogicielEnregisteur");
             Assert.True(AttendMessage("Arrêtez l'enregistreur avant d'installer la mise à jour"));
+        }
+
+        [Fact]
+        public void Mise_a_jour_du_logiciel_de_l_enregistreur_puis_nouvelle_version()
+        {
+            // .bix du LH (produit 3020) : un corps qui porte le texte de sa version
+            byte[] corps = new byte[3000];
+            new Random(5).NextBytes(corps);
+            Encoding.ASCII.GetBytes("VERSION=2.1.0\0").CopyTo(corps, 700);
+            _fichier = Programme.Bix("LH", "3020", "2.1", corps);
+            try
+            {
+                // le produit connecté (info_produit) est lu par la surveillance de la connexion, chaque seconde
+                Assert.True(Attend(() => _form._multicanalClt.AppliManager.InfoProduct?.ProductId == 12320, 5000));
+                Appelle("_sendMarcheArret", false, false);
+                Clique("btnMajLogicielEnregisteur");
+                Assert.True(Attend(() => !Champ<System.ComponentModel.BackgroundWorker>(_tab, "UpdateWorker").IsBusy, 90000));
+                Assert.True(AttendMessage("Confirmez-vous"));
+                // l'enregistreur n'a redémarré sur la version du fichier que si la taille et le CRC reçus étaient ceux du corps
+                Assert.Equal(System.Drawing.Color.Green.ToArgb(), Onglet<Label>("labelEtatAvancementMAJEnregistreur").ForeColor.ToArgb());
+                // le redémarrage a arrêté DATALOGGER, que le client croit encore lancé : relancé, puis infos et paramètres relus
+                Assert.True(Appli.CAppliDataLogger.Instance.Run(1000));
+                Assert.True(_tab.InitInfosVersion(true));
+                Assert.Equal("2.1", Onglet<Label>("labelEnregisteurVersionLogiciel_Valeur").Text);
+                Clique("buttonLireParam1Enregistreur");
+            }
+            finally
+            {
+                File.Delete(_fichier);
+                _fichier = null;
+                Appelle("_sendMarcheArret", true, false);
+            }
         }
     }
 }

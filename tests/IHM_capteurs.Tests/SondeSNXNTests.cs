@@ -238,7 +238,7 @@ namespace IHM_capteurs.Tests
         }
 
         // .bix de la sonde (produit 0xC5) : Intel HEX, code en 0x9000 avec sa version, données en 0x1000, options en 0x4800
-        private static string BixSonde(string sVersion)
+        internal static string BixSonde(string sVersion)
         {
             byte[] code = new byte[300];
             Encoding.ASCII.GetBytes("VERSION=" + sVersion + "\0").CopyTo(code, 200);
