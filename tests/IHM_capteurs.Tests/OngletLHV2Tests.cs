@@ -454,11 +454,8 @@ namespace IHM_capteurs.Tests
                 Assert.True(AttendMessage("Confirmez-vous"));
                 // l'enregistreur n'a redémarré sur la version du fichier que si la taille et le CRC reçus étaient ceux du corps
                 Assert.Equal(System.Drawing.Color.Green.ToArgb(), Onglet<Label>("labelEtatAvancementMAJEnregistreur").ForeColor.ToArgb());
-                // le redémarrage a arrêté DATALOGGER, que le client croit encore lancé : relancé, puis infos et paramètres relus
-                Assert.True(Appli.CAppliDataLogger.Instance.Run(1000));
-                Assert.True(_tab.InitInfosVersion(true));
+                // après le redémarrage, l'onglet relit la version de l'enregistreur
                 Assert.Equal("2.1", Onglet<Label>("labelEnregisteurVersionLogiciel_Valeur").Text);
-                Clique("buttonLireParam1Enregistreur");
             }
             finally
             {
