@@ -221,6 +221,15 @@ namespace IHM_capteurs.Tests
         }
 
         [Fact]
+        public void Chaque_page_montre_tous_ses_controles()
+        {
+            Connecte("USB");
+            foreach (TabPage page in Champ<TabControl>("tabControlRadius").TabPages)
+                foreach (Control c in Tous(page))
+                    Assert.True(Programme.Atteignable(c), page.Name + " : " + c.Name);
+        }
+
+        [Fact]
         public void USB_parametres_lus_ecrits_usine_marche_arret()
         {
             Connecte("USB");

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Reflection;
 using System.Text;
@@ -74,6 +75,29 @@ namespace IHM_capteurs.Tests
             }
             Application.DoEvents();
             b.PerformClick();
+        }
+
+        // L'utilisateur atteint le contrôle : dans chaque parent jusqu'à la fenêtre, il commence dans la zone
+        // client et finit dans ce qu'elle en montre, défilée jusqu'au bout si elle défile (moins ses barres).
+        internal static bool Atteignable(Control c)
+        {
+            for (Control p = c.Parent; p != null; c = p, p = p.Parent)
+            {
+                ScrollableControl s = p as ScrollableControl;
+                bool bDefile = s != null && s.AutoScroll;
+                Size vue = p.ClientSize;
+                if (bDefile)
+                {
+                    s.AutoScrollPosition = new Point(c.Right, c.Bottom);
+                    vue -= new Size(s.VerticalScroll.Visible ? SystemInformation.VerticalScrollBarWidth : 0, s.HorizontalScroll.Visible ? SystemInformation.HorizontalScrollBarHeight : 0);
+                }
+                bool bFin = c.Right <= vue.Width && c.Bottom <= vue.Height;
+                if (bDefile)
+                    s.AutoScrollPosition = Point.Empty;
+                if (!bFin || c.Left < 0 || c.Top < 0)
+                    return false;
+            }
+            return true;
         }
 
         internal static string Texte(object onglet, string champ)
