@@ -37,6 +37,16 @@ namespace IHM_capteurs.Tests
         }
 
         [Fact]
+        public void Version_et_bouton_de_mise_a_jour_visibles()
+        {
+            AvecOnglet((onglet, f, fenetres) =>
+            {
+                Assert.True(Programme.Atteignable(Programme.Lit<Label>(onglet, "labelVersion")));
+                Assert.True(Programme.Atteignable(Programme.Lit<Button>(onglet, "btnMajLogiciel")));
+            });
+        }
+
+        [Fact]
         public void Mise_a_jour_par_blocs_reboot_et_nouvelle_version()
         {
             // corps de quelques kilo-octets, dont le texte de sa version
