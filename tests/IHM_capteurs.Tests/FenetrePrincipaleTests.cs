@@ -204,6 +204,17 @@ namespace IHM_capteurs.Tests
         }
 
         [Fact]
+        public void Chaque_onglet_atteint_dans_la_fenetre_ou_par_son_defilement()
+        {
+            ComboBox cbProduit = Champ<ComboBox>("cbProduit");
+            foreach (object produit in cbProduit.Items)
+            {
+                cbProduit.SelectedItem = produit;
+                Assert.True(Programme.Atteignable(Champ<TabControlPere>("_tabAffiche")), produit.ToString());
+            }
+        }
+
+        [Fact]
         public void Connexion_puis_deconnexion_d_un_produit()
         {
             Champ<ComboBox>("cbProduit").SelectedItem = "ADP-USB";
