@@ -26,7 +26,7 @@ fi
 
 cd "$SORTIE" || exit 1
 if [ -z "${DISPLAY:-}" ]; then
-    xvfb-run -a mono IHM_capteurs.exe "$@"
+    xvfb-run -a -s "-screen 0 1280x1024x24" mono IHM_capteurs.exe "$@"
 else
     mono IHM_capteurs.exe "$@"
 fi
