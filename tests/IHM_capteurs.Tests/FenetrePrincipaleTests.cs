@@ -228,15 +228,26 @@ namespace IHM_capteurs.Tests
             ToolStripMenuItem langues = _form.GetMenu_LangItem();
             Label labelProduit = Champ<Label>("labelProduit");
             Assert.Equal("Produit :", labelProduit.Text);
+            // onglet du produit choisi : ses contrôles (messages1.txt) et les en-têtes de sa table (catalogue)
+            Champ<ComboBox>("cbProduit").SelectedItem = "Sondes";
+            TabControlPere onglet = Champ<TabControlPere>("_tabAffiche");
+            Func<string, Control> controle = nom => onglet.Controls.Find(nom, true).Single();
+            DataGridView tableHD = (DataGridView)controle("dataGridViewHD");
 
             langues.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == "English").PerformClick();
             Assert.Equal("Product:", labelProduit.Text);
             Assert.Equal("Connect", Champ<Button>("btnConnexion").Text);
             Assert.Equal("Language", langues.Text);
+            Assert.Equal("Pressure at 4 mA:", controle("labelPress4").Text);
+            Assert.Equal("Height/flow table", controle("tabTableHD").Text);
+            Assert.Equal("Flow", tableHD.Columns[1].HeaderText);
 
             langues.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == "Français").PerformClick();
             Assert.Equal("Produit :", labelProduit.Text);
             Assert.Equal("Connexion", Champ<Button>("btnConnexion").Text);
+            Assert.Equal("Pression à 4 mA :", controle("labelPress4").Text);
+            Assert.Equal("Table hauteur/débit", controle("tabTableHD").Text);
+            Assert.Equal("Débit", tableHD.Columns[1].HeaderText);
         }
 
         [Fact]
