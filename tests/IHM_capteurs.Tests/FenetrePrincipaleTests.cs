@@ -11,6 +11,7 @@ using System.Windows.Forms;
 using System.Xml.Linq;
 using IHM_capteurs.Utils;
 using Xunit;
+using static IHM_capteurs.Tests.FenetresModales;
 
 namespace IHM_capteurs.Tests
 {
@@ -118,19 +119,6 @@ namespace IHM_capteurs.Tests
         private T Champ<T>(string nom)
         {
             return (T)typeof(FormPrinc).GetField(nom, Prive).GetValue(_form);
-        }
-
-        private static bool Attend(Func<bool> condition, int iMaxMs)
-        {
-            Stopwatch sw = Stopwatch.StartNew();
-            while (!condition())
-            {
-                if (sw.ElapsedMilliseconds > iMaxMs)
-                    return false;
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-            return true;
         }
 
         // Note le texte de chaque boîte de message (Mono) et la ferme par OK.

@@ -10,6 +10,7 @@ using IHM_capteurs.DataLogger;
 using IHM_capteurs.Formes;
 using IHM_capteurs.Utils;
 using Xunit;
+using static IHM_capteurs.Tests.FenetresModales;
 
 namespace IHM_capteurs.Tests
 {
@@ -79,19 +80,6 @@ namespace IHM_capteurs.Tests
         protected object Appelle(string methode, params object[] args)
         {
             return typeof(TOnglet).GetMethod(methode, Prive).Invoke(_tab, args);
-        }
-
-        protected static bool Attend(Func<bool> condition, int iMaxMs)
-        {
-            Stopwatch sw = Stopwatch.StartNew();
-            while (!condition())
-            {
-                if (sw.ElapsedMilliseconds > iMaxMs)
-                    return false;
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-            return true;
         }
 
         protected bool AttendMessage(string sTexte)

@@ -12,6 +12,7 @@ using IHM_capteurs.DataLogger;
 using IHM_capteurs.Formes;
 using IHM_capteurs.Utils;
 using Xunit;
+using static IHM_capteurs.Tests.FenetresModales;
 
 namespace IHM_capteurs.Tests
 {

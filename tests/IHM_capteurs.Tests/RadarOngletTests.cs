@@ -10,6 +10,7 @@ using IHM_capteurs.Formes;
 using IHM_capteurs.Graphs;
 using IHM_capteurs.Utils;
 using Xunit;
+using static IHM_capteurs.Tests.FenetresModales;
 
 namespace IHM_capteurs.Tests
 {
@@ -102,19 +103,6 @@ namespace IHM_capteurs.Tests
                 {   // fenêtre fermée ou liste modifiée pendant le parcours : vue au tour suivant
                 }
             }
-        }
-
-        private static bool Attend(Func<bool> condition, int iMaxMs)
-        {
-            Stopwatch sw = Stopwatch.StartNew();
-            while (!condition())
-            {
-                if (sw.ElapsedMilliseconds > iMaxMs)
-                    return false;
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-            return true;
         }
 
         private static T Champ<T>(object o, string nom)

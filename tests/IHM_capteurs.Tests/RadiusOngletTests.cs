@@ -13,6 +13,7 @@ using System.Windows.Forms;
 using IHM_capteurs.Formes;
 using IHM_capteurs.Utils;
 using Xunit;
+using static IHM_capteurs.Tests.FenetresModales;
 
 namespace IHM_capteurs.Tests
 {
@@ -66,19 +67,6 @@ namespace IHM_capteurs.Tests
         private T Champ<T>(string nom)
         {
             return (T)typeof(TabRadiusControl).GetField(nom, Prive).GetValue(_tab);
-        }
-
-        private static bool Attend(Func<bool> condition, int iMaxMs)
-        {
-            Stopwatch sw = Stopwatch.StartNew();
-            while (!condition())
-            {
-                if (sw.ElapsedMilliseconds > iMaxMs)
-                    return false;
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-            return true;
         }
 
         private static void Pompe(int ms)
