@@ -1987,8 +1987,8 @@ namespace IHM_capteurs
                 }
 
                 // Newest rows first. Column 0 holds formatted text, so
-                // dataGridViewHisto_SortCompare compares it as dates.
-                dataGridViewHisto.Sort(dataGridViewHisto.Columns[0], System.ComponentModel.ListSortDirection.Descending);
+                // Util_mesures.compareDates compares it as dates.
+                Utils.Util_mesures.TrierDates_Decroissant(dataGridViewHisto, Utils.Util_mesures.compareDates);
                 if (dchseries.Points.Count > 0)
                     chartHisto.Series.Add(dchseries);
                 if (chartHisto.Titles.Count == 0)

@@ -441,7 +441,7 @@ namespace IHM_capteurs
                     
                 }
                 // The grid lists newest first while the chart is sorted by ascending date.
-                dataGridViewHisto.Sort(dataGridViewHisto.Columns[0], ListSortDirection.Descending);
+                Util_mesures.TrierDates_Decroissant(dataGridViewHisto, Util_mesures.compareDates);
 
             }
             catch (System.Exception ex)

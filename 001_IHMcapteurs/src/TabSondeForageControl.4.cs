@@ -67,7 +67,7 @@ namespace IHM_capteurs
             // Rows were added newest first but appended after existing rows, so the grid is
             // re-sorted on the date column to keep the newest reading at the top across several
             // reads.
-            dataGridViewMesuresHistoriques_Tableau.Sort(dataGridViewMesuresHistoriques_Tableau.Columns[0], System.ComponentModel.ListSortDirection.Descending);
+            Util_mesures.TrierDates_Decroissant(dataGridViewMesuresHistoriques_Tableau, Util_mesures.CompareDates_HHMMSS);
         }
 
 
@@ -211,7 +211,7 @@ namespace IHM_capteurs
 
             // Re-sorted on the date column so newly appended rows take their place among older
             // ones, newest first.
-            dataGridView_JournalTransmission.Sort(dataGridView_JournalTransmission.Columns[0], System.ComponentModel.ListSortDirection.Descending);
+            Util_mesures.TrierDates_Decroissant(dataGridView_JournalTransmission, Util_mesures.CompareDates_HHMMSS);
         }
 
         #endregion

@@ -831,7 +831,7 @@ namespace IHM_capteurs
                 iCpt++;
             }
 
-            dataGridViewMesuresHistoriques_Tableau.Sort(dataGridViewMesuresHistoriques_Tableau.Columns[0], ListSortDirection.Descending);
+            Util_mesures.TrierDates_Decroissant(dataGridViewMesuresHistoriques_Tableau, Util_mesures.CompareDates_HHMMSS);
         }
 
         #endregion  // Read historical file

@@ -796,7 +796,7 @@ namespace IHM_capteurs
             }
 
             //on tri les events par ordre decroissant : plus recent au plus ancien
-            dataGridView_JournalTransmission.Sort(dataGridView_JournalTransmission.Columns[0], System.ComponentModel.ListSortDirection.Descending);
+            Util_mesures.TrierDates_Decroissant(dataGridView_JournalTransmission, Util_mesures.CompareDates_HHMMSS);
         }
 
         void ButtonJT_XML_Click(object sender, EventArgs e)

@@ -191,6 +191,9 @@ namespace IHM_capteurs.Tests
             DataGridView grille = Onglet<DataGridView>("dataGridViewMesuresHistoriques_Tableau");
             List<DataGridViewRow> toutes = grille.Rows.Cast<DataGridViewRow>().ToList();
             Assert.True(toutes.Count >= 2);
+            // la plus récente en tête, puis dans l'ordre décroissant des dates, quelle que soit la culture
+            List<DateTime> dates = toutes.Select(r => (DateTime)r.Cells[0].Value).ToList();
+            Assert.Equal(dates.OrderByDescending(d => d), dates);
             foreach (DataGridViewRow ligne in toutes)
             {
                 double s = Secondes(ligne);
@@ -250,8 +253,9 @@ namespace IHM_capteurs.Tests
             Clique("buttonJT_ActualiserTableau");
             // toutes les transmissions du journal, avec ce que le remplaçant a enregistré pour la n-ième
             // du fichier (de la plus ancienne) : durée 25 + n % 7 s, RSSI 18 + n % 5, piles 3,6 V
-            List<DataGridViewRow> journal = Onglet<DataGridView>("dataGridView_JournalTransmission").Rows.Cast<DataGridViewRow>()
-                .OrderBy(r => (DateTime)r.Cells[0].Value).ToList();
+            List<DataGridViewRow> journal = Onglet<DataGridView>("dataGridView_JournalTransmission").Rows.Cast<DataGridViewRow>().ToList();
+            Assert.Equal(journal.Select(r => (DateTime)r.Cells[0].Value).OrderByDescending(d => d), journal.Select(r => (DateTime)r.Cells[0].Value));
+            journal.Reverse();
             int nbLignes = journal.Count;
             Assert.True(nbLignes >= 2);
             for (int n = 0; n < nbLignes; n++)

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Windows.Forms;
 
@@ -59,25 +60,44 @@ namespace IHM_capteurs.Utils
         }
 
         /// <summary>
-        /// Tri d'une colonne de dates "dd/MM/yyyy HH:mm:ss" d'un tableau.
+        /// Tri d'une colonne de dates d'un tableau : DateTime, ou texte "dd/MM/yyyy HH:mm:ss".
         /// </summary>
         public static void CompareDates_HHMMSS(DataGridViewSortCompareEventArgs e)
         {
-            DateTime dt1 = DateTime.ParseExact(e.CellValue1.ToString(), FORMAT_DD_MM_YYYY_hh_mm_ss, CultureInfo.InvariantCulture);
-            DateTime dt2 = DateTime.ParseExact(e.CellValue2.ToString(), FORMAT_DD_MM_YYYY_hh_mm_ss, CultureInfo.InvariantCulture);
-            e.SortResult = dt1.CompareTo(dt2);
+            e.SortResult = DateCellule(e.CellValue1, FORMAT_DD_MM_YYYY_hh_mm_ss, CultureInfo.InvariantCulture).CompareTo(DateCellule(e.CellValue2, FORMAT_DD_MM_YYYY_hh_mm_ss, CultureInfo.InvariantCulture));
             e.Handled = true;
         }
 
         /// <summary>
-        /// Tri d'une colonne de dates écrites dans la culture en cours (DateTime.ToString()).
+        /// Tri d'une colonne de dates écrites "{0:dd/MM/yyyy HH:mm}" dans la culture en cours.
         /// </summary>
         public static void compareDates(DataGridViewSortCompareEventArgs e)
         {
-            DateTime dt1 = DateTime.Parse(e.CellValue1.ToString(), CultureInfo.CurrentCulture);
-            DateTime dt2 = DateTime.Parse(e.CellValue2.ToString(), CultureInfo.CurrentCulture);
-            e.SortResult = dt1.CompareTo(dt2);
+            e.SortResult = DateCellule(e.CellValue1, "dd/MM/yyyy HH:mm", CultureInfo.CurrentCulture).CompareTo(DateCellule(e.CellValue2, "dd/MM/yyyy HH:mm", CultureInfo.CurrentCulture));
             e.Handled = true;
+        }
+
+        /// <summary>
+        /// Trie un tableau sur sa colonne de dates (la première), la plus récente en tête, par la comparaison de son
+        /// SortCompare : le DataGridView.Sort(colonne, sens) de Mono ne déclenche pas cet événement.
+        /// </summary>
+        public static void TrierDates_Decroissant(DataGridView grille, Action<DataGridViewSortCompareEventArgs> comparaison)
+        {
+            grille.Sort(Comparer<object>.Create((o1, o2) =>
+            {
+                DataGridViewRow ligne1 = (DataGridViewRow)o1, ligne2 = (DataGridViewRow)o2;
+                DataGridViewSortCompareEventArgs e = new DataGridViewSortCompareEventArgs(grille.Columns[0], ligne1.Cells[0].Value, ligne2.Cells[0].Value, ligne1.Index, ligne2.Index);
+                comparaison(e);
+                return -e.SortResult;
+            }));
+        }
+
+        /// <summary>
+        /// Date d'une cellule : sa valeur DateTime telle quelle, sinon son texte lu au format où il est écrit.
+        /// </summary>
+        static DateTime DateCellule(object oValeur, string sFormat, CultureInfo culture)
+        {
+            return oValeur is DateTime ? (DateTime)oValeur : DateTime.ParseExact(oValeur.ToString(), sFormat, culture);
         }
     }
 }
