@@ -67,15 +67,15 @@ namespace IHM_capteurs.Appli
             switch (eChanelDataLogger)
             {
                 case EChannelDataLogger.ID_CHANNEL_CMD:
-                    // One lock per channel keeps one exchange at a time on that channel while the
-                    // other channel stays free.
+                    // Both channels share one reply buffer, so one lock keeps a single exchange at
+                    // a time across the two channels.
                     lock (this.ChannelCmd)
                     {
                         return _sendCmd(this.ChannelCmd, sCmd, noWaitResponse);
                     }
 
                 case EChannelDataLogger.ID_CHANNEL_PARAM:
-                    lock (this.ChannelParam)
+                    lock (this.ChannelCmd)
                     {
                         return _sendCmd(this.ChannelParam, sCmd, noWaitResponse);
                     }
