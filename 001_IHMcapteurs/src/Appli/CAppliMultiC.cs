@@ -93,9 +93,9 @@ namespace IHM_capteurs.Appli {
             }
             if (_reponseErreur != null) {
               if (_dataReceived.Contains( _reponseErreur )) {
-                // Stops only when the text left after removing the command starts with "erreur",
-                // whatever _reponseErreur is set to.
-                if (_dataReceived.Replace(cmd, "").Trim().Substring(0, "erreur".Length) == "erreur")
+                // Stops only when the text left after removing the command starts with
+                // _reponseErreur.
+                if (_dataReceived.Replace(cmd, "").Trim().StartsWith(_reponseErreur, StringComparison.Ordinal))
                   break;
               }
             }
@@ -125,11 +125,12 @@ namespace IHM_capteurs.Appli {
 
         lock (_bytesReceived_Locker)
         {
-          Util_strings.clearArray( _bytesReceived, (byte)0);
           // An empty command keeps the counters, so bytes received before the call are still
           // counted.
-          if (cmd.Length > 0)
+          if (cmd.Length > 0) {
+            Util_strings.clearArray( _bytesReceived, (byte)0);
             _nbTotalBytesReceived = _iByteReceived = 0;
+          }
         }
 
         Util_log.LogDebugMessage("*** SendCmd_bytes (1) len="+cmd.Length+" lenAttempted="+lenAttempted, ELog_Level.Log_Debug);
