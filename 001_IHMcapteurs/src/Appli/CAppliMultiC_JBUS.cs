@@ -154,11 +154,12 @@ namespace IHM_capteurs.Appli {
                     // Copies only lenAttempted bytes, then shifts the surplus to the front.
                     // Example: 10 received, 8 expected, so 8 go out and 2 remain at index 0 for
                     // the next call.
-                    Array.Copy(_bytesReceived, 0, bytesRet, 0, lenAttempted);
-                    Array.Copy( _bytesReceived, lenAttempted, _bytesReceived, 0, _nbTotalBytesReceived-lenAttempted );
-                    lenOut_Read           = lenAttempted;
-                    _nbTotalBytesReceived-= lenAttempted;
-                    _iByteReceived       -= lenAttempted;
+                    int lenCopied = (lenAttempted < 0) ? _nbTotalBytesReceived : lenAttempted;
+                    Array.Copy(_bytesReceived, 0, bytesRet, 0, lenCopied);
+                    Array.Copy( _bytesReceived, lenCopied, _bytesReceived, 0, _nbTotalBytesReceived-lenCopied );
+                    lenOut_Read           = lenCopied;
+                    _nbTotalBytesReceived-= lenCopied;
+                    _iByteReceived       -= lenCopied;
 
                     if (DO_LOG) {
                       Util_log.LogDebugMessage("    SendCmd_bytes (2:all_received) lenOut_Read="+lenOut_Read, ELog_Level.Log_Debug);
