@@ -140,11 +140,14 @@ namespace IHM_capteurs.DataLogger.Command
 
                 XmlDocument doc = new XmlDocument();
                 // Loading the document through the validating reader drives validation. Schema
-                // errors go to the handler instead of throwing, so this path can return Cmd_Ok
-                // even when errors were counted.
+                // errors go to the handler instead of throwing, so the error count is checked
+                // before returning Cmd_Ok.
                 doc.Load(oValReader);
 
-                return ECommandError.Cmd_Ok;
+                if (m_nbXmlErrors == 0)
+                {
+                    return ECommandError.Cmd_Ok;
+                }
             }
             catch (Exception e)
             {
