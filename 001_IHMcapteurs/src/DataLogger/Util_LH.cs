@@ -314,6 +314,8 @@ namespace IHM_capteurs.DataLogger {
                     return GetChannel_String(EIndex_Channel.WaterTemp);
                 case EVoie_Discriminant.niveau_eau:
                     return GetChannel_String(EIndex_Channel.Niveaux, eMesureType);
+                case EVoie_Discriminant.rabattement:
+                    return GetChannel_String(EIndex_Channel.Niveaux, EMeasure_Type.Rabattement);
                 default:
                     return "";
             }
