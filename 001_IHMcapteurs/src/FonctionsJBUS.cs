@@ -112,13 +112,13 @@ namespace IHM_capteurs
             byte Fc = _getNumFctJBUS(EJbusFct.JBUS3);   // variable JBUS fonction incrémentée ici 
             ErrJBUS errJBUS = _JBUS_lectureNMots(appli, numEsclave, Fc, (ushort)JBUS_address, nbWordsToRead, out int longReponse);
             // In teleprogramming mode, a link error does not stop processing here. The frame is
-            // still checked, and _testReponseJBUS accepts JBUS exception codes as answers.
+            // still checked, and a JBUS exception reply is returned as the result.
             if (!m_bModeTeleprogrammation && errJBUS != 0)
             {
                 return errJBUS;
             }
             errJBUS = _verification_Trame_Reponse(ref longReponse, numEsclave, Fc);
-            if (!_testReponseJBUS(errJBUS))
+            if (errJBUS != ErrJBUS.Err_OK)
             {
                 return errJBUS;
             }
@@ -242,6 +242,14 @@ namespace IHM_capteurs
 
             ErrJBUS ret = _JBUS_ecritureNMots(appli, numEsclave, Fct, (ushort)JBUS_address, idxWordsToWrite, nbWordsToWrite, wordsToWrite, out int longReponse);
             Util_log.LogDebugMessage("sendCmd_JBUS16(1) : _JBUS_ecritureNMots=" + ret, ELog_Level.Log_Debug);
+            if (ret == ErrJBUS.ErrPARAM_NbMotsAEcrire || (!m_bModeTeleprogrammation && ret != 0))
+            {
+                return ret;
+            }
+            if (numEsclave == 0)
+            {
+                return ErrJBUS.ErrTRAME_NoTrameReturns;
+            }
 
             ret = _verification_Trame_Reponse(ref longReponse, numEsclave, Fct);
             Util_log.LogDebugMessage("sendCmd_JBUS16(2) : _verification_Trame_Reponse=" + ret, ELog_Level.Log_Debug);
@@ -422,17 +430,18 @@ namespace IHM_capteurs
             int longReponseMin = (numEsclave == 0) ?  0: 5;
             ErrJBUS errJBUS = ErrJBUS.ErrTRAME_TimeOut;
             ErrJBUS errJBUS_Previous= errJBUS;
-            // Repeats while the link returns an error other than timeout. It stops on success or
-            // on a timeout. When it ends on an error, the result of the attempt before it is
-            // returned instead. That result is TimeOut when the very first attempt times out.
+            // Repeats while the link returns an error other than timeout. It stops on success, on
+            // a timeout, when the port is not connected or when the send fails. When it ends on a
+            // timeout, the result of the attempt before it is returned instead. That result is
+            // TimeOut when the very first attempt times out.
             do 
             {
                 errJBUS_Previous = errJBUS;
                 errJBUS= appli.SendCmd_bytes(m_trameEmise, (int)m_longueurTrameEmise,
                 m_trameReponse, longReponseMin, out longReponse);
                 Util_log.LogDebugMessage("_JBUS_lectureRapide appli.SendCmd_bytes=" + errJBUS + " longReponse=" + longReponse, ELog_Level.Log_Debug);
-                } while (errJBUS != ErrJBUS.ErrTRAME_TimeOut && errJBUS != 0);
-            if ( errJBUS != 0)
+                } while (errJBUS != ErrJBUS.ErrTRAME_TimeOut && errJBUS != 0 && errJBUS != ErrJBUS.ErrCOM_NonConnecte && errJBUS != ErrJBUS.__ErrJBUS_First_Error__);
+            if ( errJBUS == ErrJBUS.ErrTRAME_TimeOut)
             {
                 errJBUS = errJBUS_Previous;
             }
