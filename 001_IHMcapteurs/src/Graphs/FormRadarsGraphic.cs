@@ -605,13 +605,13 @@ namespace IHM_capteurs.Graphs
 
         /// <summary>
         /// Maps a distance in mm to a y pixel, using integer arithmetic that truncates. For
-        /// example, with min 500, max 10500 and value 4500: (5000 * 750) / 10000 = 375, so y = 68 +
-        /// 375 = 443. Max equal to min throws DivideByZeroException.
+        /// example, with min 500, max 10500 and value 4500: (4000 * 750) / 10000 = 300, so y = 68 +
+        /// 300 = 368. Max equal to min throws DivideByZeroException.
         /// </summary>
         int _calcPosY(int iPleineEchelle)
         {
             // Calcule la position en tenant compte de la valeur Min et Max (Range - normalement 0.5m à 10m)
-            return LINE3_GRAPH_START + ((m_uPleineEchelleMin_mm + iPleineEchelle) * GRAPH_DY) / (m_uPleineEchelleMax_mm - m_uPleineEchelleMin_mm);        
+            return LINE3_GRAPH_START + ((iPleineEchelle - m_uPleineEchelleMin_mm) * GRAPH_DY) / (m_uPleineEchelleMax_mm - m_uPleineEchelleMin_mm);        
         }
         #endregion
         private void FormRadarsGraphic_KeyUp(object sender, KeyEventArgs e)
