@@ -218,13 +218,13 @@ namespace IHM_capteurs
             // Maps a value to the y pixel between the two handle-height margins. With Height 98
             // and range 0..12000, value 6000 gives 6000 * 66 / 12000 + 16 = 49. Max must differ
             // from Min, or the division throws.
-            return value * (Height - HAUTEUR_CURSEUR * 2) / (Max - Min) + HAUTEUR_CURSEUR;
+            return (value - Min) * (Height - HAUTEUR_CURSEUR * 2) / (Max - Min) + HAUTEUR_CURSEUR;
         }
 
         private void SelectionRangeSlider_MouseDown(object sender, MouseEventArgs e)
         {
             // Compares against pixel positions from ToPixel; on a tie the min handle is chosen.
-            var value = Min + e.Y;
+            var value = e.Y;
             var distToMin = Math.Abs(value - ToPixel(SelectedMin));
             var distToMax = Math.Abs(value - ToPixel(SelectedMax));
             if (Math.Min(distToMin, distToMax) == distToMin)
