@@ -208,9 +208,9 @@ namespace IHM_capteurs.SoftUpdates
         {
             Byte[] bytesRetVal = _bootloader_SendNCmd(SNXN_Bootloader_Cmd.BL_GET_VERSION_CMD, SNXN_Bootloader_Cmd.BL_GET_VERSION_RET_LEN, SNXN_Bootloader_Cmd.NB_ATTEMPTS_SEND);
 
-            // The length check allows 2 bytes, yet bytesRetVal[2] is read below.
+            // The length check ensures bytesRetVal[2] can be read below.
             if (bytesRetVal != null
-                && bytesRetVal.Length >= 2
+                && bytesRetVal.Length >= 3
                 && _checkAck(bytesRetVal, false, false))
             {
                 // A null input means the caller does not want the version text. On failure it is
