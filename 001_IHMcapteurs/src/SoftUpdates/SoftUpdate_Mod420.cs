@@ -207,6 +207,7 @@ namespace IHM_capteurs.SoftUpdates
             Dictionary<uint, byte[]> dicData;
             buffCode = buffOptions = null;
             dicData = null;
+            Boolean bSecondaryConnected = false;
 
             try
             {
@@ -280,6 +281,7 @@ namespace IHM_capteurs.SoftUpdates
                         else
                         {
                             frmPrinc.Select_Multicanal_Appli(eMulticanal_Appli_Update);
+                            bSecondaryConnected = true;
                         }
                         Util_log.LogDebugMessage("EMulticanal_Appli.Secondary connected=" + bSuccess.ToString(), ELog_Level.Log_Info);
                     }
@@ -332,12 +334,6 @@ namespace IHM_capteurs.SoftUpdates
                             MessageBoxIcon.Asterisk);
                     }
 
-                    if(eMulticanal_Appli_Update == FormPrinc.EMulticanal_Appli.Secondary)
-                    {
-                        frmPrinc.Select_Multicanal_Appli(FormPrinc.EMulticanal_Appli.Main);
-                        Boolean bSuccess = frmPrinc.DeconnexionUSB_Multicanal_Secondary();
-                        Util_log.LogDebugMessage("EMulticanal_Appli.Secondary disconnected=" + bSuccess.ToString(), ELog_Level.Log_Info);
-                    }
                 }
             }
             catch (Exception except)
@@ -346,6 +342,16 @@ namespace IHM_capteurs.SoftUpdates
                 // code that was current when the exception was thrown.
                 sMsgBox = CParaErrModIHM.GetErrorName(iError) + " : " + except.ToString();
                 iError = -65524;
+            }
+            finally
+            {
+                if (bSecondaryConnected)
+                {
+                    FormPrinc frmPrinc = tabControl.GetFormPrinc();
+                    frmPrinc.Select_Multicanal_Appli(FormPrinc.EMulticanal_Appli.Main);
+                    Boolean bSuccess = frmPrinc.DeconnexionUSB_Multicanal_Secondary();
+                    Util_log.LogDebugMessage("EMulticanal_Appli.Secondary disconnected=" + bSuccess.ToString(), ELog_Level.Log_Info);
+                }
             }
 
 
@@ -549,6 +555,7 @@ namespace IHM_capteurs.SoftUpdates
             catch (Exception except)
             {
                 _reportError(tabControl, string.Format(L._T_("Exception communication avec le bootloader :\n{0}"), except), false);
+                sMsgBox = L._T_("Erreur, programmation impossible");
             }
 
 
@@ -673,6 +680,7 @@ namespace IHM_capteurs.SoftUpdates
             catch(Exception except)
             {
                  _reportError(tabControl, string.Format(L._T_("Exception programmation avec le bootloader :\n{0}"), except), false);
+                sMsgBox = L._T_("Erreur, programmation impossible");
                 do_reprog = false;
             }
 
