@@ -182,12 +182,28 @@ namespace IHM_capteurs.SoftUpdates
 
                         break;
                     case 4:
-                        m_compileDate = DateTime.ParseExact(word, "yyyy-MM-dd", null);
+                        try
+                        {
+                            m_compileDate = DateTime.ParseExact(word, "yyyy-MM-dd", null);
+                        }
+                        catch (Exception)
+                        {
+                            m_lastErr = null;
+                            return -65534;
+                        }
                         break;
                     case 5:
                         // The date and the time arrive as separate words. The time from word 5 is
                         // added to the date from word 4.
-                        m_compileDate = m_compileDate.Add(TimeSpan.ParseExact(word, "hh\\:mm\\:ss", null));
+                        try
+                        {
+                            m_compileDate = m_compileDate.Add(TimeSpan.ParseExact(word, "hh\\:mm\\:ss", null));
+                        }
+                        catch (Exception)
+                        {
+                            m_lastErr = null;
+                            return -65534;
+                        }
                         break;
                     case 6:
                         m_numGitCommit = word;
