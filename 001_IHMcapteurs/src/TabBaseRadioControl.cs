@@ -1463,7 +1463,7 @@ namespace IHM_capteurs
             // Inverse of the clock reading: the time is sent as seconds since 1970-01-01. The
             // DateTime kind is not converted.
             TimeSpan t = (newValeur) - (new DateTime(1970, 1, 1));
-            string strRetour = _frmPrinc.sendCommand(VALRIFEN.CCommandBaseRadio.CMD_SETTIME + " " + t.TotalSeconds.ToString(), false);
+            string strRetour = _frmPrinc.sendCommand(VALRIFEN.CCommandBaseRadio.CMD_SETTIME + " " + ((long)t.TotalSeconds).ToString(), false);
             if (!strRetour.EndsWith(VALRIFEN.CCommandBaseRadio.C_FIN_REPONSE) && !strRetour.EndsWith(VALRIFEN.CCommandBaseRadio.C_FIN_REPONSE2))
             {
                 Console.WriteLine("Echec mise a l heure :" + strRetour);

@@ -390,9 +390,9 @@ namespace IHM_capteurs
         {
             // Calcul du nombre de secondes écoulées depuis 1/1/1970
             TimeSpan ts = (newValeur - new DateTime(1970, 1, 1, 0, 0, 0));
-            // TotalSeconds is a double formatted with the current culture, so a value with a
-            // fraction could carry a comma decimal separator on some locales.
-            String retour = m_formPrinc.sendCommand(CCommandRadius.getCommand(CCommandRadius.CMD_SETTIME, _iTypeConn, _strAdRadio, " " + ts.TotalSeconds.ToString()));
+            // TotalSeconds is truncated to whole seconds and formatted with the invariant culture,
+            // so no fraction or locale separator is sent.
+            String retour = m_formPrinc.sendCommand(CCommandRadius.getCommand(CCommandRadius.CMD_SETTIME, _iTypeConn, _strAdRadio, " " + ((long)ts.TotalSeconds).ToString(CultureInfo.InvariantCulture)));
             if (!retour.EndsWith(CCommandRadius.C_FIN_REPONSE) && !retour.EndsWith(CCommandRadius.C_FIN_REPONSE2))
             {
                 Console.WriteLine("Echec mise a l heure :" + retour);
@@ -479,9 +479,9 @@ namespace IHM_capteurs
                 retour = m_formPrinc.sendCommand(CCommandRadius.getCommand(CCommandRadius.CMD_SETVAL_REELLE, _iTypeConn, _strAdRadio, " " + (Math.Round(_dTirantAirMemo + valeur).ToString())));
                 if (!retour.EndsWith(CCommandRadius.C_FIN_REPONSE) && !retour.EndsWith(CCommandRadius.C_FIN_REPONSE2))
                 {
-                    // A rejected write is only logged and the method still returns true, so the
-                    // caller cannot tell it apart from success.
+                    // A rejected write is logged and the method returns false.
                     Console.WriteLine("Echec écriture mise a l echelle :" + retour);
+                    return false;
                 }
                 else
                 {
@@ -658,6 +658,11 @@ namespace IHM_capteurs
                     {
                         indice++;
                     }
+                    else
+                    {
+                        MessageBox.Show(this, String.Format(L._T_("Echec écriture table (ligne:{0})\n{1}"), (ich + 1).ToString(), retour), L._T_("Erreur"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        Console.WriteLine("Echec ecriture ligne table Hauteur/debit :" + retour);
+                    }
                     // At most 32 entries are written, and grid rows past that are ignored without
                     // a warning.
                     if (indice >= 32)
@@ -669,8 +674,8 @@ namespace IHM_capteurs
                 }
 
             }
-            // The table is re-read only when at least one row was stored; if none were, no message
-            // is shown.
+            // The table is re-read only when at least one row was stored; if none were, only the
+            // per-row error messages are shown.
             if (indice > 0)
             {
                 MessageBox.Show(this, L._T_("La table de conversion hauteur/débit a été enregistrée dans le radius."), L._T_("Information"), MessageBoxButtons.OK, MessageBoxIcon.Information);
