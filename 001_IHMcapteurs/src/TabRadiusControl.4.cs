@@ -87,7 +87,14 @@ namespace IHM_capteurs
                         double dblHauteurHD = Util.ReadDouble(dataGridViewHD.Rows[e.RowIndex].Cells[0].Value.ToString(), -1);
                         double dblDebitHD = Util.ReadDouble(dataGridViewHD.Rows[e.RowIndex].Cells[1].Value.ToString(), -1);
 
-                        chartHD.Series[0].Points.Add(new DataPoint(dblHauteurHD, dblDebitHD));
+                        DataPoint oldPoint = dataGridViewHD.Rows[e.RowIndex].Tag as DataPoint;
+                        if (oldPoint != null)
+                        {
+                            chartHD.Series[0].Points.Remove(oldPoint);
+                        }
+                        DataPoint newPoint = new DataPoint(dblHauteurHD, dblDebitHD);
+                        chartHD.Series[0].Points.Add(newPoint);
+                        dataGridViewHD.Rows[e.RowIndex].Tag = newPoint;
                         // Points are re-sorted after each add so the line is drawn in order along
                         // the axis and does not zigzag in entry order.
                         chartHD.Series[0].Sort(new PointCompare());
@@ -350,6 +357,7 @@ namespace IHM_capteurs
 			catch (Exception e)
 			{
 				Console.WriteLine("Echec enregistrement parametrage fichier :" + e.Message);
+				MessageBox.Show(this, string.Format(L._T_("Echec enregistrement du fichier de paramétrage !\n{0}"), e.Message), L._T_("Erreur"), MessageBoxButtons.OK, MessageBoxIcon.Error);
 				textWriter.Close();
 			}
 		}
@@ -633,6 +641,7 @@ namespace IHM_capteurs
             double value1;
             double value2;
             string strData = "";
+            bool bEchecAjout = false;
 
             // Over radio all entries go into one message: the send command, the radio address,
             // 12293, and the remove-echo code, then " 11 mm power" for each echo and an end
@@ -707,6 +716,10 @@ namespace IHM_capteurs
                                 // counts.
                                 cpt++;
                             }
+                            else
+                            {
+                                bEchecAjout = true;
+                            }
                         }
                     }
                     catch (Exception e1)
@@ -738,6 +751,10 @@ namespace IHM_capteurs
                     MessageBox.Show(this, string.Format(L._T_("Echec écriture table des échos, erreur de communication avec la base radio\n{0}"), strCmdRetour), L._T_("Erreur"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                     Console.WriteLine("Erreur enregistrement table des echos parasites :" + strCmdRetour);
                 }
+            }
+            else if (bEchecAjout)
+            {
+                MessageBox.Show(this, L._T_("Echec écriture table des échos parasites dans le radius."), L._T_("Erreur"), MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             else
             {

@@ -410,7 +410,7 @@ namespace IHM_capteurs
                     {
                         dX = Util.ReadDouble(dataGridViewHD.Rows[ligne].Cells[(int)eHD_COL.Z].Value.ToString(), -1);
                         dY = Util.ReadDouble(dataGridViewHD.Rows[ligne].Cells[(int)eHD_COL.Q].Value.ToString(), -1);
-                        graphSerie.Points.AddXY(dX, dY);
+                        dataGridViewHD.Rows[ligne].Tag = graphSerie.Points[graphSerie.Points.AddXY(dX, dY)];
                     }
                     catch (Exception e)
                     {
