@@ -361,6 +361,7 @@ namespace IHM_capteurs
                         catch (Exception exc)
                         {
                             Util_log.LogDebugMessage("ReadFileXml Exception ecriture mesures :" + exc.Message, ELog_Level.Log_Debug);
+                            Util_forms.Invoke_ShowMessageBox(waitForm, string.Format(i18n.L._T_("Erreur d'écriture du fichier de mesures '{0}'"), _fileEnregMesXML), i18n.L._T_("Erreur"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
                         }
                         finally
                         {
