@@ -119,9 +119,11 @@ namespace IHM_capteurs {
             }
         }
         public E3State isFunctions_Version_1_3(string sVersion) {
-            // Plain ordinal string comparison, not numeric: "1.10" sorts before "1.3" and so
-            // returns State_Off, while "1.3.0" or "2.0" return State_On.
-            if (sVersion.CompareTo("1.3") < 0) {
+            // Numeric comparison when the text parses as a version: "1.10", "1.3.0" or "2.0"
+            // return State_On; otherwise plain ordinal string comparison is used.
+            Version v;
+            int cmp = Version.TryParse(sVersion, out v) ? v.CompareTo(new Version(1, 3)) : sVersion.CompareTo("1.3");
+            if (cmp < 0) {
                 return E3State.State_Off;
             }
             else {
