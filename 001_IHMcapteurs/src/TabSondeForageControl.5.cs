@@ -533,6 +533,8 @@ namespace IHM_capteurs
             catch (Exception Ex)
             {
                 Util_log.LogDebugMessage("ExportToXML Exception chargement anciennes mesures :\n" + Ex.StackTrace, ELog_Level.Log_Debug);
+                Util_forms.Invoke_ShowMessageBox(waitForm, string.Format(L._T_("Erreur du chargement des données {0}"), SGetTypeFichier_string(eType_Data)), L._T_("Erreur"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
             }
             finally
             {
@@ -759,7 +761,8 @@ namespace IHM_capteurs
             }
             catch (Exception Ex)
             {
-                Util_log.LogDebugMessage("ExportToCSV Exception ecriture mesures :" + Ex.Message, ELog_Level.Log_Debug);
+                Util_log.LogDebugMessage("ExportToCSV Exception ecriture mesures :" + Ex.Message, ELog_Level.Log_Error);
+                Util_forms.Invoke_ShowMessageBox(waitForm, string.Format(L._T_("Erreur de création du fichier '{0}'"), sFileNameExport), L._T_("Erreur"), MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             finally
             {

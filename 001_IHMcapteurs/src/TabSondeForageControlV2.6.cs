@@ -307,8 +307,10 @@ namespace IHM_capteurs
                 }
                 catch (Exception ex)
                 {
-                    // fichier illisible : il est remplacé par les nouvelles données
+                    // fichier illisible : il est laissé tel quel, rien n'est écrit
                     Util_log.LogDebugMessage("ExportToXML Exception lecture du fichier existant : " + ex.Message, ELog_Level.Log_Error);
+                    Util_forms.Invoke_ShowMessageBox(waitForm, string.Format(L._T_("Erreur du chargement des données {0}"), SGetTypeFichier_string(eType_Data)), L._T_("Erreur"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return;
                 }
                 waitForm.MajProgessBar(50);
             }
@@ -377,6 +379,7 @@ namespace IHM_capteurs
             catch (Exception ex)
             {
                 Util_log.LogDebugMessage("ExportToCSV Exception ecriture mesures :" + ex.Message, ELog_Level.Log_Error);
+                Util_forms.Invoke_ShowMessageBox(waitForm, string.Format(L._T_("Erreur de création du fichier '{0}'"), sFileNameExport), L._T_("Erreur"), MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
         #endregion
