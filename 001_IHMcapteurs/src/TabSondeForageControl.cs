@@ -23,6 +23,10 @@ namespace IHM_capteurs
 
         public override bool Deconnect_actions(bool bForce)
         {
+            // Called from the timer threads as well, so the work runs on the UI thread.
+            if (InvokeRequired)
+                return (bool)Invoke(new Func<bool, bool>(Deconnect_actions), bForce);
+
             // A forced disconnect continues without asking about unsaved settings. Otherwise it
             // asks, and cancelling aborts the disconnect and returns false.
             if (!CheckSettingsChanged(bForce ? ESettings_Modified_Choice.Continue:ESettings_Modified_Choice.Cancel))

@@ -145,6 +145,9 @@ namespace IHM_capteurs
 
         public override bool Deconnect_actions(bool bForce)
         {
+            // Called from the timer threads as well, so the work runs on the UI thread.
+            if (InvokeRequired)
+                return (bool)Invoke(new Func<bool, bool>(Deconnect_actions), bForce);
 
             // Pending edits are checked before anything is stopped. If the user refuses to
             // discard, it returns false and the connection, timers and workers stay as they were.
