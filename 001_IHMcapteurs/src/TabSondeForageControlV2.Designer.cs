@@ -448,17 +448,17 @@ namespace IHM_capteurs
 
         private void ButtonEffacerJT_Click(object sender, System.EventArgs e)
         {
-            _effaceFichier(IHM_capteurs.DataLogger.Util_LH.EType_Data.Journal_Transmissions);
-            this._clearJournalTransmission(true);
+            if (_effaceFichier(IHM_capteurs.DataLogger.Util_LH.EType_Data.Journal_Transmissions))
+                this._clearJournalTransmission(true);
         }
 
         private void ButtonEffacerMesures_Click(object sender, System.EventArgs e)
         {
-            _effaceFichier(IHM_capteurs.DataLogger.Util_LH.EType_Data.Mesures);
-            this._clearMeasuresHistoric(true);
+            if (_effaceFichier(IHM_capteurs.DataLogger.Util_LH.EType_Data.Mesures))
+                this._clearMeasuresHistoric(true);
         }
 
-        private void _effaceFichier(IHM_capteurs.DataLogger.Util_LH.EType_Data eTtype_Fichier)
+        private bool _effaceFichier(IHM_capteurs.DataLogger.Util_LH.EType_Data eTtype_Fichier)
         {
             string sFichier = DataLogger.Util_LH.SGetTypeFichier_string(eTtype_Fichier);
 
@@ -469,10 +469,12 @@ namespace IHM_capteurs
                 DataLogger.Command.CommandDataLogger.ECommandError eCommand___error = commandFactory.ProcessCommand(true);
                 if (DataLogger.Command.CommandDataLogger.ECommandError.Cmd_Ok != eCommand___error)
                 {
-                    return;
+                    return false;
                 }
                 System.Windows.Forms.MessageBox.Show(this, string.Format(IHM_capteurs.i18n.L._T_("Le fichier {0} de l'enregistreur a été supprimé"), sFichier), IHM_capteurs.i18n.L._T_("Information"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
+                return true;
             }
+            return false;
         }
 
         private void ButtonMajLogicielEnregisteur_Click(object sender, System.EventArgs e)
