@@ -28,7 +28,7 @@ namespace IHM_capteurs.Utils
             StreamReader streamReader = null;
             try
             {
-                streamReader = new StreamReader(File.Open(m_sFile, FileMode.Open));
+                streamReader = new StreamReader(File.Open(m_sFile, FileMode.Open, FileAccess.Read, FileShare.ReadWrite));
                 int iLine = 0;
                 while (true)
                 {
