@@ -73,7 +73,7 @@ namespace Lib_Translations
             // Built lazily once and then shared, so callers that modify the returned list change
             // it for everyone.
             if (null == LST_FormItemType_Text)
-                { LST_FormItemType_Text = new List<string>(Enum.GetNames(typeof(EFormItemType)).Skip(1).Take(6)); }
+                { LST_FormItemType_Text = new List<string>(Enum.GetNames(typeof(EFormItemType)).Skip(1).Take(7)); }
             return LST_FormItemType_Text;
             }
 
