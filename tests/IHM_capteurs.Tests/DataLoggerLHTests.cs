@@ -205,6 +205,9 @@ namespace IHM_capteurs.Tests
             Assert.Equal(CommandDataLogger.ECommandError.Cmd_Ok, p.Decode("<LH version=\"1\"><measure period=\"900\" water_density=\"1000\" offset_measure=\"0\" vertical_distance=\"12000\" measure_type=\"1\"/></LH>\n"));
             Assert.Equal(1, p.GetDataLoggerBean().measure.IMeasure_Type);
             Assert.Equal(CommandDataLogger.ECommandError.Cmd_Error_Xml_Not_Valid, p.Decode("<LH version=\"1\"><measure period=\"900\"></LH>\n"));
+            // Bien formé mais hors du schéma (attribut inconnu) : refusé, le bean garde la lecture valide
+            Assert.Equal(CommandDataLogger.ECommandError.Cmd_Error_Xml_Not_Valid, p.Decode("<LH version=\"1\"><measure period=\"900\" measure_type=\"2\" inconnu=\"1\"/></LH>\n"));
+            Assert.Equal(1, p.GetDataLoggerBean().measure.IMeasure_Type);
         }
 
         [Fact]

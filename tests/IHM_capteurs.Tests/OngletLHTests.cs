@@ -228,6 +228,12 @@ namespace IHM_capteurs.Tests
                 Appelle("_exportToXML", Util_LH.EType_Data.Mesures, xml, new WaitForm(_tab, false), pg);
                 XElement flux = XElement.Load(xml);
                 Assert.Equal(nbLignes, flux.Descendants("voie").First(v => (string)v.Attribute("discriminant") == "256").Elements("mesure").Count());
+
+                // fichier existant illisible : erreur signalée, le fichier reste tel quel
+                File.WriteAllText(xml, "illisible");
+                Appelle("_exportToXML", Util_LH.EType_Data.Mesures, xml, new WaitForm(_tab, false), pg);
+                Assert.True(AttendMessage("Erreur du chargement des données"));
+                Assert.Equal("illisible", File.ReadAllText(xml));
             }
             finally
             {

@@ -236,6 +236,11 @@ namespace IHM_capteurs.Tests
                 Assert.Equal(grille.Rows.Count + 2, File.ReadAllLines(csv).Length);
                 Appelle("_exportToXML", Util_LH.EType_Data.Mesures, xml, new WaitForm(_tab, false));
                 Assert.Contains("discriminant=\"263\"", File.ReadAllText(xml));
+                // fichier existant illisible : erreur signalée, le fichier reste tel quel
+                File.WriteAllText(xml, "illisible");
+                Appelle("_exportToXML", Util_LH.EType_Data.Mesures, xml, new WaitForm(_tab, false));
+                Assert.True(AttendMessage("Erreur du chargement des données"));
+                Assert.Equal("illisible", File.ReadAllText(xml));
             }
             finally
             {

@@ -6,6 +6,7 @@ using System.Net.Sockets;
 using System.Reflection;
 using System.Text;
 using System.Threading;
+using System.Threading.Tasks;
 using IHM_capteurs.Appli;
 using MulticanalClient;
 using Xunit;
@@ -130,6 +131,8 @@ namespace IHM_capteurs.Tests
                 try
                 {
                     Assert.Equal(ErrJBUS.ErrJBUS_AdresseInvalide, FonctionsJBUS.Instance.SendCmd_JBUS5(appli, 1, (EJBUS_ADDRESS)5, true));
+                    // Lecture (35, inconnue de l'application) : l'exception est rendue, son code n'est pas lu comme nombre d'octets
+                    Assert.Equal(ErrJBUS.ErrJBUS_CodeFonction, appli.SendCmd_JBUS3(1, EJBUS_ADDRESS.RADAR_VERSION, 1, mot));
                 }
                 finally
                 {
@@ -137,6 +140,11 @@ namespace IHM_capteurs.Tests
                 }
             }
             finally { Deconnecte(appli, client); }
+
+            // Lien fermé : l'envoi échoue, la lecture rapide rend l'erreur au lieu de réessayer sans fin
+            Task<ErrJBUS> lecture = Task.Run(() => appli.SendCmd_JBUS27(1));
+            Assert.True(lecture.Wait(5000));
+            Assert.Equal(ErrJBUS.__ErrJBUS_First_Error__, lecture.Result);
         }
 
         [Fact]

@@ -218,6 +218,8 @@ namespace IHM_capteurs.Tests
         public void USB_parametres_lus_ecrits_usine_marche_arret()
         {
             Connecte("USB");
+            // Fonctions du logiciel 1.3 : comparées en numéros de version, 1.10 les a
+            Assert.Equal(E3State.State_On, _tab.isFunctions_Version_1_3("1.10"));
             NumericUpDown periode = Champ<NumericUpDown>("numUpDownPAcq_normal");
             TextBox seuilNormal = Champ<TextBox>("txtBoxLimite_normal");
             Assert.NotEqual("", seuilNormal.Text);
