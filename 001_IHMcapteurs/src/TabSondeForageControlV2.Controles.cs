@@ -363,9 +363,9 @@ namespace IHM_capteurs
             // "Info" command
             var command = new DataLogger.Command.Command_Info(this, this.m_appliMultiCanal);
 
-            DataLogger.Command.CommandDataLogger.ECommandError eCommand___error = command.ProcessCommand(true);
+            DataLogger.Command.CommandDataLogger.ECommandError eCommandError = command.ProcessCommand(true);
 
-            if (DataLogger.Command.CommandDataLogger.ECommandError.Cmd_Ok != eCommand___error)
+            if (DataLogger.Command.CommandDataLogger.ECommandError.Cmd_Ok != eCommandError)
             {
                 return false;
             }
@@ -401,9 +401,9 @@ namespace IHM_capteurs
         {
             var command = new DataLogger.Command.Command_Info(this, this.m_appliMultiCanal);
 
-            DataLogger.Command.CommandDataLogger.ECommandError eCommand___error = command.ProcessCommand(true);
+            DataLogger.Command.CommandDataLogger.ECommandError eCommandError = command.ProcessCommand(true);
 
-            if (DataLogger.Command.CommandDataLogger.ECommandError.Cmd_Ok != eCommand___error)
+            if (DataLogger.Command.CommandDataLogger.ECommandError.Cmd_Ok != eCommandError)
             {
                 sSFP_model = sSFP_SoftVersion = sSFP_serial = "";
                 return false;
@@ -434,8 +434,8 @@ namespace IHM_capteurs
 
             // Factory config command
             var commandFactory = new DataLogger.Command.Command_Factory(this, this.m_appliMultiCanal);
-            DataLogger.Command.CommandDataLogger.ECommandError eCommand___error = commandFactory.ProcessCommand(true);
-            if (DataLogger.Command.CommandDataLogger.ECommandError.Cmd_Ok != eCommand___error)
+            DataLogger.Command.CommandDataLogger.ECommandError eCommandError = commandFactory.ProcessCommand(true);
+            if (DataLogger.Command.CommandDataLogger.ECommandError.Cmd_Ok != eCommandError)
             {
                 return;
             }
@@ -458,16 +458,16 @@ namespace IHM_capteurs
                 this._clearMeasuresHistoric(true);
         }
 
-        private bool _effaceFichier(IHM_capteurs.DataLogger.Util_LH.EType_Data eTtype_Fichier)
+        private bool _effaceFichier(IHM_capteurs.DataLogger.Util_LH.EType_Data eType_Fichier)
         {
-            string sFichier = DataLogger.Util_LH.SGetTypeFichier_string(eTtype_Fichier);
+            string sFichier = DataLogger.Util_LH.SGetTypeFichier_string(eType_Fichier);
 
             if (System.Windows.Forms.MessageBox.Show(this, string.Format(IHM_capteurs.i18n.L._T_("Etes-vous sûr de vouloir effacer le fichier {0} de l'enregistreur ?"), sFichier),
                 IHM_capteurs.i18n.L._T_("Confirmation"), System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.Yes)
             {
-                var commandFactory = new DataLogger.Command.Command_Clean(this, this.m_appliMultiCanal, eTtype_Fichier);
-                DataLogger.Command.CommandDataLogger.ECommandError eCommand___error = commandFactory.ProcessCommand(true);
-                if (DataLogger.Command.CommandDataLogger.ECommandError.Cmd_Ok != eCommand___error)
+                var commandClean = new DataLogger.Command.Command_Clean(this, this.m_appliMultiCanal, eType_Fichier);
+                DataLogger.Command.CommandDataLogger.ECommandError eCommandError = commandClean.ProcessCommand(true);
+                if (DataLogger.Command.CommandDataLogger.ECommandError.Cmd_Ok != eCommandError)
                 {
                     return false;
                 }

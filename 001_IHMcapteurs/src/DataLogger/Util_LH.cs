@@ -471,8 +471,8 @@ namespace IHM_capteurs.DataLogger {
             }
         }
 
-        public static string SGetTypeFichier_string(EType_Data eTtype_Fichier) {
-            switch (eTtype_Fichier) {
+        public static string SGetTypeFichier_string(EType_Data eType_Fichier) {
+            switch (eType_Fichier) {
                 case EType_Data.Mesures:
                     return Localizer.Translate("'historique des mesures'");
                 case EType_Data.Journal_Transmissions:
@@ -490,9 +490,9 @@ namespace IHM_capteurs.DataLogger {
         /// sFullExt must carry its own dot: Mesures, ".csv" and "A1" give "mesures_A1.csv". Alarmes
         /// and Fichier_Tous give an empty name.
         /// </summary>
-        public static string GetExportFichier_Nom(EType_Data eTtype_Fichier,
+        public static string GetExportFichier_Nom(EType_Data eType_Fichier,
             string sFullExt, string sLH_SerialNumber) {
-            switch (eTtype_Fichier) {
+            switch (eType_Fichier) {
                 case EType_Data.Mesures:
                     return "mesures_" + sLH_SerialNumber + sFullExt;
                 case EType_Data.Journal_Transmissions:

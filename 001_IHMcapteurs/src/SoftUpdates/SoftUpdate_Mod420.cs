@@ -242,12 +242,10 @@ namespace IHM_capteurs.SoftUpdates
                     tabControl.SetLabelState(idSensor,
                         string.Format(L._T_("Lecture des données - Etape {0}/{1}"), 2, nbStep),
                         Color.Black);
-                    // The numeric arguments match the layout constants: code start 0x9000 (36864),
-                    // data start 0x1000 (4096), data length 0x400 (1024), option start 0x4800
-                    // (18432) and option length 0x10 (16).
                     if (!UpdateFile_bin.Convert_Hex2Bin(trame,
-                        /*startProg*/36864, 4096, 1024, 18432, 16,
-                        /*bPaddingData*/0,
+                        SNXN_Bootloader_Cmd.CODE_START, SNXN_Bootloader_Cmd.DATA_START, SNXN_Bootloader_Cmd.DATA_LEN,
+                        SNXN_Bootloader_Cmd.OPTION_START, SNXN_Bootloader_Cmd.OPTION_LEN,
+                        SNXN_Bootloader_Cmd.PAD,
                         out buffCode, out dicData, out buffOptions))
                     {
                         sMsgBox = CParaErrModIHM.GetErrorName(iError = -65527);
