@@ -259,9 +259,9 @@ namespace IHM_capteurs
                 bean.ValeurEnCasDeDefaut = dblValDefaut;
 
                 // The run/stop state, units and echo threshold come from the form only when
-                // _isFunctions_Version_1_3() returns 0. Otherwise the file always records Marche =
+                // _isFunctions_Version_1_3() returns State_On. Otherwise the file always records Marche =
                 // true and a threshold of 0.
-                if ((int)_isFunctions_Version_1_3() == 0)
+                if (_isFunctions_Version_1_3() == E3State.State_On)
                 {
                     bean.Marche         = radioMarche.Checked;
                     // This reads the item at SelectedIndex, so it relies on a unit being selected
@@ -432,7 +432,7 @@ namespace IHM_capteurs
 
                 // This uses the same version test as SaveFile. When the device does not take these
                 // fields, the controls keep their current values.
-                if ((int)_isFunctions_Version_1_3() == 0)
+                if (_isFunctions_Version_1_3() == E3State.State_On)
                 {
                     radioMarche.Checked = bean.Marche;
                     radioArret.Checked = !(bean.Marche);
