@@ -1982,7 +1982,7 @@ namespace IHM_capteurs
                     catch (Exception ex)
                     {
                         string sTemp = String.Format(i18n.L._T_("ligne {0}\n{1}"), iTemp, ex.Message);
-                        System.Windows.Forms.MessageBox.Show(this, CParaErrModIHM.GetErrorName(-65500, sTemp, null), i18n.L._T_("Erreur"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
+                        System.Windows.Forms.MessageBox.Show(this, CParaErrModIHM.GetErrorName(CParaErrModIHM.ERR_FILE_FORMAT, sTemp, null), i18n.L._T_("Erreur"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
                     }
                 }
 
@@ -2043,7 +2043,7 @@ namespace IHM_capteurs
             catch (Exception ex)
             {
                 Console.WriteLine("Echec chargement fichier historique mesures :" + ex.Message);
-                System.Windows.Forms.MessageBox.Show(this, CParaErrModIHM.GetErrorName(-65500, ex.Message, null), i18n.L._T_("Erreur"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
+                System.Windows.Forms.MessageBox.Show(this, CParaErrModIHM.GetErrorName(CParaErrModIHM.ERR_FILE_FORMAT, ex.Message, null), i18n.L._T_("Erreur"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
             }
         }
 
@@ -2150,7 +2150,7 @@ namespace IHM_capteurs
             _frmPrinc._multicanalClt.AddAppli(Appli.CAppliFFS.Instance);
             if (!Appli.CAppliFFS.Instance.Run(1000))
             {
-                System.Windows.Forms.MessageBox.Show(CParaErrModIHM.GetErrorName(-65517, null, null));
+                System.Windows.Forms.MessageBox.Show(CParaErrModIHM.GetErrorName(CParaErrModIHM.ERR_RUN_MULTI_CANAL, null, null));
                 Console.WriteLine("Erreur lancement appli " + Appli.CAppliFFS.Instance.Name);
                 frmWait.AutoReset.Set();
                 frmWait.DialogResult = System.Windows.Forms.DialogResult.OK;
@@ -2168,7 +2168,7 @@ namespace IHM_capteurs
             updateBtnChargeHisto(false);
             if (!Appli.CAppliFFS.Instance.Rewind())
             {
-                System.Windows.Forms.MessageBox.Show(CParaErrModIHM.GetErrorName(-65501, null, null), i18n.L._T_("Erreur"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
+                System.Windows.Forms.MessageBox.Show(CParaErrModIHM.GetErrorName(CParaErrModIHM.ERR_READ, null, null), i18n.L._T_("Erreur"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
                 frmWait.AutoReset.Set();
                 frmWait.DialogResult = System.Windows.Forms.DialogResult.OK;
                 return;
@@ -2184,7 +2184,7 @@ namespace IHM_capteurs
                 int iNbReadByte;
                 if (!Appli.CAppliFFS.Instance.Read(tabValues, iTotalRead, 512000, out iNbReadByte))
                 {
-                    System.Windows.Forms.MessageBox.Show(CParaErrModIHM.GetErrorName(-65501, null, null), i18n.L._T_("Erreur"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
+                    System.Windows.Forms.MessageBox.Show(CParaErrModIHM.GetErrorName(CParaErrModIHM.ERR_READ, null, null), i18n.L._T_("Erreur"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
                     break;
                 }
                 iTotalRead += iNbReadByte;
@@ -2252,7 +2252,7 @@ namespace IHM_capteurs
                 // export stops without touching the file.
                 if (System.IO.File.Exists(strFile) == false)
                     fileWriter = new System.IO.StreamWriter(System.IO.File.Open(strFile, System.IO.FileMode.Create), System.Text.Encoding.Unicode);
-                else if(Utils.Util_forms.Invoke_ShowMessageBox(frmWait, String.Format(CParaErrModIHM.GetErrorName(-65519, null, null), saveFileDialogTrame1.FileName), i18n.L._T_("Confirmation"), System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question) == DialogResult.Yes)
+                else if(Utils.Util_forms.Invoke_ShowMessageBox(frmWait, String.Format(CParaErrModIHM.GetErrorName(CParaErrModIHM.WARN_FILE_EXISTS, null, null), saveFileDialogTrame1.FileName), i18n.L._T_("Confirmation"), System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question) == DialogResult.Yes)
                 {
                     fileWriter = new System.IO.StreamWriter(System.IO.File.Open(strFile, System.IO.FileMode.Append), System.Text.Encoding.Unicode);
                     bAppend = true;
@@ -2266,7 +2266,7 @@ namespace IHM_capteurs
             }
             catch (Exception ex)
             {
-                Utils.Util_forms.Invoke_ShowMessageBox(frmWait, ex.Message, CParaErrModIHM.GetErrorName(-65518, null, null) + " CSV", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
+                Utils.Util_forms.Invoke_ShowMessageBox(frmWait, ex.Message, CParaErrModIHM.GetErrorName(CParaErrModIHM.ERR_FILE_OPEN, null, null) + " CSV", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
                 frmWait.AutoReset.Set();
                 frmWait.DialogResult = System.Windows.Forms.DialogResult.OK;
                 return;
@@ -2276,7 +2276,7 @@ namespace IHM_capteurs
             
             if (!Appli.CAppliFFS.Instance.Run(1000))
             {
-                Utils.Util_forms.Invoke_ShowMessageBox(frmWait, CParaErrModIHM.GetErrorName(-65517, null, null), i18n.L._T_("Erreur"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
+                Utils.Util_forms.Invoke_ShowMessageBox(frmWait, CParaErrModIHM.GetErrorName(CParaErrModIHM.ERR_RUN_MULTI_CANAL, null, null), i18n.L._T_("Erreur"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
                 Console.WriteLine("Erreur lancement appli " + Appli.CAppliFFS.Instance.Name);
                 frmWait.AutoReset.Set();
                 frmWait.DialogResult = System.Windows.Forms.DialogResult.OK;
@@ -2293,7 +2293,7 @@ namespace IHM_capteurs
             }
             if (!Appli.CAppliFFS.Instance.Rewind())
             {
-                Utils.Util_forms.Invoke_ShowMessageBox(frmWait, CParaErrModIHM.GetErrorName(-65501, null, null), i18n.L._T_("Erreur"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
+                Utils.Util_forms.Invoke_ShowMessageBox(frmWait, CParaErrModIHM.GetErrorName(CParaErrModIHM.ERR_READ, null, null), i18n.L._T_("Erreur"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
                 fileWriter.Close();
                 frmWait.AutoReset.Set();
                 frmWait.DialogResult = System.Windows.Forms.DialogResult.OK;
@@ -2312,7 +2312,7 @@ namespace IHM_capteurs
                 int iNbReadByte;
                 if (!Appli.CAppliFFS.Instance.Read(tabValues, iTotalRead, 512000, out iNbReadByte))
                 {
-                    Utils.Util_forms.Invoke_ShowMessageBox(frmWait, CParaErrModIHM.GetErrorName(-65501, null, null), i18n.L._T_("Erreur"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
+                    Utils.Util_forms.Invoke_ShowMessageBox(frmWait, CParaErrModIHM.GetErrorName(CParaErrModIHM.ERR_READ, null, null), i18n.L._T_("Erreur"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
                     break;
                 }
                 iTotalRead += iNbReadByte;
@@ -2358,7 +2358,7 @@ namespace IHM_capteurs
             _frmPrinc._multicanalClt.AddAppli(Appli.CAppliUpdate.Instance);
             if (!Appli.CAppliUpdate.Instance.Run(1000))
             {
-                System.Windows.Forms.MessageBox.Show(CParaErrModIHM.GetErrorName(-65516, null, null));
+                System.Windows.Forms.MessageBox.Show(CParaErrModIHM.GetErrorName(CParaErrModIHM.ERR_RUN_MULTI_CANAL_UPDATE, null, null));
                 Console.WriteLine("Erreur lancement appli " + Appli.CAppliUpdate.Instance.Name);
                 EnableButtons(true);
                 return;
@@ -2386,7 +2386,7 @@ namespace IHM_capteurs
                 // missing product info is also refused.
                 if (multiCanal.AppliManager.InfoProduct == null || updateFile.ProductId != multiCanal.AppliManager.InfoProduct.ProductId)
                 {
-                    info += "\n\n- " + CParaErrModIHM.GetErrorName(-65526, null, null);
+                    info += "\n\n- " + CParaErrModIHM.GetErrorName(CParaErrModIHM.ERR_UPDATE_FILE_INCOMPATIBLE, null, null);
                     System.Windows.Forms.MessageBox.Show(info, i18n.L._T_("Erreur"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
                     EnableButtons(true);
                     return;
@@ -2397,11 +2397,11 @@ namespace IHM_capteurs
                     return;
                 }
 
-                SetLabelState(0, CParaErrModIHM.GetErrorName(-65515, null, null), Color.Black);
+                SetLabelState(0, CParaErrModIHM.GetErrorName(CParaErrModIHM.INFO_UPDATE_RAZ_FILE, null, null), Color.Black);
 
                 if (!Appli.CAppliUpdate.Instance.Rewind())
                 {
-                    ret = -65529;
+                    ret = CParaErrModIHM.ERR_UPDATE_COM_APPLI;
                 }
                 // ret is still 0 here unless Rewind failed, in which case no chunk is sent.
                 int wCrc = 0;
@@ -2422,11 +2422,11 @@ namespace IHM_capteurs
                     // chunk order and size here must match what the base radio receives.
                     wCrc = Utils.Util.CalculCrc16(updateFile.Trame, (int)iTotalLu, iTotalToRead, wCrc);
                     worker.ReportProgress(iTotalLu * 100 / updateFile.Trame.Length);
-                    SetLabelState(0, CParaErrModIHM.GetErrorName(-65504, iTotalLu / 1024, updateFile.Trame.Length / 1024), Color.Black);
+                    SetLabelState(0, CParaErrModIHM.GetErrorName(CParaErrModIHM.INFO_UPDATE_SENDING, iTotalLu / 1024, updateFile.Trame.Length / 1024), Color.Black);
 
                     if (!Appli.CAppliUpdate.Instance.Write(updateFile.Trame, (int)iTotalLu, iTotalToRead))
                     {
-                        ret = -65529;
+                        ret = CParaErrModIHM.ERR_UPDATE_COM_APPLI;
                     }
                     if (Appli.CAppliUpdate.Instance.LastWriteError != null)
                     {
@@ -2437,39 +2437,39 @@ namespace IHM_capteurs
                 // A cancel request only changes the reported result after the loop. It does not
                 // stop the transfer.
                 if (worker.CancellationPending)
-                    ret = -65532;
+                    ret = CParaErrModIHM.ERR_UPDATE_ABORT;
 
                 if (ret >= 0)
                 {
                     if (Appli.CAppliUpdate.Instance.LastWriteError == null)
                     {
-                        SetLabelState(0, CParaErrModIHM.GetErrorName(-65503, null, null), Color.Black);
+                        SetLabelState(0, CParaErrModIHM.GetErrorName(CParaErrModIHM.INFO_UPDATE_VALIDATING, null, null), Color.Black);
                         if (!Appli.CAppliUpdate.Instance.Valid(updateFile.Trame.Length, wCrc))
-                            ret = -65529;
+                            ret = CParaErrModIHM.ERR_UPDATE_COM_APPLI;
 
                         if (ret >= 0)
                         {
                             if (Appli.CAppliUpdate.Instance.LastValidError == null)
                             {
-                                SetLabelState(0, CParaErrModIHM.GetErrorName(-65514, null, null), Color.Black);
+                                SetLabelState(0, CParaErrModIHM.GetErrorName(CParaErrModIHM.INFO_UPDATE_RESTART, null, null), Color.Black);
                                 if (!_frmPrinc._multicanalClt.AppliManager.Reboot(12000))
                                 {
-                                    ret = -65530;
+                                    ret = CParaErrModIHM.ERR_REBOOT;
                                 }
                                 else
                                 {
                                     DateTime start = DateTime.Now;
-                                    SetLabelState(0, CParaErrModIHM.GetErrorName(-65513, null, null), Color.Black);
+                                    SetLabelState(0, CParaErrModIHM.GetErrorName(CParaErrModIHM.INFO_UPDATE_RESTART_WAIT, null, null), Color.Black);
                                     // Waits a fixed time after the reboot before trying to reach
                                     // the update application again. The wait grows with the image
                                     // size: (length in KiB) × 15 / 100 seconds, so a 200 KiB image
                                     // waits about 30 s. This spin loop keeps a worker thread busy
                                     // for that whole time.
                                     do { } while ((updateFile.Trame.Length / 1024) * 15 / 100 >= (DateTime.Now - start).TotalSeconds);
-                                    SetLabelState(0, CParaErrModIHM.GetErrorName(-65512, null, null), Color.Red);
+                                    SetLabelState(0, CParaErrModIHM.GetErrorName(CParaErrModIHM.ERR_UPDATE_RESTART_TIME_OUT, null, null), Color.Red);
                                     if (Appli.CAppliUpdate.Instance.Run(1000))
                                     {
-                                        SetLabelState(0, CParaErrModIHM.GetErrorName(-65511, null, null), Color.Green);
+                                        SetLabelState(0, CParaErrModIHM.GetErrorName(CParaErrModIHM.INFO_UPDATE_RESTART_SUCCESS, null, null), Color.Green);
                                     }
                                 }
                             }
@@ -2524,7 +2524,7 @@ namespace IHM_capteurs
             }
             if (sDateFile.Length==0 || !Appli.CAppliFFS.Instance.OpenFile(VALRIFEN.CCommandBaseRadio.FILE_HISTO_NOVOL, sDateFile))
             {
-                System.Windows.Forms.MessageBox.Show(CParaErrModIHM.GetErrorName(-65518, null, null), i18n.L._T_("Erreur"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
+                System.Windows.Forms.MessageBox.Show(CParaErrModIHM.GetErrorName(CParaErrModIHM.ERR_FILE_OPEN, null, null), i18n.L._T_("Erreur"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
                 return false;
             }
             if (Appli.CAppliFFS.Instance.KeyOpenFile.LastError != null)
@@ -2536,7 +2536,7 @@ namespace IHM_capteurs
             file = Appli.CAppliFFS.Instance.GetFile(VALRIFEN.CCommandBaseRadio.FILE_HISTO_NOVOL, sDateFile.Split(' ')[0]);
             if (file == null)
             {
-                System.Windows.Forms.MessageBox.Show(CParaErrModIHM.GetErrorName(-65505, null, null), i18n.L._T_("Erreur"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
+                System.Windows.Forms.MessageBox.Show(CParaErrModIHM.GetErrorName(CParaErrModIHM.ERR_FILE_PRODUCT_READ, null, null), i18n.L._T_("Erreur"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
                 return false;
             }
 

@@ -95,7 +95,7 @@ namespace IHM_capteurs
 		}
 		private void _msg_LoadFileError(string sErr)
 		{
-			string strMsg = CParaErrModIHM.GetErrorName(-65500, sErr);
+			string strMsg = CParaErrModIHM.GetErrorName(CParaErrModIHM.ERR_FILE_FORMAT, sErr);
 			Console.WriteLine(strMsg);
 			MessageBox.Show(this, strMsg, L._T_("Erreur"), MessageBoxButtons.OK, MessageBoxIcon.Error);
 		}
@@ -206,7 +206,7 @@ namespace IHM_capteurs
 					if (!m_bBootloader_AtInit) _enableTabPages(true);
 					return;
 				}
-				strMsgBoxInfo = CParaErrModIHM.GetErrorName(-65502, bIsBix ? updFile.GetBIX_Informations() : null, GetVersionCapteur_String());
+				strMsgBoxInfo = CParaErrModIHM.GetErrorName(CParaErrModIHM.INFO_UPDATE_VERSIONS, bIsBix ? updFile.GetBIX_Informations() : null, GetVersionCapteur_String());
 				// The product check is done under the client lock, so the product info cannot
 				// change during the comparison.
 				lock(m_formPrinc._multicanalClt)
@@ -217,7 +217,7 @@ namespace IHM_capteurs
 						// id differs from the connected one.
 						if (m_formPrinc._multicanalClt.AppliManager.InfoProduct == null || updFile.ProductId != m_formPrinc.ProductIdUsed)
 						{
-							strMsgBoxInfo += ("\n\n- " + CParaErrModIHM.GetErrorName(-65526));
+							strMsgBoxInfo += ("\n\n- " + CParaErrModIHM.GetErrorName(CParaErrModIHM.ERR_UPDATE_FILE_INCOMPATIBLE));
 							Util_log.LogDebugMessage(strMsgBoxInfo, ELog_Level.Log_Error);
 							Util_forms.Invoke_ShowMessageBox(this, strMsgBoxInfo, L._T_("Erreur"), MessageBoxButtons.OK, MessageBoxIcon.Error);
 							if (!m_bBootloader_AtInit) _enableTabPages(true);
@@ -254,7 +254,7 @@ namespace IHM_capteurs
 					SetLabelState(0, L._T_("Lecture des données"), Color.Black);
 					// passage bix2hex
 					if (!updFile.convert_Bix2Hex(out arrUpdates))
-						strMsgBoxInfo = CParaErrModIHM.GetErrorName(-65528);
+						strMsgBoxInfo = CParaErrModIHM.GetErrorName(CParaErrModIHM.ERR_UPDATE_CONVERT_BIX2HEX);
 				}
 				else arrUpdates = updFile.Trame;
 
@@ -276,7 +276,7 @@ namespace IHM_capteurs
 				esRepJbus = ErrJBUS.Err_OlimexErrProcCnx_BootSoft;
 			}
 			if (esRepJbus == ErrJBUS.Err_OK)
-                SetLabelState(0, CParaErrModIHM.GetErrorName(-65511), Color.Green);
+                SetLabelState(0, CParaErrModIHM.GetErrorName(CParaErrModIHM.INFO_UPDATE_RESTART_SUCCESS), Color.Green);
 			else 
 			{
 				if (strMsgBoxInfo != null)

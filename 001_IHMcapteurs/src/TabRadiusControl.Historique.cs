@@ -447,7 +447,7 @@ namespace IHM_capteurs
             catch (System.Exception ex)
             {
                 Util_log.LogDebugMessage("LitFichierMesuresXML- Echec chargement fichier historique mesures :" + ex.Message, ELog_Level.Log_Error);
-                MessageBox.Show(this, CParaErrModIHM.GetErrorName(-65500, ex.Message), L._T_("Erreur"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(this, CParaErrModIHM.GetErrorName(CParaErrModIHM.ERR_FILE_FORMAT, ex.Message), L._T_("Erreur"), MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
@@ -584,7 +584,7 @@ namespace IHM_capteurs
             }
             if (sNameFile.Length == 0 || !CAppliFFS.Instance.OpenFile(CCommandRadius.FILE_HISTO_NOVOL, sNameFile))
             {
-                MessageBox.Show(CParaErrModIHM.GetErrorName(-65518), L._T_("Erreur"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(CParaErrModIHM.GetErrorName(CParaErrModIHM.ERR_FILE_OPEN), L._T_("Erreur"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
             // OpenFile can succeed yet leave an error on the open key, which is checked
@@ -599,7 +599,7 @@ namespace IHM_capteurs
             file = CAppliFFS.Instance.GetFile(CCommandRadius.FILE_HISTO_NOVOL, sNameFile.Split(' ')[0]);
             if (file == null)
             {
-                MessageBox.Show(CParaErrModIHM.GetErrorName(-65505), L._T_("Erreur"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(CParaErrModIHM.GetErrorName(CParaErrModIHM.ERR_FILE_PRODUCT_READ), L._T_("Erreur"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
             return true;
@@ -636,7 +636,7 @@ namespace IHM_capteurs
             m_formPrinc._multicanalClt.AddAppli(CAppliFFS.Instance);
             if (!CAppliFFS.Instance.Run(1000))
             {
-                Util_forms.Invoke_ShowMessageBox(wform, CParaErrModIHM.GetErrorName(-65517), L._T_("Erreur"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                Util_forms.Invoke_ShowMessageBox(wform, CParaErrModIHM.GetErrorName(CParaErrModIHM.ERR_RUN_MULTI_CANAL), L._T_("Erreur"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 Console.WriteLine("Erreur lancement appli " + CAppliFFS.Instance.Name);
                 wform.AutoReset.Set();
                 wform.DialogResult = DialogResult.OK;
@@ -699,7 +699,7 @@ namespace IHM_capteurs
                 {
                     // An existing file is only appended to after the user confirms; refusing ends
                     // the export without touching it.
-                    if (Util_forms.Invoke_ShowMessageBox(wform, String.Format(CParaErrModIHM.GetErrorName(-65519), sFilename), L._T_("Confirmation"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
+                    if (Util_forms.Invoke_ShowMessageBox(wform, String.Format(CParaErrModIHM.GetErrorName(CParaErrModIHM.WARN_FILE_EXISTS), sFilename), L._T_("Confirmation"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
                     {
                         wform.AutoReset.Set();
                         wform.DialogResult = DialogResult.OK;
@@ -740,7 +740,7 @@ namespace IHM_capteurs
             }
             catch (System.Exception ex)
             {
-                Util_forms.Invoke_ShowMessageBox(wform, ex.Message, CParaErrModIHM.GetErrorName(-65518) + " CSV", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                Util_forms.Invoke_ShowMessageBox(wform, ex.Message, CParaErrModIHM.GetErrorName(CParaErrModIHM.ERR_FILE_OPEN) + " CSV", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 wform.AutoReset.Set();
                 wform.DialogResult = DialogResult.OK;
                 return;
@@ -749,7 +749,7 @@ namespace IHM_capteurs
             // Begining - Lit le fichier
             if (!CAppliFFS.Instance.Rewind())
             {
-                Util_forms.Invoke_ShowMessageBox(wform, CParaErrModIHM.GetErrorName(-65501), L._T_("Erreur"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                Util_forms.Invoke_ShowMessageBox(wform, CParaErrModIHM.GetErrorName(CParaErrModIHM.ERR_READ), L._T_("Erreur"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 writerCsv.Close();
                 wform.AutoReset.Set();
                 wform.DialogResult = DialogResult.OK;
@@ -770,7 +770,7 @@ namespace IHM_capteurs
                 int iReadSize;
                 if (!CAppliFFS.Instance.Read(bBuffer, iReadIndex, 512000, out iReadSize))
                 {
-                    Util_forms.Invoke_ShowMessageBox(wform, CParaErrModIHM.GetErrorName(-65501), L._T_("Erreur"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    Util_forms.Invoke_ShowMessageBox(wform, CParaErrModIHM.GetErrorName(CParaErrModIHM.ERR_READ), L._T_("Erreur"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                     wform.AutoReset.Set();
                     wform.DialogResult = DialogResult.OK;
                     break;

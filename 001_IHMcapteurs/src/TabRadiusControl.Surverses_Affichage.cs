@@ -93,7 +93,7 @@ namespace IHM_capteurs
             // yet, so only the wait form is released.
             if (!CAppliFFS.Instance.Run(1000))
             {
-                MessageBox.Show(waitForm, CParaErrModIHM.GetErrorName(-0xFFED, null, null));
+                MessageBox.Show(waitForm, CParaErrModIHM.GetErrorName(CParaErrModIHM.ERR_RUN_MULTI_CANAL, null, null));
                 Console.WriteLine("Erreur lancement appli " + CAppliFFS.Instance.Name);
                 waitForm.AutoReset.Set();
                 waitForm.DialogResult = DialogResult.OK;
@@ -124,7 +124,7 @@ namespace IHM_capteurs
             // Rewinds to the start of the device file so the loop below reads it from offset 0.
             if (!CAppliFFS.Instance.Rewind())
             {
-                Util_forms.Invoke_ShowMessageBox(waitForm, CParaErrModIHM.GetErrorName(-0xFFDD, null, null), i18n.L._T_("Erreur"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                Util_forms.Invoke_ShowMessageBox(waitForm, CParaErrModIHM.GetErrorName(CParaErrModIHM.ERR_READ, null, null), i18n.L._T_("Erreur"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 waitForm.AutoReset.Set();
                 waitForm.DialogResult = DialogResult.OK;
                 updateBtnChargeHisto(true);
@@ -190,7 +190,7 @@ namespace IHM_capteurs
                 // closes the file and ends the worker without converting anything.
                 if (!CAppliFFS.Instance.Read(bData, iIndexEnTete, 512000, out NbByteLu))
                 {
-                    Util_forms.Invoke_ShowMessageBox(waitForm, CParaErrModIHM.GetErrorName(-0xFFDD, null, null), i18n.L._T_("Erreur"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    Util_forms.Invoke_ShowMessageBox(waitForm, CParaErrModIHM.GetErrorName(CParaErrModIHM.ERR_READ, null, null), i18n.L._T_("Erreur"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     waitForm.AutoReset.Set();
                     waitForm.DialogResult = DialogResult.OK;
                     updateBtnChargeHisto(true);

@@ -507,9 +507,9 @@ namespace IHM_capteurs
 			catch(Exception e)
 			{
 				Console.WriteLine("ChargeFile- Exception chargement fichier xml de parametrages :" + e.Message);
-                // Any failure is reported with error code -65500. Controls set before the failure
+                // Any failure is reported with error code CParaErrModIHM.ERR_FILE_FORMAT. Controls set before the failure
                 // keep their new values.
-                MessageBox.Show(this, CParaErrModIHM.GetErrorName(-65500, e.Message, null), L._T_("Erreur"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(this, CParaErrModIHM.GetErrorName(CParaErrModIHM.ERR_FILE_FORMAT, e.Message, null), L._T_("Erreur"), MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
 		}
 

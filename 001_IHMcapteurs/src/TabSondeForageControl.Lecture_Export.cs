@@ -82,7 +82,7 @@ namespace IHM_capteurs
 
             if ((sNomFichier.Length == 0) || !CAppliFFS.Instance.OpenFile(1, sNomFichier))
             {
-                MessageBox.Show(CParaErrModIHM.GetErrorName(-65518), L._T_("Erreur"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(CParaErrModIHM.GetErrorName(CParaErrModIHM.ERR_FILE_OPEN), L._T_("Erreur"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
             else if (CAppliFFS.Instance.KeyOpenFile.LastError != null)
@@ -96,7 +96,7 @@ namespace IHM_capteurs
             file = CAppliFFS.Instance.GetFile(1, sNomFichier.Split(' ')[0]);
             if (file == null)
             {
-                MessageBox.Show(CParaErrModIHM.GetErrorName(-65505), L._T_("Erreur"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(CParaErrModIHM.GetErrorName(CParaErrModIHM.ERR_FILE_PRODUCT_READ), L._T_("Erreur"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
             return true;
@@ -125,7 +125,7 @@ namespace IHM_capteurs
             // on CAppliFFS.Instance.
             if (!CAppliFFS.Instance.Run(1000))
             {
-                Util_forms.Invoke_ShowMessageBox(waitForm, CParaErrModIHM.GetErrorName(-65517), L._T_("Erreur"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                Util_forms.Invoke_ShowMessageBox(waitForm, CParaErrModIHM.GetErrorName(CParaErrModIHM.ERR_RUN_MULTI_CANAL), L._T_("Erreur"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 Console.WriteLine("ERREUR lancement appli " + CAppliFFS.Instance.Name);
                 waitForm.AutoReset.Set();
                 waitForm.DialogResult = DialogResult.Cancel;
@@ -158,7 +158,7 @@ namespace IHM_capteurs
 
             if (!CAppliFFS.Instance.Rewind())
             {
-                Util_forms.Invoke_ShowMessageBox(waitForm, CParaErrModIHM.GetErrorName(-65501), L._T_("Erreur"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                Util_forms.Invoke_ShowMessageBox(waitForm, CParaErrModIHM.GetErrorName(CParaErrModIHM.ERR_READ), L._T_("Erreur"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 waitForm.AutoReset.Set();
                 waitForm.DialogResult = DialogResult.OK;
                 UpdateBtnChargeHisto(true);
@@ -206,7 +206,7 @@ namespace IHM_capteurs
                 int numRead;
                 if (!CAppliFFS.Instance.Read(arrayDatas, iFileRemaingData, 1024, out numRead))
                 {
-                    Util_forms.Invoke_ShowMessageBox(waitForm, CParaErrModIHM.GetErrorName(-65501), L._T_("Erreur"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    Util_forms.Invoke_ShowMessageBox(waitForm, CParaErrModIHM.GetErrorName(CParaErrModIHM.ERR_READ), L._T_("Erreur"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                     waitForm.AutoReset.Set();
                     waitForm.DialogResult = DialogResult.OK;
                     UpdateBtnChargeHisto(true);
@@ -700,7 +700,7 @@ namespace IHM_capteurs
                     }
 
                     sLastLine = bValide ?
-                                    string.Format(CParaErrModIHM.GetErrorName(-65519), sFileNameExport) :
+                                    string.Format(CParaErrModIHM.GetErrorName(CParaErrModIHM.WARN_FILE_EXISTS), sFileNameExport) :
                                     L._T_("Le fichier existe déjà dans un ancien format, il sera remplacé et les anciennes mesures seront perdues.\nVoulez-vous continuer ?");
 
                     if (Util_forms.Invoke_ShowMessageBox(waitForm, sLastLine, L._T_("Confirmation"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)

@@ -578,7 +578,7 @@ namespace IHM_capteurs
             {
                 Util_log.LogDebugMessage("ChargeFile Exception chargement fichier xml de parametrages :" + ex.Message,
                             ELog_Level.Log_Error);
-                MessageBox.Show(this, CParaErrModIHM.GetErrorName(-65500), L._T_("Erreur"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(this, CParaErrModIHM.GetErrorName(CParaErrModIHM.ERR_FILE_FORMAT), L._T_("Erreur"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
         }
 

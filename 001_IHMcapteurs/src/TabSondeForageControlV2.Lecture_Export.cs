@@ -43,7 +43,7 @@ namespace IHM_capteurs
             m_formPrinc._multicanalClt.AddAppli(CAppliFFS.Instance);
             if (!CAppliFFS.Instance.Run(1000))
             {
-                Util_forms.Invoke_ShowMessageBox(waitForm, CParaErrModIHM.GetErrorName(-65517), L._T_("Erreur"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                Util_forms.Invoke_ShowMessageBox(waitForm, CParaErrModIHM.GetErrorName(CParaErrModIHM.ERR_RUN_MULTI_CANAL), L._T_("Erreur"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 Util_log.LogDebugMessage("ERREUR lancement appli " + CAppliFFS.Instance.Name, ELog_Level.Log_Error);
                 waitForm.AutoReset.Set();
                 waitForm.DialogResult = DialogResult.Cancel;
@@ -101,7 +101,7 @@ namespace IHM_capteurs
             {
                 if (!CAppliFFS.Instance.Read(arrayDatas, iFileRemaingData, 1024, out int numRead))
                 {
-                    Util_forms.Invoke_ShowMessageBox(waitForm, CParaErrModIHM.GetErrorName(-65501), L._T_("Erreur"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    Util_forms.Invoke_ShowMessageBox(waitForm, CParaErrModIHM.GetErrorName(CParaErrModIHM.ERR_READ), L._T_("Erreur"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                     break;
                 }
                 if (numRead == 0)
@@ -354,7 +354,7 @@ namespace IHM_capteurs
                         if (DateTime.TryParse(sLine.Substring(0, iSep), out DateTime dtLine) && dtLine > dtLastInFile)
                             dtLastInFile = dtLine;
                     }
-                    string sQuestion = bAppend ? string.Format(CParaErrModIHM.GetErrorName(-65519), sFileNameExport) :
+                    string sQuestion = bAppend ? string.Format(CParaErrModIHM.GetErrorName(CParaErrModIHM.WARN_FILE_EXISTS), sFileNameExport) :
                         L._T_("Le fichier existe déjà dans un ancien format, il sera remplacé et les anciennes mesures seront perdues.\nVoulez-vous continuer ?");
                     if (Util_forms.Invoke_ShowMessageBox(waitForm, sQuestion, L._T_("Confirmation"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
                         return;

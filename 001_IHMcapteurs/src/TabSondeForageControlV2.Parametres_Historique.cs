@@ -591,7 +591,7 @@ namespace IHM_capteurs
                 Util_log.LogDebugMessage("ChargeFile Exception chargement fichier xml de parametrages :" + ex.Message, ELog_Level.Log_Error);
                 // All load failures show the same fixed error message; the details go only to the
                 // log.
-                MessageBox.Show(this, CParaErrModIHM.GetErrorName(-65500, null, null), L._T_("Erreur"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(this, CParaErrModIHM.GetErrorName(CParaErrModIHM.ERR_FILE_FORMAT, null, null), L._T_("Erreur"), MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 

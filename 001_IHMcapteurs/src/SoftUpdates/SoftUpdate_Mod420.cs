@@ -145,7 +145,7 @@ namespace IHM_capteurs.SoftUpdates
             {
                 // The confirmation text is built before the product check, so a product mismatch
                 // error is appended under the file and sensor information.
-                sMsgBox = CParaErrModIHM.GetErrorName(-65502,
+                sMsgBox = CParaErrModIHM.GetErrorName(CParaErrModIHM.INFO_UPDATE_VERSIONS,
                     updateFile.GetBIX_Informations(),
                     tabControl.GetVersionCapteur_String(idSensor));
 
@@ -153,7 +153,7 @@ namespace IHM_capteurs.SoftUpdates
                 // before the device is contacted.
                 if (updateFile.ProductId != 0xC5)
                 {
-                    iFreadResult = -65526;
+                    iFreadResult = CParaErrModIHM.ERR_UPDATE_FILE_INCOMPATIBLE;
                     sMsgBox += "\n\n- " + CParaErrModIHM.GetErrorName(iFreadResult);
                     _updateWorker_errorAndResume(tabControl, idSensor, iFreadResult, sMsgBox, sMsgBox);
                     return;
@@ -225,7 +225,7 @@ namespace IHM_capteurs.SoftUpdates
                         Color.Black);
                     if (updateFile.convert_Bix2Hex(out trame) == false)
                     {
-                        iError = -65528;
+                        iError = CParaErrModIHM.ERR_UPDATE_CONVERT_BIX2HEX;
                     }
                 }
                 else
@@ -248,7 +248,7 @@ namespace IHM_capteurs.SoftUpdates
                         SNXN_Bootloader_Cmd.PAD,
                         out buffCode, out dicData, out buffOptions))
                     {
-                        sMsgBox = CParaErrModIHM.GetErrorName(iError = -65527);
+                        sMsgBox = CParaErrModIHM.GetErrorName(iError = CParaErrModIHM.ERR_UPDATE_CONVERT_HEX2BIN);
                     }
                 }
 
@@ -274,7 +274,7 @@ namespace IHM_capteurs.SoftUpdates
                         Boolean bSuccess = frmPrinc.ConnexionUSB_Multicanal_Secondary(appliMC_Update);
                         if(!bSuccess)
                         {
-                            iError = -65529;
+                            iError = CParaErrModIHM.ERR_UPDATE_COM_APPLI;
                         }
                         else
                         {
@@ -294,7 +294,7 @@ namespace IHM_capteurs.SoftUpdates
                     sMsgBox = _activ_bootloader(frmPrinc, idSensor, tabControl);
                     if (string.IsNullOrEmpty(sMsgBox) == false)
                     {
-                        iError = -65522;
+                        iError = CParaErrModIHM.ERR_UPDATE_ACTIVATE_BOOTLOADER;
                     }
                 }
 
@@ -311,7 +311,7 @@ namespace IHM_capteurs.SoftUpdates
 
                     if (string.IsNullOrEmpty(sMsgBox) == false)
                     {
-                        iError = -65525;
+                        iError = CParaErrModIHM.ERR_UPDATE_SEND_PROG;
                     }
 
                     //Restart the device on App
@@ -339,7 +339,7 @@ namespace IHM_capteurs.SoftUpdates
                 // iError is read before being overwritten, so the message names the stage error
                 // code that was current when the exception was thrown.
                 sMsgBox = CParaErrModIHM.GetErrorName(iError) + " : " + except.ToString();
-                iError = -65524;
+                iError = CParaErrModIHM.ERR_EXCEPTION;
             }
             finally
             {
@@ -382,7 +382,7 @@ namespace IHM_capteurs.SoftUpdates
             else
             {
                 tabControl.SetLabelState(idSensor,
-                    CParaErrModIHM.GetErrorName(-65511),
+                    CParaErrModIHM.GetErrorName(CParaErrModIHM.INFO_UPDATE_RESTART_SUCCESS),
                     Color.Green);
                 if(_bBootloader_AtInit)
                 {

@@ -52,7 +52,7 @@ namespace IHM_capteurs.SoftUpdates
             catch (Exception ex)
             {
                 m_lastErr = String.Copy(ex.Message);
-                return -65531; // Cant open file.			
+                return CParaErrModIHM.ERR_UPDATE_FILE; // Cant open file.			
             }
 
             // When a header is read, its byte count is the offset where the payload starts.
@@ -100,11 +100,11 @@ namespace IHM_capteurs.SoftUpdates
                 {
                     nByteRead = file.ReadByte();
                     // This check runs before the byte is examined, so even a separator arriving
-                    // with 999 bytes buffered returns -65534.
+                    // with 999 bytes buffered returns CParaErrModIHM.ERR_READ_HEADER_FILE.
                     if (nSize >= (1000 - 1))
                     {
                         m_lastErr = null;
-                        return -65534;
+                        return CParaErrModIHM.ERR_READ_HEADER_FILE;
                     }
 
                     // At end of file, a pending word is still parsed. Otherwise the whole file
@@ -147,7 +147,7 @@ namespace IHM_capteurs.SoftUpdates
                         if (String.Compare(word, "SELTATRA_COPYRIGHT") != 0)
                         {
                             m_lastErr = null;
-                            return -65534;
+                            return CParaErrModIHM.ERR_READ_HEADER_FILE;
                         }
                         break;
                     case 1:
@@ -163,7 +163,7 @@ namespace IHM_capteurs.SoftUpdates
                         catch (Exception)
                         {
                             m_lastErr = null;
-                            return -65534;
+                            return CParaErrModIHM.ERR_READ_HEADER_FILE;
                         }
                         break;
                     case 3:
@@ -189,7 +189,7 @@ namespace IHM_capteurs.SoftUpdates
                         catch (Exception)
                         {
                             m_lastErr = null;
-                            return -65534;
+                            return CParaErrModIHM.ERR_READ_HEADER_FILE;
                         }
                         break;
                     case 5:
@@ -202,7 +202,7 @@ namespace IHM_capteurs.SoftUpdates
                         catch (Exception)
                         {
                             m_lastErr = null;
-                            return -65534;
+                            return CParaErrModIHM.ERR_READ_HEADER_FILE;
                         }
                         break;
                     case 6:
@@ -216,7 +216,7 @@ namespace IHM_capteurs.SoftUpdates
                         catch (Exception)
                         {
                             m_lastErr = null;
-                            return -65534;
+                            return CParaErrModIHM.ERR_READ_HEADER_FILE;
                         }
                         break;
                 }

@@ -54,7 +54,7 @@ namespace IHM_capteurs.Utils
             }
             catch (Exception e)
             {
-                MessageBox.Show(e.Message, CParaErrModIHM.GetErrorName(-65518, null, null) + Util_Files.FILE_CSV_MSG, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(e.Message, CParaErrModIHM.GetErrorName(CParaErrModIHM.ERR_FILE_OPEN, null, null) + Util_Files.FILE_CSV_MSG, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 return false;
             }
             finally

@@ -74,7 +74,7 @@ namespace IHM_capteurs.Utils
                 }
                 catch (Exception e)
                 {
-                    string sMsg = CParaErrModIHM.GetErrorName(-65521, null, null);
+                    string sMsg = CParaErrModIHM.GetErrorName(CParaErrModIHM.ERR_DATA_FOLDER_READ, null, null);
                     Console.WriteLine(sMsg + " " + e.Message);
                     System.Windows.Forms.MessageBox.Show(sMsg, "Erreur", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
                     return "";
@@ -86,7 +86,7 @@ namespace IHM_capteurs.Utils
                 }
                 catch (Exception e)
                 {
-                    string sMsg = string.Format(CParaErrModIHM.GetErrorName(-65520, null, null), m_sProgramDataFolder);
+                    string sMsg = string.Format(CParaErrModIHM.GetErrorName(CParaErrModIHM.ERR_DATA_FOLDER_CREATE, null, null), m_sProgramDataFolder);
                     Console.WriteLine(sMsg + " : " + e.Message);
                     System.Windows.Forms.MessageBox.Show(sMsg, "Erreur", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
                     return "";
