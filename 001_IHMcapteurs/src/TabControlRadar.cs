@@ -547,7 +547,7 @@ namespace IHM_capteurs
             catch (Exception ex)
 			{
 				Util_log.LogDebugMessage("Exception sensibilite auto " + ex, ELog_Level.Log_Error);
-				((e.Argument as object[])?[0] as WaitForm)?.AutoReset.Set();
+				((WaitForm)((object[])e.Argument)[0]).AutoReset.Set();
 			}
 			_EnableBtns_SensibiliteAuto(true);
         }
