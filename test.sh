@@ -4,9 +4,10 @@
 set -uo pipefail
 cd "$(dirname "$0")"
 
-# Sans écran, tout le script tourne sous un seul Xvfb.
+# Sans écran, tout le script tourne sous un seul Xvfb, sans remise à zéro quand le dernier client
+# part (sinon la classe suivante peut tomber sur le serveur en cours de remise à zéro).
 if [ -z "${DISPLAY:-}" ]; then
-    exec xvfb-run -a -s "-screen 0 1280x1024x24" "$0" "$@"
+    exec xvfb-run -a -s "-screen 0 1280x1024x24 -noreset" "$0" "$@"
 fi
 rm -rf TestResults
 dotnet build IHM_capteurs.sln || exit 1
