@@ -1046,11 +1046,14 @@ namespace IHM_capteurs
                             sAdr = strVal.Substring(0, tabVal).Trim();
                             // Splits a detected entry "ADDR (TYPE)" into the address before "("
                             // and the text between "(" and the last character. This assumes the
-                            // entry ends with ")". An entry without "(" leaves the address empty.
+                            // entry ends with ")". An entry without "(" is the bare address.
                             sNom = strVal.Substring(tabVal+1, strVal.Length-2-tabVal).Trim();
                         }
                         else
+                        {
+                            sAdr = strVal.Trim();
                             sNom = "";
+                        }
                         // With fewer than 3 rows, a row is inserted at the free index so the row
                         // number matches the sensor number. Row i must exist for the assignments
                         // below.
@@ -1534,9 +1537,9 @@ namespace IHM_capteurs
                 {
                     if (address == _adressesRadioConnues[0])
                         this.txtBoxHaut1.Text = val;
-                    else if (address == _adressesRadioConnues[1])
+                    else if (_adressesRadioConnues.Count > 1 && address == _adressesRadioConnues[1])
                         this.txtBoxHaut2.Text = val;
-                    else if (address == _adressesRadioConnues[2])
+                    else if (_adressesRadioConnues.Count > 2 && address == _adressesRadioConnues[2])
                         this.txtBoxHaut3.Text = val;
                 }
             }
@@ -1555,9 +1558,9 @@ namespace IHM_capteurs
                 {
                     if (address == _adressesRadioConnues[0])
                         this.txtBoxTirant1.Text = val;
-                    else if (address == _adressesRadioConnues[1])
+                    else if (_adressesRadioConnues.Count > 1 && address == _adressesRadioConnues[1])
                         this.txtBoxTirant2.Text = val;
-                    else if (address == _adressesRadioConnues[2])
+                    else if (_adressesRadioConnues.Count > 2 && address == _adressesRadioConnues[2])
                         this.txtBoxTirant3.Text = val;
                 }
             }
@@ -1576,9 +1579,9 @@ namespace IHM_capteurs
                 {
                     if (address == _adressesRadioConnues[0])
                         this.txtBoxDebit1.Text = val;
-                    else if (address == _adressesRadioConnues[1])
+                    else if (_adressesRadioConnues.Count > 1 && address == _adressesRadioConnues[1])
                         this.txtBoxDebit2.Text = val;
-                    else if (address == _adressesRadioConnues[2])
+                    else if (_adressesRadioConnues.Count > 2 && address == _adressesRadioConnues[2])
                         this.txtBoxDebit3.Text = val;
                 }
             }
@@ -1597,9 +1600,9 @@ namespace IHM_capteurs
                 {
                     if (address == _adressesRadioConnues[0])
                         this.txtBoxTemp1.Text = val;
-                    else if (address == _adressesRadioConnues[1])
+                    else if (_adressesRadioConnues.Count > 1 && address == _adressesRadioConnues[1])
                         this.txtBoxTemp2.Text = val;
-                    else if (address == _adressesRadioConnues[2])
+                    else if (_adressesRadioConnues.Count > 2 && address == _adressesRadioConnues[2])
                         this.txtBoxTemp3.Text = val;
                 }
             }
@@ -1713,7 +1716,7 @@ namespace IHM_capteurs
                             this.progressBarTens1.Value = 50;
                         this.labelTension1.Text = _GetVoltageString(val);
                     }
-                    else if (address == _adressesRadioConnues[1])
+                    else if (_adressesRadioConnues.Count > 1 && address == _adressesRadioConnues[1])
                     {
                         if (val < 6.3)
                             this.progressBarTens2.Value = 10;
@@ -1727,7 +1730,7 @@ namespace IHM_capteurs
                             this.progressBarTens2.Value = 50;
                         this.labelTension2.Text = _GetVoltageString(val);
                     }
-                    else if (address == _adressesRadioConnues[2])
+                    else if (_adressesRadioConnues.Count > 2 && address == _adressesRadioConnues[2])
                     {
                         if (val < 6.3)
                             this.progressBarTens3.Value = 10;
@@ -1950,9 +1953,9 @@ namespace IHM_capteurs
                         }
 
                         int iDernRow = dataGridViewHisto.Rows.Add(String.Format("{0:dd/MM/yyyy HH:mm}", dtTempDate), sTempDate.getVoieValeur(0));
-                        // The channel list and the first date come from record 0, even when that
-                        // record is later filtered out by depth.
-                        if (iTemp == 0)
+                        // The channel list and the first date come from the first record shown,
+                        // the first one within the depth.
+                        if (iDernRow == 0)
                         {
                             cbBoxTypeMesure.Items.Add(i18n.Util_i18n.GetVoieTypeI18N(sTempDate.getVoieType(0)));
                             dtPremier = sTempDate._dateMesure;
@@ -1965,7 +1968,7 @@ namespace IHM_capteurs
                         {
                             for (int jTemp = 1; jTemp < iTotalVoies; jTemp++)
                             {
-                                if (iTemp == 0)
+                                if (iDernRow == 0)
                                 {
                                     cbBoxTypeMesure.Items.Add(i18n.Util_i18n.GetVoieTypeI18N(sTempDate.getVoieType(jTemp)));
                                 }
@@ -2080,7 +2083,7 @@ namespace IHM_capteurs
         private void btnRafraich_Click(object sender, EventArgs e)
         {
             int iIdxCapt;
-            if (!_frmPrinc.IsConnect)
+            if (!_frmPrinc.IsConnect || cbBoxCapteurs.SelectedIndex == -1)
                 return;
             iIdxCapt = _lstNumeroCaptConnus[cbBoxCapteurs.SelectedIndex];
             Console.WriteLine("capt select :" + iIdxCapt);
@@ -2493,8 +2496,8 @@ namespace IHM_capteurs
             EnableButtons(true);
             Appli.CAppliUpdate.Instance.Stop(1000);
             // Re-reads the version and clock after the update, so the labels show the new
-            // firmware.
-            InitInfosVersion(true);
+            // firmware; on the UI thread, which owns the labels.
+            Invoke(new Func<bool, bool>(InitInfosVersion), true);
         }
 
         void UpdateWorker_ProgressChanged(object sender, ProgressChangedEventArgs e)

@@ -324,7 +324,8 @@ namespace IHM_capteurs
 
             CAppliUpdate.Instance.Stop(1000);
 
-            InitInfosVersion(true);
+            // Les labels des infos produit se remplissent sur le thread de l'interface.
+            Invoke(new Func<bool, bool>(InitInfosVersion), true);
         }
 
         private void UpdateWorker_ProgressChanged(object sender, ProgressChangedEventArgs e)

@@ -303,7 +303,8 @@ namespace IHM_capteurs
                     m_bBootloader_AtInit = false;
                     _enableTabPages(true);
                 }
-                InitInfosVersion(true);
+                // Sur le thread de l'interface, qui porte les labels des infos produit.
+                Invoke(new Func<bool, bool>(InitInfosVersion), true);
             }
             else
             {   // La MAJ a été interrompue au cours du téléchargement, le radar est en mode bootloader, on se déconnecte...

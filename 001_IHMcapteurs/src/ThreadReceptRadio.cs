@@ -55,15 +55,15 @@ namespace IHM_capteurs
             string radioAddress = "";
             byte[] bytes = new byte[12];
             DateTime epoch = new DateTime(1970, 1, 1, 0, 0, 0, 0);
-            lock (_dataReceived_Locker)
-            {
-                _dataReceived = "";
-            }
-            // taille DATA = 52
+            // taille DATA = 52 ; une trame incomplète reste dans le tampon pour le paquet suivant
             if ((strCopieDataReceived.Length / 2) < 52)
             {
                 Console.WriteLine("Longueur trame recue KO : longueur recue=" + (strCopieDataReceived.Length / 2) + " != " + 52);
                 return;
+            }
+            lock (_dataReceived_Locker)
+            {
+                _dataReceived = "";
             }
 
             for (int i = 0; i < 12; i++)

@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Text;
 using System.Windows.Forms;
 using IHM_capteurs.Utils;
@@ -180,6 +181,9 @@ namespace IHM_capteurs.Tests
             Assert.Equal(3, Champ<ComboBox>("comboVitesse").SelectedIndex);
             Assert.Empty(Champ<DataGridView>("dataGridViewCapteurs").Rows);
             Assert.Equal(1, Champ<DataGridView>("dataGridViewModules").Rows.Count);   // la ligne de saisie
+            // plus aucun capteur à choisir : Rafraîchir ne fait rien
+            Clic("btnRafraich");
+            Assert.Equal(0, Champ<System.Windows.Forms.DataVisualization.Charting.Chart>("chartHisto").Series.Count);
         }
 
         [Fact]
@@ -203,8 +207,34 @@ namespace IHM_capteurs.Tests
         }
 
         [Fact]
+        public void Capteur_detecte_sans_type_ajoute_avec_son_adresse()
+        {
+            // emplacement 2 d'un type 0 : la liste des détections porte l'adresse seule
+            _onglet.updateListDetections(new System.Collections.Generic.List<string> { C02 });
+            ListBox detectes = Champ<ListBox>("lstBoxConnexions");
+            detectes.SelectedItems.Add(detectes.Items[0]);
+            Programme.Appelle(_onglet, "btnAjoutCapteur_Click", null, EventArgs.Empty);
+            Assert.Equal(new[] { "2", C02, "", "12", "60" }, Ligne("dataGridViewCapteurs", 1));
+
+            Clic("btnEcrireBase");
+            Assert.Contains("Adresse radio : " + C02 + "\n", _form.sendCommand("get_config"));
+        }
+
+        [Fact]
         public void Valeurs_instantanees_des_capteurs_configures()
         {
+            // C01 seul configuré : une trame reçue en deux paquets est décodée, celle de C02, entendu, ne change rien
+            var reception = new VALRIFEN.ThreadRadioBase(_form, _onglet);
+            byte[] trame = RadiusOngletTests.Entete(C01, 'D');
+            RadiusOngletTests.Ecrit(trame, 25, 9000, 2);   // hauteur 9 m
+            string hexa = RadiusOngletTests.Hexa(trame);
+            Programme.Appelle(reception, "OnStringReceived", IPAddress.None, hexa.Substring(0, 60));
+            Programme.Appelle(reception, "OnStringReceived", IPAddress.None, hexa.Substring(60));
+            Assert.Equal(9.0, Nombre(Champ<TextBox>("txtBoxHaut1").Text));
+            Programme.Appelle(reception, "OnStringReceived", IPAddress.None, RadiusOngletTests.Hexa(RadiusOngletTests.Entete(C02, 'D')));
+            Assert.Equal(9.0, Nombre(Champ<TextBox>("txtBoxHaut1").Text));
+            Champ<TextBox>("txtBoxHaut1").Text = Champ<TextBox>("txtBoxTirant1").Text = "";
+
             // C01 puis C03 configurés ; la base entend aussi C02, dont les trames sont ignorées
             Base("config_address 1 " + C03);
             Clic("btnLireBase");
@@ -244,8 +274,18 @@ namespace IHM_capteurs.Tests
             try
             {
                 DataGridView histo = Champ<DataGridView>("dataGridViewHisto");
+                // sur un jour : sans le premier enregistrement (il y a deux jours), avec la liste des voies
+                Champ<NumericUpDown>("numUpDwnProf").Value = 1;
+                Champ<ComboBox>("cbBoxProf").SelectedIndex = 1;
                 Clic("btnLire");
                 Assert.True(FenetresModales.Attend(() => !Champ<BackgroundWorker>("ReadFileXmlWorker").IsBusy && histo.Rows.Count > 12, 20000));
+                int iLignesJour = histo.Rows.Count;
+                Assert.Equal(6, Champ<ComboBox>("cbBoxTypeMesure").Items.Count);
+                Champ<NumericUpDown>("numUpDwnProf").Value = 0;
+
+                Clic("btnLire");
+                Assert.True(FenetresModales.Attend(() => !Champ<BackgroundWorker>("ReadFileXmlWorker").IsBusy && histo.Rows.Count > 12, 20000));
+                Assert.True(histo.Rows.Count > iLignesJour);
                 var serie = Champ<System.Windows.Forms.DataVisualization.Charting.Chart>("chartHisto").Series[0];
                 Assert.Equal(histo.Rows.Count - 1, serie.Points.Count);
                 Assert.Equal(6, Champ<ComboBox>("cbBoxTypeMesure").Items.Count);

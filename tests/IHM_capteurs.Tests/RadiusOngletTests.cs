@@ -492,7 +492,9 @@ namespace IHM_capteurs.Tests
             Ecrit(d, 29, BitConverter.ToUInt32(BitConverter.GetBytes(2.5f), 0), 4);
             Ecrit(d, 35, 1850, 2);                                              // 18,5 °C
             Ecrit(d, 37, 7200, 2);                                              // 7,2 V
-            recoit.Invoke(reception, new object[] { IPAddress.None, Hexa(d) });
+            // reçue en deux paquets : le premier attend le second
+            recoit.Invoke(reception, new object[] { IPAddress.None, Hexa(d).Substring(0, 60) });
+            recoit.Invoke(reception, new object[] { IPAddress.None, Hexa(d).Substring(60) });
             Pompe(200);
             Assert.Equal(1.234, Nombre(Champ<TextBox>("txtBoxHauteur").Text), 6);
             Assert.Equal(1.766, Nombre(Champ<TextBox>("txtBoxDistance").Text), 6);
@@ -540,7 +542,7 @@ namespace IHM_capteurs.Tests
             _tab.Dispose();
         }
 
-        private static byte[] Entete(string adresse, char type)
+        internal static byte[] Entete(string adresse, char type)
         {
             byte[] trame = new byte[52];
             Encoding.ASCII.GetBytes(adresse, 0, 12, trame, 0);
@@ -552,7 +554,7 @@ namespace IHM_capteurs.Tests
             return trame;
         }
 
-        private static void Ecrit(byte[] trame, int pos, uint valeur, int nbOctets)
+        internal static void Ecrit(byte[] trame, int pos, uint valeur, int nbOctets)
         {
             for (int i = nbOctets - 1; i >= 0; --i)
             {
@@ -561,7 +563,7 @@ namespace IHM_capteurs.Tests
             }
         }
 
-        private static string Hexa(byte[] octets)
+        internal static string Hexa(byte[] octets)
         {
             return string.Concat(octets.Select(b => b.ToString("X2")));
         }

@@ -139,8 +139,8 @@ namespace IHM_capteurs.SoftUpdates
             worker.ReportProgress(0);
             CAppliUpdate.Instance.Stop(1000);
             tab.EnableButtons(true);
-            // Relit la version pour afficher celle du nouveau logiciel.
-            tab.InitInfosVersion(true);
+            // Relit la version pour afficher celle du nouveau logiciel, sur le thread de l'interface.
+            tab.Invoke(new Func<bool, bool>(tab.InitInfosVersion), true);
         }
     }
 }

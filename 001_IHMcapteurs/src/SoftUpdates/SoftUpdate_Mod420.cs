@@ -323,6 +323,8 @@ namespace IHM_capteurs.SoftUpdates
 
                     // The success box appears only when all three stages went through: the
                     // reprogramming, the jump to the application and the version read-back.
+                    // Otherwise the update is reported as failed: not programmed (bootloader too
+                    // old and refused), or programmed but not restarted.
                     if (bRebootOk && appliReinit && do_reprog)
                     {
                         Util_forms.Invoke_ShowMessageBox(tabControl, 
@@ -330,6 +332,10 @@ namespace IHM_capteurs.SoftUpdates
                             L._T_("Information"), 
                             MessageBoxButtons.OK,
                             MessageBoxIcon.Asterisk);
+                    }
+                    else if (iError == 0)
+                    {
+                        iError = do_reprog ? CParaErrModIHM.ERR_UPDATE_RESTART_TIME_OUT : CParaErrModIHM.ERR_UPDATE_ABORT;
                     }
 
                 }

@@ -76,20 +76,20 @@ namespace IHM_capteurs.VALRIFEN
             // Frame size in bytes: 12 address bytes and 40 data bytes; the text holds two hex
             // characters per byte, so 104 are needed.
             int _longtabBrute = 12 + 40;
-            // The buffer is copied then cleared, so an incomplete frame is dropped and not kept
-            // for the next chunk.
+            // The buffer is cleared only once a whole frame is there, so an incomplete frame is
+            // kept for the next chunk.
             string l_dataStr = string.Copy(_dataReceived);
             string tempVal = "";
             string IDrdd = "";
             byte[] addrRdd = new byte[12];
-            lock (_dataReceived_Locker)
-            {
-                _dataReceived = "";
-            }
             if (l_dataStr.Length / 2 < _longtabBrute)
             {
                 Console.WriteLine("Longueur trame recue KO : longueur recue=" + (l_dataStr.Length / 2) + " != " + _longtabBrute);
                 return;
+            }
+            lock (_dataReceived_Locker)
+            {
+                _dataReceived = "";
             }
             //----------- extraction de l'adresse radio
             for (int i = 0; i < 12; i++)
