@@ -26,8 +26,13 @@ namespace System.Windows.Forms.DataVisualization.Charting
         public double[] YValues { get; set; }
     }
 
+    /// <summary>Points d'une série : le graphique qui porte la série est redessiné à chaque changement.</summary>
     public class DataPointCollection : Collection<DataPoint>
     {
+        internal Series Series { get; set; }
+        protected override void InsertItem(int index, DataPoint item) { base.InsertItem(index, item); Series.Chart?.Invalidate(); }
+        protected override void ClearItems() { base.ClearItems(); Series.Chart?.Invalidate(); }
+
         /// <summary>Ajoute un point ; X et Y peuvent être des nombres, des dates ou du texte numérique.</summary>
         public int AddXY(object xValue, params object[] yValue)
         {
@@ -54,7 +59,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
     public class Series
     {
         public Series() : this("") { }
-        public Series(string name) { Name = name; ChartType = SeriesChartType.Line; IsVisibleInLegend = true; Points = new DataPointCollection(); }
+        public Series(string name) { Name = name; ChartType = SeriesChartType.Line; IsVisibleInLegend = true; Points = new DataPointCollection { Series = this }; }
         public string Name { get; set; }
         public SeriesChartType ChartType { get; set; }
         public ChartValueType XValueType { get; set; }
@@ -66,6 +71,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
         public Color Color { get; set; }
         public int BorderWidth { get; set; }
         public DataPointCollection Points { get; private set; }
+        internal Chart Chart { get; set; }
 
         public void Sort(IComparer<DataPoint> comparer)
         {
@@ -143,7 +149,11 @@ namespace System.Windows.Forms.DataVisualization.Charting
         protected override void SetItem(int index, T item) { base.SetItem(index, item); _attach(item); m_chart.Invalidate(); }
         protected override void RemoveItem(int index) { base.RemoveItem(index); m_chart.Invalidate(); }
         protected override void ClearItems() { base.ClearItems(); m_chart.Invalidate(); }
-        void _attach(T item) { ChartArea area = item as ChartArea; if (area != null) area.Chart = m_chart; }
+        void _attach(T item)
+        {
+            ChartArea area = item as ChartArea; if (area != null) area.Chart = m_chart;
+            Series series = item as Series; if (series != null) series.Chart = m_chart;
+        }
     }
 
     public class SeriesCollection : ChartElementCollection<Series> { internal SeriesCollection(Chart chart) : base(chart) { } }
