@@ -69,11 +69,12 @@ namespace IHM_capteurs.Tests
             return Champ<T>(_tab, nom);
         }
 
-        // Clic sur un bouton actif de l'onglet, quelle que soit la page affichée.
+        // Clic sur un bouton de l'onglet, quelle que soit la page affichée, dès qu'il est actif
+        // (une lecture précédente le réactive à sa fin, après la fermeture de sa fenêtre d'attente).
         protected void Clique(string nomBouton)
         {
             Button bouton = Onglet<Button>(nomBouton);
-            Assert.True(bouton.Enabled, nomBouton);
+            Assert.True(Attend(() => bouton.Enabled, 5000), nomBouton);
             typeof(Button).GetMethod("OnClick", Prive).Invoke(bouton, new object[] { EventArgs.Empty });
         }
 
